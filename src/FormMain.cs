@@ -1,0 +1,31 @@
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Sense.Algorithm.Chip
+{
+    /// <summary>
+    /// 主窗口：按设置步骤每个参数面板一页
+    /// </summary>
+    public class FormMain : Form
+    {
+        private readonly TabControl tabMain = new TabControl { Dock = DockStyle.Fill };
+
+        public FormMain()
+        {
+            Text = "视觉参数设置";
+            ClientSize = new Size(1600, 960);
+            StartPosition = FormStartPosition.CenterScreen;
+            Controls.Add(tabMain);
+        }
+
+        #region 页面
+        private void AddPage(string title, Control panel)
+        {
+            panel.Dock = DockStyle.Fill;
+            TabPage page = new TabPage(title);
+            page.Controls.Add(panel);
+            tabMain.TabPages.Add(page);
+        }
+        #endregion
+    }
+}
