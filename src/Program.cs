@@ -13,6 +13,12 @@ namespace Sense.Algorithm.Chip
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
+            if (!AppCfg.Load(out string msg))
+            {
+                AppUtil.ShowErrorBox("配置文件 " + AppCfg.FileName + " 读取失败：" + msg);
+                return;
+            }
+            Sense.Socket.AOIClient.PlatformSocketClient.Instance.BlobFolder = AppCfg.Cfg.platformFolder;
             Application.Run(new FormMain());
         }
     }
