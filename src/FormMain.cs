@@ -16,6 +16,17 @@ namespace Sense.Algorithm.Chip
             ClientSize = new Size(1600, 960);
             StartPosition = FormStartPosition.CenterScreen;
             Controls.Add(tabMain);
+            AddPage("定位", new PanelMarkSet());
+            PanelChipSet chip = new PanelChipSet();
+            AddPage("基础组件", chip);
+            chip.InitProduct();
+            AddPage("模板", new PanelModelSet());
+            AddPage("区域", new PanelRegionSet());
+            AddPage("参数", new PanelParamSet());
+            AddPage("角度", new PanelRotateSet());
+            PanelLaserSet laser = new PanelLaserSet();
+            AddPage("激光", laser);
+            laser.InitProduct();
         }
 
         #region 页面

@@ -1,5 +1,4 @@
 using HalconDotNet;
-using OblaTix;
 using Sense.Client.Proto;
 using Sense.Preview.UI;
 using Sense.Socket.AOIClient;
@@ -406,6 +405,7 @@ namespace Sense.Algorithm.Chip
 
                 // Resets the channel so the next position starts from channel 1.
                 currChannelID = 0;
+                ReadLocalImage();
                 return true;
             }
             else
@@ -731,6 +731,7 @@ namespace Sense.Algorithm.Chip
         /// <param name="e"></param>
         private void cbChannels_SelectedIndexChanged(object sender, EventArgs e)
         {
+            isUpdateImageShow = true;
             RefreshChannel();
         }
 
@@ -882,7 +883,7 @@ namespace Sense.Algorithm.Chip
         /// </summary>
         private ICmd CreateCmd(string sPath, bool needShow = true, int bIndex = 0)
         {
-            string[] pathArray = sPath.Split('\\');
+            string[] pathArray = sPath.Split('\\', '/');
             string strFileName = pathArray[pathArray.Length - 1];
             string strFolder = pathArray[pathArray.Length - 2];
 

@@ -1,7 +1,6 @@
 using HalconDotNet;
 using Sense.Algorithm.Chip;
 using Sense.Algorithm.Chip.UI;
-using Sense.Algorithm.PCB.UI;
 using Sense.Preview.UI;
 using Sunny.UI;
 using System.IO;
@@ -142,6 +141,7 @@ namespace Sense.Algorithm.Chip
                     string file = fileDialog.FileName;
                     CurrImg = new HImage();
                     CurrImg.ReadImage(file);
+                    CropImages = new List<HImage>(new HImage[currChannelID + 1]) { [currChannelID] = CurrImg.Clone() };
                     _HWin.SetHImage(CurrImg, true, false);
                     // Earlier graphics are cleared so areas from a previous picture are not shown
                     // over the new one.
@@ -224,8 +224,7 @@ namespace Sense.Algorithm.Chip
                 HRegion r1 = new HRegion(), r2 = new HRegion();
                 r1.ReadRegion(reletepath + "laser_1.tif");
                 r2.ReadRegion(reletepath + "laser_2.tif");
-                // CropImages is filled nowhere in this panel, so this test needs it to hold an
-                // image at currChannelID.
+                // CropImages holds the picture loaded by 选取照片 at currChannelID.
                 HImage image = CropImages[currChannelID].ReduceDomain(r1);
                 //定义用来存储最终匹配成功的坐标与角度的变量
 

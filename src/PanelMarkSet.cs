@@ -322,7 +322,6 @@ namespace Sense.Algorithm.Chip
                             }
                         }
                         cbChannels.SelectedIndexChanged += cbChannels_SelectedIndexChanged;
-                        proGrid1.SelectedObject = CurrProduct.GetPos(CurPos).MarkMatch;
                         RefreshMark();
 
                         if (cbChannels.SelectedIndex == -1)
@@ -333,8 +332,8 @@ namespace Sense.Algorithm.Chip
                         }
                     }
                 }
-                cbPos.SelectedIndexChanged += cbPos_SelectedIndexChanged;
                 cbPos.SelectedIndex = CurPos - 1;
+                cbPos.SelectedIndexChanged += cbPos_SelectedIndexChanged;
                 currChannelID = 0;
                 return true;
             }
@@ -346,7 +345,8 @@ namespace Sense.Algorithm.Chip
         }
         private void cbPos_SelectedIndexChanged(object sender, EventArgs e)
         {
-            RefreshChannel();
+            CurPos = cbPos.SelectedIndex + 1;
+            InitProduct();
         }
         /// <summary>
         /// Lists one node per configured mark. The node name is flagged when no file exists at the
@@ -355,10 +355,11 @@ namespace Sense.Algorithm.Chip
         private void RefreshMark()
         {
             tvMarks.Nodes.Clear();
+            proGrid1.SelectedObject = CurrProduct.GetPos(CurPos).MarkMatch;
             for (int i = 0; i < CurrProduct.GetPos(CurPos).MarkMatchs.Count; i++)
             {
                 var name = "Mark点" + (i + 1).ToString();
-                var pName = CurrProduct.id.ToString() + @"smallmark" + (i + 1).ToString() + @".shm";
+                var pName = (BLL.IsHost ? "AlgorithmConfig/" + CurrProduct.materialID : CurrProduct.id.ToString()) + @"/smallmark" + (i + 1).ToString() + @".shm";
                 if (!File.Exists(pName)) name += "(文件缺失)";
                 tvMarks.Nodes.Add(name);
             }
@@ -453,10 +454,10 @@ namespace Sense.Algorithm.Chip
                                 {
                                     CurrImg = new HImage();  //初始化图像变量
                                     CurrImg.ReadImage(sPath);
-                                    _HWin.SetHImage(CurrImg, true, false);
-                                    bnCrop.Enabled = true;
                                     // Combo indexes are 0-based, so channel 2 selects index 1.
                                     cbChannels.SelectedIndex = channel - 1;
+                                    _HWin.SetHImage(CurrImg, true, false);
+                                    bnCrop.Enabled = true;
 
                                 }
                                 else
@@ -509,10 +510,7 @@ namespace Sense.Algorithm.Chip
                     {
                         PreFix = "AlgorithmConfig/" + CurrProduct.materialID + @"/";
                     }
-                    if (!Directory.Exists(PreFix))
-                    {
-                        Directory.CreateDirectory(PreFix);
-                    }
+                    Directory.CreateDirectory($@"{PreFix}Pos{cbPos.SelectedIndex + 1}");
                     var name = $@"{PreFix}Pos{cbPos.SelectedIndex + 1}/smallmark_{sChannel[i]}.bmp";
                     if (File.Exists(name))
                     {
@@ -548,7 +546,7 @@ namespace Sense.Algorithm.Chip
         /// </summary>
         private void proGrid1_PropertyValueChanged(object s, PropertyValueChangedEventArgs e)
         {
-            CurrProduct.GetPos(CurPos).MarkMatch = (MatchInfo)proGrid1.SelectedObject;
+            if (tvMarks.SelectedNode == null) CurrProduct.GetPos(CurPos).MarkMatch = (MatchInfo)proGrid1.SelectedObject;
             AppUtil.ShowSuccessTip("参数暂存成功！");
         }
 
@@ -602,7 +600,7 @@ namespace Sense.Algorithm.Chip
         private ICmd CreateCmd(string sPath, bool needShow = true, int bIndex = 0)
         {
             //sPath bigimagepath
-            var PrtH = sPath.Split('\\');
+            var PrtH = sPath.Split('\\', '/');
             var Name = PrtH[PrtH.Length - 1];
             var dPath2 = PrtH[PrtH.Length - 2];
             var dBars = PrtH[PrtH.Length - 1].Split('-');
@@ -911,7 +909,7 @@ namespace Sense.Algorithm.Chip
 
         private void tvMarks_AfterSelect(object sender, TreeViewEventArgs e)
         {
-
+            proGrid1.SelectedObject = CurrProduct.GetPos(CurPos).MarkMatchs[e.Node.Index];
         }
 
         private void ckAllCheck_CheckedChanged(object sender, EventArgs e)

@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using HalconDotNet;
-using IniFile;
 using Sunny.UI;
 
 namespace Sense.Algorithm.Chip
@@ -69,7 +68,7 @@ namespace Sense.Algorithm.Chip
                         CropImages[this.CurPos][i].WriteImage("bmp", 0, strFolder + fileName);
                     }
                     drawRegion = true;
-                    isUpdateImage = true;
+                    isUpdateImageShow = true;
                 }
                 this.RefreshChannel();
                 // Cropping is a one-shot step and stays disabled until a new image is loaded. This
@@ -90,6 +89,7 @@ namespace Sense.Algorithm.Chip
         }
         private void cbChannels_SelectedIndexChanged(object sender, EventArgs e)
         {
+            isUpdateImageShow = true;
             this.RefreshChannel();
         }
 
@@ -197,7 +197,7 @@ namespace Sense.Algorithm.Chip
         ICmd CreateCmd(string sPath, bool needShow = true, int bIndex = 0)
         {
             ICmd cmd;
-            string[] aryParentPath = sPath.Split('\\');
+            string[] aryParentPath = sPath.Split('\\', '/');
             string sFile = Path.GetFileName(sPath);
             string sDir = Path.GetDirectoryName(sPath);
             string sProduct = aryParentPath[aryParentPath.Length - 2];
@@ -495,9 +495,9 @@ namespace Sense.Algorithm.Chip
         {
             // Self-check stops at the first missing file: first the rough template, then for each
             // channel its shape model and its contour.
-            string roughFile = this.CurrProduct.id.ToString() + "\\train.png";
+            string dir = BLL.IsHost ? $"AlgorithmConfig/{CurrProduct.materialID}/Pos{CurPos}/" : $"{CurrProduct.id}/Pos{CurPos}/";
 
-            if (!File.Exists(roughFile))
+            if (!File.Exists(dir + "train.png") && !File.Exists(dir + "smallrough.shm"))
             {
                 AppUtil.ShowErrorBox("粗定位模板不存在，请设置保存！");
                 return;
@@ -505,13 +505,13 @@ namespace Sense.Algorithm.Chip
 
             for (int i = 0; i < this.CurrProduct.GetPos(CurPos).ChannelCount; i++)
             {
-                string fileShape = this.CurrProduct.id.ToString() + "/small_" + sChannel[i] + ".shm";
+                string fileShape = dir + "small_" + sChannel[i] + ".shm";
                 if (!File.Exists(fileShape))
                 {
                     AppUtil.ShowErrorBox("通道" + (i + 1).ToString() + "精定位模板文件不存在，请设置保存！");
                     return;
                 }
-                string fileContour = this.CurrProduct.id.ToString() + "/model_contour_" + i.ToString() + ".hobj";
+                string fileContour = dir + "model_contour_" + i.ToString() + ".hobj";
                 if (!File.Exists(fileContour))
                 {
                     AppUtil.ShowErrorBox("通道" + (i + 1).ToString() + "精定位模板轮廓不存在，请设置保存！");
@@ -715,7 +715,7 @@ namespace Sense.Algorithm.Chip
                 // search below works on one unit and not the whole drawing.
                 HXLDCont selContour = transContour.ClipContoursXld((int)r1, (int)c1, (int)r2, (int)c2);
                 HXLDCont bestShape = null;
-                double bestScore = 0;
+                double bestScore = 0, bestZoom = 0;
                 HTuple bestRow = null;
                 HTuple bestCol = null;
                 HTuple bestAngle = null;
@@ -746,6 +746,7 @@ namespace Sense.Algorithm.Chip
                             if (foundScore[0].D > bestScore)
                             {
                                 bestScore = foundScore[0].D;
+                                bestZoom = zoom;
                                 bestRow = foundRow;
                                 bestCol = foundCol;
                                 bestAngle = foundAngle;
@@ -778,7 +779,7 @@ namespace Sense.Algorithm.Chip
 
                 Cursor.Current = Cursors.Default;
 
-                AppUtil.ShowInfoTip("自动识别完成，请确认结果!");
+                AppUtil.ShowInfoTip("自动识别完成，请确认结果! 缩放值：" + bestZoom.ToString("F1"));
             }
             catch (Exception ex)
             {
@@ -881,6 +882,7 @@ namespace Sense.Algorithm.Chip
                             _HWin.SetHImage(CropImages[this.CurPos][i], false, true);
                             drawRegion = true;
                         }
+                        isUpdateImageShow = true;
                     }
                     RefreshChannel();
                 }

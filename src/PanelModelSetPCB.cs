@@ -497,6 +497,7 @@ namespace Sense.Algorithm.Chip
                     // Edges shorter than txtMinLength are discarded. The upper bound is set high
                     // enough to keep any longer contour.
                     SegXLDs = SegXLDs.SelectContoursXld("contour_length", txtMinLength.Value, 999999999, -0.5, 0.5);
+                    if (ckUnion.Checked) SegXLDs = SegXLDs.UnionAdjacentContoursXld(10, 3, "attr_keep");
                     if (SegXLDs.CountObj() > 0)
                         _HWin.DispXld(SegXLDs, true, false, true);
 
@@ -516,7 +517,7 @@ namespace Sense.Algorithm.Chip
             // Combo index 0 corresponds to position 1.
             CurPos = cbPos.SelectedIndex + 1;
             _HWin.CurPos = CurPos;
-            isUpdateImage = true;
+            isUpdateImageShow = true;
             AppLog.Info("切换pos:" + CurPos);
             InitPos();
         }
@@ -538,10 +539,12 @@ namespace Sense.Algorithm.Chip
                 cbChannels.SelectedIndexChanged -= cbChannels_SelectedIndexChanged;
                 cbChannels.Items.Clear();
                 currShapeNum.Clear();
+                sChannel.Clear();
                 for (int ch = 0; ch < pos.ChannelCount; ch++)
                 {
                     cbChannels.Items.Add("通道" + (ch + 1));
                     currShapeNum.Add(0);
+                    sChannel.Add(((char)('a' + ch)).ToString());
                 }
                 cbChannels.SelectedIndexChanged += cbChannels_SelectedIndexChanged;
                 cbChannels.SelectedIndex = 0;
@@ -651,6 +654,7 @@ namespace Sense.Algorithm.Chip
                     {
                         if (CropImages[CurPos][currChannelID] != null)
                         {
+                            drawRegion = true;
                             // A three-channel crop is split into eight images. Their order must
                             // match the cbSpace items added above (original, gray, R, G, B, H, S,
                             // V), because the segmentation code reads
@@ -803,14 +807,14 @@ namespace Sense.Algorithm.Chip
 
                             if (isRight)
                             {
+                                // The channel is selected first: its handler shows the stored
+                                // crop, which the loaded shot then replaces.
+                                cbChannels.SelectedIndex = channel - 1;
                                 CurrImg = new HImage();
                                 CurrImg.ReadImage(s);
 
                                 _HWin.SetHImage(CurrImg, true, false);
                                 bnCrop.Enabled = true;
-                                // Selecting the channel fires cbChannels_SelectedIndexChanged, so
-                                // the display follows the loaded file's channel.
-                                cbChannels.SelectedIndex = channel - 1;
                             }
                             else
                             {
@@ -847,12 +851,12 @@ namespace Sense.Algorithm.Chip
 
                             if (isRight)
                             {
+                                cbChannels.SelectedIndex = channel - 1;
                                 CurrImg = new HImage();
                                 CurrImg.ReadImage(s);
 
                                 _HWin.SetHImage(CurrImg, true, false);
                                 bnCrop.Enabled = true;
-                                cbChannels.SelectedIndex = channel - 1;
                             }
                             else
                             {

@@ -38,6 +38,8 @@ namespace Sense.Algorithm.Chip
             this.gpTest = new Sunny.UI.UIGroupBox();
             this.ckDefectOutType = new Sunny.UI.UICheckBox();
             this.bnLevel = new Sunny.UI.UIButton();
+            this.bnImport = new Sunny.UI.UIButton();
+            this.bnCheckModel = new Sunny.UI.UIButton();
             this.bnSave = new Sunny.UI.UIButton();
             this.cbPartten = new Sunny.UI.UIComboBox();
             this.cbSaveNGMode = new Sunny.UI.UIComboBox();
@@ -321,6 +323,8 @@ namespace Sense.Algorithm.Chip
             // 
             this.gpTest.Controls.Add(this.ckDefectOutType);
             this.gpTest.Controls.Add(this.bnLevel);
+            this.gpTest.Controls.Add(this.bnImport);
+            this.gpTest.Controls.Add(this.bnCheckModel);
             this.gpTest.Controls.Add(this.bnSave);
             this.gpTest.Controls.Add(this.cbPartten);
             this.gpTest.Controls.Add(this.cbSaveNGMode);
@@ -373,6 +377,24 @@ namespace Sense.Algorithm.Chip
             this.bnLevel.TabIndex = 103;
             this.bnLevel.Text = "缺陷等级";
             this.bnLevel.Click += new System.EventHandler(this.bnLevel_Click);
+            // 
+            // bnImport
+            // 
+            this.bnImport.Font = new System.Drawing.Font("微软雅黑", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point);
+            this.bnImport.Location = new System.Drawing.Point(424, 71);
+            this.bnImport.Name = "bnImport";
+            this.bnImport.Size = new System.Drawing.Size(70, 34);
+            this.bnImport.Text = "导入图片";
+            this.bnImport.Click += new System.EventHandler(this.bnImport_Click);
+            // 
+            // bnCheckModel
+            // 
+            this.bnCheckModel.Font = new System.Drawing.Font("微软雅黑", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point);
+            this.bnCheckModel.Location = new System.Drawing.Point(497, 71);
+            this.bnCheckModel.Name = "bnCheckModel";
+            this.bnCheckModel.Size = new System.Drawing.Size(70, 34);
+            this.bnCheckModel.Text = "通道检查";
+            this.bnCheckModel.Click += new System.EventHandler(this.bnCheckModel_Click);
             // 
             // bnSave
             // 
@@ -790,6 +812,8 @@ namespace Sense.Algorithm.Chip
         private System.Windows.Forms.TableLayoutPanel tableLayoutMain;
         private Sunny.UI.UIButton bnSave;
         private Sunny.UI.UIButton bnLevel;
+        private Sunny.UI.UIButton bnImport;
+        private Sunny.UI.UIButton bnCheckModel;
         private Sunny.UI.UICheckBox ckMergeChannel;
         private Sunny.UI.UIButton bnAIDefectLevel;
         private Sunny.UI.UILabel uiLabel6;

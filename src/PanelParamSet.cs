@@ -1,5 +1,5 @@
 using HalconDotNet;
-using Sense.SenseClient;
+using Sense.Algorithm.Chip.UI;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -7,7 +7,6 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Runtime.InteropServices;
-using System.Text.Json;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
@@ -335,9 +334,9 @@ namespace Sense.Algorithm.Chip
         private void CreateCmd(string sPath, bool needShow = false, int bIndex = 0, bool readImg = true)
         {
             ICmd cmd;
-            // The name is split on '\\' only, so the wafer id is taken as the name of the folder
+            // The path is split on both separators; the wafer id is the name of the folder
             // directly holding the image.
-            string[] chars = sPath.Split('\\');
+            string[] chars = sPath.Split('\\', '/');
             string fileName = Path.GetFileName(sPath);
             string dir = Path.GetDirectoryName(sPath);
             string waferId = chars[chars.Length - 2];
@@ -383,7 +382,7 @@ namespace Sense.Algorithm.Chip
                 int index1 = chs[0].LastIndexOf("@");
                 string sIndex = chs[0].Substring(index1 + 1);
                 string sLeft = chs[0].Replace(sIndex, "");
-                string[] sLefts = sIndex.Split("_");
+                string[] sLefts = sIndex.Split('_');
                 pos = cbPos.SelectedIndex + 1;
                 // All names of this form share big index 9999, so in one wafer folder and position
                 // they get the same CmdIndex.
@@ -511,7 +510,6 @@ namespace Sense.Algorithm.Chip
                         if (BLL.CWP.CmdResults.Count < 3)
                         {
                             BLL.CWP.AddShmImg(cmd);
-                            Cmds.Remove(kv.Key);
                             break;
                         }
                         Thread.Sleep(100);
@@ -582,7 +580,7 @@ namespace Sense.Algorithm.Chip
             string[] imgs1 = Directory.GetFiles(path, "*.jpg");
             string[] imgs2 = Directory.GetFiles(path, "*.bmp");
             List<string> ListImg = new List<string>();
-            string[] pPath = path.Split("\\");
+            string[] pPath = path.Split('\\');
             if (imgs1.Length == 0 && imgs2.Length == 0)
             {
                 AppUtil.ShowInfoTip("未查找到照片！");

@@ -2,7 +2,6 @@ namespace Sense.Algorithm.Chip
 {
     using HalconDotNet;
     using Sense.Algorithm.Chip.UI;
-    using Sense.PreviewUI;
     using System;
     using System.IO;
     using System.Text;
@@ -27,9 +26,12 @@ namespace Sense.Algorithm.Chip
             // Old tabs are cleared first so that switching channels never leaves tabs from the
             // previous channel.
             this.tabModels.TabPages.Clear();
+            isRegionUpdateShow = true;
             if (CurrProduct.GetPos(CurPos).MulShapeModel)
             {
-                if (modelCount != null)
+                // One count per channel: the template files (ShapeFiles) that exist, at least 1.
+                modelCount = ShapeFiles.ConvertAll(names => Math.Max(1, names.FindAll(n => File.Exists(InspectEngine.PosDir(CurrProduct, CurPos, BLL.IsHost) + n)).Count));
+                if (modelCount != null && id < modelCount.Count)
                 {
                     // modelCount holds one template count per channel; a count of 3 gives the tabs
                     // 模板1, 模板2 and 模板3.
@@ -38,6 +40,9 @@ namespace Sense.Algorithm.Chip
                         TabPage tp = new TabPage();
                         tp.Text = "模板" + (i + 1).ToString();
                         this.tabModels.TabPages.Add(tp);
+                        // Each tab needs its own pose, starting from the first template's.
+                        var p = CurrProduct.GetPos(CurPos);
+                        if (p.MulRegionModelRows[id].Count <= i) { p.MulRegionModelRows[id].Add(p.MulRegionModelRows[id][0]); p.MulRegionModelCols[id].Add(p.MulRegionModelCols[id][0]); p.MulRegionModelAngles[id].Add(p.MulRegionModelAngles[id][0]); }
                     }
                 }
             }
@@ -230,13 +235,13 @@ namespace Sense.Algorithm.Chip
             {
                 AppUtil.ShowInfoBox("参数保存成功！");
                BLL.CWP.Init(CurrProduct);
-                this.InitRegion();
+                ProductFileManager.Instance.ReadRegionFileAsync();
             }
         }
 
         private void bnRefresh_Click(object sender, EventArgs e)
         {
-            this.InitRegion();
+            ProductFileManager.Instance.ReadRegionFileAsync();
         }
 
         /// <summary>
@@ -556,7 +561,7 @@ namespace Sense.Algorithm.Chip
                     region = region.Union1();
                 region.WriteRegion(path + regionName);
                 AppUtil.ShowInfoBox("区域保存成功！");
-                this.InitRegion();
+                ProductFileManager.Instance.ReadRegionFileAsync();
             }
         }
 

@@ -10,7 +10,6 @@ using System.Text;
 using System.Windows.Forms;
 using HalconDotNet;
 using Sunny.UI;
-using GerberVS;
 using System.Drawing.Imaging;
 
 namespace Sense.Algorithm.Chip
@@ -380,8 +379,6 @@ namespace Sense.Algorithm.Chip
                         AppLog.Info("转Himage：" + timeCount.GetTime());
                         timeCount.Reset();
 
-                        Imgdll.WriteImage("bmp", 0, $@"D:\bit.bmp");
-
                         Imgdll.GetImageSize(out int w, out int h);
                         // Any pixel with a value of 10 or more counts as part of the CAD layer, so
                         // near-black background below 10 is left out of the region.
@@ -469,6 +466,7 @@ namespace Sense.Algorithm.Chip
             try
             {
                 ProductFileManager.Instance.CurChannel = currChannelID;
+                ProductFileManager.Instance.CurPos = CurPos;
 
                 ProductFileManager.Instance.ReadRegionFileAsync();
 

@@ -1,5 +1,4 @@
 using HalconDotNet;
-using LibDebug;
 using Sense.Algorithm.Chip.UI;
 using Sense.Util;
 using Sunny.UI;
@@ -280,7 +279,9 @@ namespace Sense.Algorithm.Chip
             {
                 CropImages = cropImages;
                 // Setting the index raises cbPos_SelectedIndexChanged, which rebuilds the position
-                // from the new crop images. If the index is unchanged, WinForms raises no event.
+                // from the new crop images. If the index is unchanged, WinForms raises no event,
+                // so the position is rebuilt directly.
+                if (cbPos.SelectedIndex == CurPos - 1) InitPos(); else
                 cbPos.SelectedIndex = CurPos - 1; 
             }
         }
@@ -751,7 +752,10 @@ namespace Sense.Algorithm.Chip
                 {
                     Console.WriteLine(Thread.CurrentThread.ManagedThreadId);
                     tvRegions.BeginUpdate();
+                    // Mono selects another node while clearing, which would show a region midway.
+                    tvRegions.AfterSelect -= tvRegions_AfterSelect;
                     tvRegions.Nodes.Clear();
+                    tvRegions.AfterSelect += tvRegions_AfterSelect;
                     RegionChecks = new List<bool>();
                     if (CurrProduct != null)
                     {

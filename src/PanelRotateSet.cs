@@ -1,5 +1,4 @@
 using HalconDotNet;
-using Sense.Algorithm.PCB;
 using Sense.Preview.UI;
 using Sense.Socket.AOIClient;
 using Sunny.UI;
@@ -10,12 +9,10 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
-using static Sense.Algorithm.PCB.AppCfg;
 using Color = System.Drawing.Color;
 using Image = System.Drawing.Image;
 using Graphics = System.Drawing.Graphics;
 using Sense.Client.Proto;
-using ShowImageType = Sense.Algorithm.PCB.ShowImageType;
 using Point = System.Drawing.Point;
 using UILabel = Sunny.UI.UILabel;
 
@@ -87,7 +84,8 @@ namespace Sense.Algorithm.Chip
 
         private void cbPos_SelectedIndexChanged(object sender, EventArgs e)
         {
-            RefreshChannel();
+            CurPos = cbPos.SelectedIndex + 1;
+            InitProduct();
         }
         public bool InitProduct()
         {
@@ -96,7 +94,7 @@ namespace Sense.Algorithm.Chip
 
                 sChannel.Clear();
                 // The handler is detached while the list is rebuilt and SelectedIndex is set
-                // below. Otherwise RefreshChannel would run halfway through loading. It is
+                // below. Otherwise InitProduct would re-enter halfway through loading. It is
                 // attached again at the end.
                 cbPos.SelectedIndexChanged -= cbPos_SelectedIndexChanged;
                 // 清空下拉列表

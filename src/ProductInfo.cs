@@ -21,6 +21,10 @@ namespace Sense.Algorithm.Chip
         public bool ReduceRepeatEdge { get; set; }
         /// <summary>去除内部重复缺陷</summary>
         public bool ReduceRepeatInner { get; set; }
+        /// <summary>缺陷检出表各检测项(按列顺序)的NG等级</summary>
+        public List<NGLevelInfo> NGLevels { get; set; } = new List<NGLevelInfo>();
+        /// <summary>AI缺陷类别的NG等级</summary>
+        public List<NGLevelInfo> AiNGLevels { get; set; } = new List<NGLevelInfo>();
 
         /// <summary>工位(从1起)，不存在时为 null</summary>
         public PositionInfo GetPos(int pos) => pos >= 1 && pos <= Positions.Count ? Positions[pos - 1] : null;
@@ -48,6 +52,8 @@ namespace Sense.Algorithm.Chip
         public bool MergeChannel { get; set; }
         public bool MulShapeModel { get; set; }
         public bool MulRoughModel { get; set; }
+        /// <summary>空位检测</summary>
+        public EmptyInfo EmptyDefect { get; set; } = new EmptyInfo();
 
         /// <summary>晶粒(小料)行数、列数</summary>
         public double chip_row { get; set; } = 1;
@@ -108,6 +114,13 @@ namespace Sense.Algorithm.Chip
         [XmlAttribute, DisplayName("阈值定位")] public bool useThreshold { get; set; }
         [XmlAttribute, DisplayName("阈值下限")] public double threDown { get; set; } = 128;
         [XmlAttribute, DisplayName("阈值上限")] public double threUp { get; set; } = 255;
+    }
+
+    /// <summary>一类缺陷的NG等级</summary>
+    public class NGLevelInfo
+    {
+        [XmlAttribute] public string Name { get; set; } = "";
+        [XmlAttribute] public int Level { get; set; } = 1;
     }
 
     /// <summary>模板在区域中的参考位姿(弧度)</summary>

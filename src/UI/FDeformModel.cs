@@ -7,7 +7,6 @@ using HalconDotNet;
 using System.IO;
 using Sunny.UI;
 using System.Threading;
-using LibGerberVS;
 
 namespace Sense.Algorithm.Chip.UI;
 
@@ -261,8 +260,8 @@ public class FDeformModel : UIForm
                 _HWin.CanMove = false;
                 _HWin.CanWheel = false;
                 this.Cursor = Cursors.WaitCursor;
-                // The path is relative to the working directory, for example "<product id>/pos2/".
-                string folder = CurrProduct.id.ToString() + @"/pos" + PosIndex.ToString() + @"/";
+                // The path is relative to the working directory, for example "<product id>/Pos2/".
+                string folder = CurrProduct.id.ToString() + @"/Pos" + PosIndex.ToString() + @"/";
                 if (!Directory.Exists(folder))
                 {
                     Directory.CreateDirectory(folder);
@@ -419,7 +418,6 @@ public class FDeformModel : UIForm
     /// </summary>
     private void bnAddProcXLD_Click(object sender, EventArgs e)
     {
-        DisposeObj();
         if (lstXLD == null)
         {
             lstXLD = new List<HXLDCont>();

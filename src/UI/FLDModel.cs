@@ -1,5 +1,5 @@
 using HalconDotNet;
-using Sense.Algorithm.Chip.BLL;
+using static Sense.Algorithm.Chip.BLL;
 using Sunny.UI;
 using System;
 using System.Collections.Generic;
@@ -852,7 +852,6 @@ namespace Sense.Algorithm.Chip.UI
 
         private void bnAddProcXLD_Click(object sender, EventArgs e)
         {
-            DisposeObj();
             if (lstXLD == null)
             {
                 lstXLD = new List<HXLDCont>();

@@ -265,7 +265,7 @@ namespace Sense.Algorithm.Chip.UI
         private void cbModels_SelectedIndexChanged(object sender, EventArgs e)
         {
             //引用场景路径
-            var refPath = CurrProduct.id.ToString() + @"/" + "pos" + PosIndex.ToString() + @"/";
+            var refPath = CurrProduct.id.ToString() + @"/" + "Pos" + PosIndex.ToString() + @"/";
 
             // The file name uses a 0-based channel, a 1-based region and a 1-based component.
             // Example: channel 1, region 2, first item gives "region_0_2_1.shm". The path is
@@ -378,7 +378,7 @@ namespace Sense.Algorithm.Chip.UI
                 _HWin.CanWheel = false;
                 Cursor = Cursors.WaitCursor;
                 //保存模板
-                var refPath = CurrProduct.id.ToString() + @"/" + "pos" + PosIndex.ToString() + @"/";
+                var refPath = CurrProduct.id.ToString() + @"/" + "Pos" + PosIndex.ToString() + @"/";
                 if (!Directory.Exists(refPath))
                 {
                     Directory.CreateDirectory(refPath);
@@ -540,8 +540,6 @@ namespace Sense.Algorithm.Chip.UI
         /// </summary>
         private void bnAddProcXLD_Click(object sender, EventArgs e)
         {
-            //置空，清楚内存
-            DisposeObj();
             if (lstXLD == null)
             {
                 lstXLD = new List<HXLDCont>();

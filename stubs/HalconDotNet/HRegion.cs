@@ -108,7 +108,7 @@ namespace HalconDotNet
         public HRegion SortRegion(string sortMode, string order, string rowOrCol)
         {
             if (sortMode != "first_point") throw new NotSupportedException("SortRegion: " + sortMode);
-            Func<RegionData, long> key = r => r.Count == 0 ? long.MinValue : rowOrCol == "column" ? RegionData.Key(r.C0[0], r.Rows[0], 0) : RegionData.Key(r.Rows[0], r.C0[0], 0);
+            Func<RegionData, long> key = r => r.Count == 0 ? long.MaxValue : rowOrCol == "column" ? RegionData.Key(r.C0[0], r.Rows[0], 0) : RegionData.Key(r.Rows[0], r.C0[0], 0);
             var l = Rs.ToList();
             return FromData(order == "false" ? l.OrderByDescending(key) : l.OrderBy(key));
         }

@@ -7,14 +7,16 @@ namespace Sense.Algorithm.Chip.Tests
     public class StartTests
     {
         [Fact]
-        public void MainWindowOpensWithItsTabs()
+        public void MainWindowShowsAPagePerPanelInStepOrder()
         {
+            using (new TestWorkDir())
             using (FormMain form = new FormMain())
             {
                 form.Show();
                 Application.DoEvents();
-                Assert.True(form.Visible);
-                Assert.Single(form.Controls.OfType<TabControl>());
+                TabControl tabs = form.Controls.OfType<TabControl>().Single();
+                Assert.Equal(new[] { "定位", "基础组件", "模板", "区域", "参数", "角度", "激光" },
+                    tabs.TabPages.Cast<TabPage>().Select(p => p.Text).ToArray());
             }
         }
     }

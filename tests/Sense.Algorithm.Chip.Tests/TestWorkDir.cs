@@ -17,6 +17,8 @@ namespace Sense.Algorithm.Chip.Tests
         public TestWorkDir()
         {
             Directory.CreateDirectory(Dir);
+            // Mono's file dialog opens on the desktop folder and stops on a message box when it is missing.
+            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
             File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, AppCfg.FileName), Path.Combine(Dir, AppCfg.FileName));
             Environment.CurrentDirectory = Dir;
             Assert.True(AppCfg.Load(out string msg), msg);
