@@ -206,24 +206,38 @@ namespace Sense.Algorithm.Chip
             }
         }
 
-        static double At(List<double> l, int i, double def) => l != null && l.Count > i ? l[i] : def;
+        static double At(List<double> l, int i, double def) => l != null && i >= 0 && l.Count > i ? l[i] : def;
+
+        /// <summary>通道c的模板位姿(小图坐标)移到单元u上(mc: 定位通道)</summary>
+        internal static void UnitPose(PositionInfo pos, SmallInfo u, int mc, int c, out double tr, out double tc, out double ta)
+        {
+            double mr = At(pos.ModelRows, mc, 0), mcol = At(pos.ModelCols, mc, 0), ma = At(pos.ModelAngles, mc, 0);
+            double d = u.Angle - ma, dr = At(pos.ModelRows, c, mr) - mr, dc = At(pos.ModelCols, c, mcol) - mcol;
+            tr = u.Row + Math.Cos(d) * dr - Math.Sin(d) * dc;
+            tc = u.Col + Math.Sin(d) * dr + Math.Cos(d) * dc;
+            ta = At(pos.ModelAngles, c, ma) + d;
+        }
+
+        /// <summary>把通道c的区域reg从区域模板位姿放到单元位姿(tr,tc,ta)的变换</summary>
+        internal static HHomMat2D RegionPlacement(PositionInfo pos, RegionInfo reg, int mc, int c, double tr, double tc, double ta)
+        {
+            double rr = pos.MulShapeModel && pos.MulRegionModelRows.Count > c ? At(pos.MulRegionModelRows[c], 0, 0) : At(pos.RegionModelRows, c, At(pos.ModelRows, c, At(pos.ModelRows, mc, 0)));
+            double rc = pos.MulShapeModel && pos.MulRegionModelCols.Count > c ? At(pos.MulRegionModelCols[c], 0, 0) : At(pos.RegionModelCols, c, At(pos.ModelCols, c, At(pos.ModelCols, mc, 0)));
+            double ra = pos.MulShapeModel && pos.MulRegionModelAngles.Count > c ? At(pos.MulRegionModelAngles[c], 0, 0) : At(pos.RegionModelAngles, c, At(pos.ModelAngles, c, At(pos.ModelAngles, mc, 0)));
+            var hom = new HHomMat2D();
+            hom.VectorAngleToRigid(rr + reg.OffsetRow, rc + reg.OffsetCol, ra + reg.OffsetAngle, tr, tc, ta);
+            return hom;
+        }
 
         /// <summary>每个通道、每个区域：放到单元上，依次做 02-14 检测项(灰度超出[下限,上限]为缺陷)</summary>
         static void Check(SmallInfo u, PositionInfo pos, PosFiles f, int mc, List<HImage> imgs, bool keepDefects)
         {
-            double mr = At(pos.ModelRows, mc, 0), mcol = At(pos.ModelCols, mc, 0), ma = At(pos.ModelAngles, mc, 0);
-            double d = u.Angle - ma, cos = Math.Cos(d), sin = Math.Sin(d);
             for (int c = 0; c < pos.ChannelCount; c++)
             {
                 var chRes = new List<List<bool>>();
                 u.RegionResult.Add(chRes);
                 HRegion defects = null;
-                // 通道c的模板位姿(小图坐标)移到单元上
-                double dr = At(pos.ModelRows, c, mr) - mr, dc = At(pos.ModelCols, c, mcol) - mcol;
-                double tr = u.Row + cos * dr - sin * dc, tc = u.Col + sin * dr + cos * dc, ta = At(pos.ModelAngles, c, ma) + d;
-                double rr = pos.MulShapeModel && pos.MulRegionModelRows.Count > c ? At(pos.MulRegionModelRows[c], 0, 0) : At(pos.RegionModelRows, c, At(pos.ModelRows, c, mr));
-                double rc = pos.MulShapeModel && pos.MulRegionModelCols.Count > c ? At(pos.MulRegionModelCols[c], 0, 0) : At(pos.RegionModelCols, c, At(pos.ModelCols, c, mcol));
-                double ra = pos.MulShapeModel && pos.MulRegionModelAngles.Count > c ? At(pos.MulRegionModelAngles[c], 0, 0) : At(pos.RegionModelAngles, c, At(pos.ModelAngles, c, ma));
+                UnitPose(pos, u, mc, c, out double tr, out double tc, out double ta);
                 List<RegionInfo> regs = c < pos.MulRegions.Count ? pos.MulRegions[c] : new List<RegionInfo>();
                 for (int j = 0; j < regs.Count; j++)
                 {
@@ -231,9 +245,7 @@ namespace Sense.Algorithm.Chip
                     chRes.Add(checks);
                     RegionInfo reg = regs[j];
                     if (!reg.enabled || !f.Regions.TryGetValue(c + "_" + reg.id, out HRegion saved)) continue;
-                    var hom = new HHomMat2D();
-                    hom.VectorAngleToRigid(rr + reg.OffsetRow, rc + reg.OffsetCol, ra + reg.OffsetAngle, tr, tc, ta);
-                    HRegion placed = saved.AffineTransRegion(hom, "nearest_neighbor");
+                    HRegion placed = saved.AffineTransRegion(RegionPlacement(pos, reg, mc, c, tr, tc, ta), "nearest_neighbor");
                     foreach (DefectInfo di in Checks(reg))
                     {
                         bool ok = true;

@@ -315,17 +315,6 @@ namespace Sense.Algorithm.Chip
 
         private static double At(List<double> l, int i, double def) => l != null && i >= 0 && l.Count > i ? l[i] : def;
 
-        /// <summary>The pose of channel c's model on a unit, placed as the engine places it.</summary>
-        private static void UnitPose(PositionInfo pos, SmallInfo u, int c, out double tr, out double tc, out double ta)
-        {
-            int mc = Math.Max(0, Math.Min(pos.ChannelCount - 1, pos.model_channel - 1));
-            double mr = At(pos.ModelRows, mc, 0), mcol = At(pos.ModelCols, mc, 0), ma = At(pos.ModelAngles, mc, 0);
-            double d = u.Angle - ma, dr = At(pos.ModelRows, c, mr) - mr, dc = At(pos.ModelCols, c, mcol) - mcol;
-            tr = u.Row + Math.Cos(d) * dr - Math.Sin(d) * dc;
-            tc = u.Col + Math.Sin(d) * dr + Math.Cos(d) * dc;
-            ta = At(pos.ModelAngles, c, ma) + d;
-        }
-
         /// <summary>Index of the check SelectDefect stands for (order of RegionInfo's defect properties), or -1.</summary>
         private int SelectedCheck(PositionInfo pos)
         {
@@ -372,12 +361,13 @@ namespace Sense.Algorithm.Chip
                     if (savedRegions == null && showType == ShowRegionType.TransRegion) LoadRegions();
                     int k = SelectedCheck(pos);
                     var regs = ch >= 0 && ch < pos.MulRegions.Count ? pos.MulRegions[ch] : new List<RegionInfo>();
+                    int mc = Math.Max(0, Math.Min(pos.ChannelCount - 1, pos.model_channel - 1));
                     foreach (var row in smalls.Values.ToList())
                         foreach (var s in row.SmallInfos.ToList())
                         {
                             bool bad = showType != ShowRegionType.Match && Failed(s, ch, k);
                             string color = bad ? "red" : "green";
-                            UnitPose(pos, s, ch, out double tr, out double tc, out double ta);
+                            InspectEngine.UnitPose(pos, s, mc, ch, out double tr, out double tc, out double ta);
                             l.Add(w => { w.SetColor(color); w.DispCross(s.Row, s.Col, 30, s.Angle); });
                             var hom = new HHomMat2D();
                             if (contours != null && contours.TryGetValue(ch, out var x))
@@ -391,12 +381,7 @@ namespace Sense.Algorithm.Chip
                                 foreach (var reg in regs)
                                     if (savedRegions.TryGetValue(ch + "_" + reg.id, out var saved))
                                     {
-                                        double rr = pos.MulShapeModel && pos.MulRegionModelRows.Count > ch ? At(pos.MulRegionModelRows[ch], 0, 0) : At(pos.RegionModelRows, ch, At(pos.ModelRows, ch, 0));
-                                        double rc = pos.MulShapeModel && pos.MulRegionModelCols.Count > ch ? At(pos.MulRegionModelCols[ch], 0, 0) : At(pos.RegionModelCols, ch, At(pos.ModelCols, ch, 0));
-                                        double ra = pos.MulShapeModel && pos.MulRegionModelAngles.Count > ch ? At(pos.MulRegionModelAngles[ch], 0, 0) : At(pos.RegionModelAngles, ch, At(pos.ModelAngles, ch, 0));
-                                        var h2 = new HHomMat2D();
-                                        h2.VectorAngleToRigid(rr + reg.OffsetRow, rc + reg.OffsetCol, ra + reg.OffsetAngle, tr, tc, ta);
-                                        Add(Keep(saved.AffineTransRegion(h2, "nearest_neighbor")), "blue", false);
+                                        Add(Keep(saved.AffineTransRegion(InspectEngine.RegionPlacement(pos, reg, mc, ch, tr, tc, ta), "nearest_neighbor")), "blue", false);
                                     }
                             if (showType == ShowRegionType.DefectRegion && bad && s.DefectRegions != null && s.DefectRegions.Count > ch && s.DefectRegions[ch] != null && s.DefectRegions[ch].IsInitialized())
                                 Add(Keep(s.DefectRegions[ch].Clone()), "red", true);
