@@ -1,16 +1,15 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using HalconDotNet;
 using Sense.Socket.AOIClient;
 using Sunny.UI;
 using Xunit;
+using static Sense.Algorithm.Chip.Tests.Drive;
 
 namespace Sense.Algorithm.Chip.Tests
 {
@@ -58,92 +57,12 @@ namespace Sense.Algorithm.Chip.Tests
             new HImage(Path.Combine(set, "12-" + ch + ".bmp")).ReduceDomain(rect).CropDomain().WriteImage("bmp", 0, file);
         }
 
-        static object F(object o, string name)
-        {
-            for (Type t = o.GetType(); t != null; t = t.BaseType)
-            {
-                var f = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
-                if (f != null) return f.GetValue(o);
-            }
-            throw new MissingFieldException(name);
-        }
-
-        static T C<T>(object o, string name) => (T)F(o, name);
-
-        static void H(object o, string name) =>
-            o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, new object[] { null, null });
-
         /// <summary>Size and channels of the image the panel's viewer shows.</summary>
         static string Shown(object panel)
         {
-            var img = C<HImage>(F(panel, "_HWin"), "img");
+            var img = G<HImage>(Get(panel, "_HWin"), "img");
             img.GetImageSize(out int w, out int h);
             return w + "x" + h + "x" + img.CountChannels();
-        }
-
-        static Form Host(Control panel)
-        {
-            var f = new Form { ClientSize = new Size(1600, 900) };
-            panel.Dock = DockStyle.Fill;
-            f.Controls.Add(panel);
-            f.Show();
-            Application.DoEvents();
-            return f;
-        }
-
-        /// <summary>
-        /// Runs a handler and plays the user's part in its modal steps: a question takes the next bool of the
-        /// script (else Yes), other boxes are closed with OK, a file dialog takes the next string, a draw the
-        /// next rectangle {r1,c1,r2,c2} (image coordinates). Returns the texts of the boxes shown.
-        /// </summary>
-        static List<string> Play(object panel, string handler, params object[] script)
-        {
-            var queue = new Queue<object>(script);
-            var boxes = new List<string>();
-            var win = C<RenderBase>(panel, "_HWin").HWin;
-            var t = new Timer { Interval = 40 };
-            t.Tick += (s, e) =>
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
-                {
-                    if (f.GetType().Name == "MessageBoxForm")
-                    {
-                        boxes.Add(C<string>(f, "msgbox_text"));
-                        bool yes = !(queue.Count > 0 && queue.Peek() is bool) || (bool)queue.Dequeue();
-                        f.DialogResult = C<MessageBoxButtons>(f, "msgbox_buttons") != MessageBoxButtons.YesNo ? DialogResult.OK : yes ? DialogResult.Yes : DialogResult.No;
-                        return;
-                    }
-                    if (f.GetType().Name == "DialogForm")
-                    {
-                        var all = new List<Control>();
-                        for (int i = 0; i < (all.Count == 0 ? 1 : all.Count); i++)
-                            all.AddRange((all.Count == 0 ? f : all[i]).Controls.Cast<Control>());
-                        all.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = (string)queue.Dequeue();
-                        all.OfType<Button>().First(b => b.Text.Contains("Open")).PerformClick();
-                        return;
-                    }
-                }
-                var hw = win.HalconWindow;
-                hw.GetPart(out double pr1, out double pc1, out double pr2, out double pc2);
-                double sx = win.ClientSize.Width / (pc2 - pc1 + 1), sy = win.ClientSize.Height / (pr2 - pr1 + 1);
-                var d = queue.Count > 0 && queue.Peek() is double[] ? (double[])queue.Dequeue() : null;
-                MouseEventArgs At(int k) => new MouseEventArgs(d == null ? MouseButtons.Right : MouseButtons.Left, 1,
-                    d == null ? 1 : (int)Math.Round((d[k + 1] - pc1 + 0.5) * sx), d == null ? 1 : (int)Math.Round((d[k] - pr1 + 0.5) * sy), 0);
-                foreach (var m in new[] { "OnMouseDown", "OnMouseMove", "OnMouseUp" })
-                    typeof(Control).GetMethod(m, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(win, new object[] { At(m == "OnMouseDown" ? 0 : 2) });
-            };
-            t.Start();
-            try { H(panel, handler); }
-            finally { t.Dispose(); }
-            Assert.Empty(queue);
-            return boxes;
-        }
-
-        static void Pump(Func<bool> done)
-        {
-            var sw = Stopwatch.StartNew();
-            while (!done() && sw.ElapsedMilliseconds < 20000) { Application.DoEvents(); System.Threading.Thread.Sleep(10); }
-            Assert.True(done());
         }
 
         static TestWorkDir Dir(out string set)
@@ -167,21 +86,21 @@ namespace Sense.Algorithm.Chip.Tests
                 var p = new PanelMarkSet();
                 using (Host(p))
                 {
-                    Assert.Equal(3, C<ComboBox>(p, "cbPos").Items.Count);
-                    Assert.All(C<List<HImage>>(p, "CropImages"), i => Assert.Null(i));
-                    C<ComboBox>(p, "cbPos").SelectedIndex = 1;
-                    Assert.Equal(2, C<int>(p, "CurPos"));
+                    Assert.Equal(3, G<ComboBox>(p, "cbPos").Items.Count);
+                    Assert.All(G<List<HImage>>(p, "CropImages"), i => Assert.Null(i));
+                    G<ComboBox>(p, "cbPos").SelectedIndex = 1;
+                    Assert.Equal(2, G<int>(p, "CurPos"));
                     Assert.True(File.Exists("1/Pos2/smallmark_b.bmp"));
-                    Assert.Equal(7.5, C<UITextBox>(p, "txtRow").DoubleValue);
+                    Assert.Equal(7.5, G<UITextBox>(p, "txtRow").DoubleValue);
                     Assert.Equal("80x80x1", Shown(p));
-                    C<ComboBox>(p, "cbChannels").SelectedIndex = 1;
+                    G<ComboBox>(p, "cbChannels").SelectedIndex = 1;
                     Assert.Equal("80x80x3", Shown(p));
                     // offline: a missing crop stays missing
                     AppCfg.Cfg.isOffline = true;
                     File.Delete("1/Pos2/smallmark_a.bmp");
-                    C<ComboBox>(p, "cbPos").SelectedIndex = 0;
-                    C<ComboBox>(p, "cbPos").SelectedIndex = 1;
-                    Assert.Null(C<List<HImage>>(p, "CropImages")[0]);
+                    G<ComboBox>(p, "cbPos").SelectedIndex = 0;
+                    G<ComboBox>(p, "cbPos").SelectedIndex = 1;
+                    Assert.Null(G<List<HImage>>(p, "CropImages")[0]);
                     Assert.False(File.Exists("1/Pos2/smallmark_a.bmp"));
                 }
             }
@@ -197,11 +116,11 @@ namespace Sense.Algorithm.Chip.Tests
                 {
                     var old = new HImage(Path.Combine(set, "12-2.bmp")).CropDomain();
                     var r = new HRegion(); r.GenRectangle1(0, 0, 9, 9);
-                    C<List<HImage>>(p, "CropImages")[1] = old.ReduceDomain(r).CropDomain();   // a crop saved earlier for channel 2
+                    G<List<HImage>>(p, "CropImages")[1] = old.ReduceDomain(r).CropDomain();   // a crop saved earlier for channel 2
                     Play(p, "bnImage_Click", Path.Combine(set, "12-2.bmp").Replace('\\', '/'));
-                    Assert.Equal(1, C<ComboBox>(p, "cbChannels").SelectedIndex);
+                    Assert.Equal(1, G<ComboBox>(p, "cbChannels").SelectedIndex);
                     Assert.Equal("640x480x3", Shown(p));
-                    Assert.True(C<Control>(p, "bnCrop").Enabled);
+                    Assert.True(G<Control>(p, "bnCrop").Enabled);
                     Assert.False(Directory.Exists("1"));
                     Play(p, "bnCrop_Click", new double[] { 20, 20, 99, 99 });
                     var a = new HImage("1/Pos1/smallmark_a.bmp");
@@ -209,7 +128,7 @@ namespace Sense.Algorithm.Chip.Tests
                     Assert.InRange(cw, 79, 81);
                     Assert.Equal(1, a.CountChannels());
                     Assert.Equal(3, new HImage("1/Pos1/smallmark_b.bmp").CountChannels());
-                    Assert.True(C<bool>(p, "drawRegion"));
+                    Assert.True(G<bool>(p, "drawRegion"));
                 }
             }
         }
@@ -225,22 +144,22 @@ namespace Sense.Algorithm.Chip.Tests
                 using (Host(p))
                 {
                     var pos = AppCfg.Cfg.GetProduct(1).GetPos(1);
-                    var tv = C<TreeView>(p, "tvMarks");
-                    var grid = C<PropertyGrid>(p, "proGrid1");
-                    H(p, "bnAddMark_Click"); H(p, "bnAddMark_Click"); H(p, "bnDelete_Click");
+                    var tv = G<TreeView>(p, "tvMarks");
+                    var grid = G<PropertyGrid>(p, "proGrid1");
+                    Click(p, "bnAddMark_Click"); Click(p, "bnAddMark_Click"); Click(p, "bnDelete_Click");
                     Assert.Equal(new[] { "Mark点1(文件缺失)" }, tv.Nodes.Cast<TreeNode>().Select(n => n.Text));
                     Assert.Same(pos.MarkMatch, grid.SelectedObject);
                     tv.SelectedNode = tv.Nodes[0];
                     Assert.Same(pos.MarkMatchs[0], grid.SelectedObject);
                     pos.MarkMatchs[0].minScore = 70;   // as the grid does
-                    H(p, "proGrid1_PropertyValueChanged");
+                    Call(p, "proGrid1_PropertyValueChanged", null, null);
                     Assert.NotSame(pos.MarkMatch, pos.MarkMatchs[0]);
                     Assert.Equal(50, pos.MarkMatch.minScore);
 
                     var boxes = Play(p, "bnRect_Click", new double[] { 10, 10, 70, 70 }, true, new double[] { 0, 0, 5, 5 }, false);
                     Assert.Equal(new[] { "是否需要再画一个区域？", "是否需要再画一个区域？" }, boxes);
                     Assert.True(File.Exists("1/Pos1/smallmark_1.ncm"));
-                    Assert.InRange(C<HRegion>(p, "xldRect").Area.D, 3600, 3800);
+                    Assert.InRange(G<HRegion>(p, "xldRect").Area.D, 3600, 3800);
                 }
             }
         }
@@ -255,52 +174,52 @@ namespace Sense.Algorithm.Chip.Tests
                 var p = new PanelMarkSet();
                 using (Host(p))
                 {
-                    var tv = C<TreeView>(p, "tvMarks");
-                    H(p, "bnAddMark_Click");
+                    var tv = G<TreeView>(p, "tvMarks");
+                    Click(p, "bnAddMark_Click");
                     tv.SelectedNode = tv.Nodes[0];
                     // edges: 加入列表 lists each contour
-                    C<RadioButton>(p, "rdCanny").Checked = true;
-                    C<UIIntegerUpDown>(p, "CannyHigh").Value = 41;
-                    Assert.True(C<HXLDCont>(p, "SegXLDs").CountObj() > 0);
-                    H(p, "bnAddProcXLD_Click");
-                    Assert.Equal(C<HXLDCont>(p, "SegXLDs").CountObj(), C<TreeView>(p, "tvProcRegions").Nodes.Count);
+                    G<RadioButton>(p, "rdCanny").Checked = true;
+                    G<UIIntegerUpDown>(p, "CannyHigh").Value = 41;
+                    Assert.True(G<HXLDCont>(p, "SegXLDs").CountObj() > 0);
+                    Click(p, "bnAddProcXLD_Click");
+                    Assert.Equal(G<HXLDCont>(p, "SegXLDs").CountObj(), G<TreeView>(p, "tvProcRegions").Nodes.Count);
                     // threshold: one blob, ticked, saved as the mark's shape model
-                    C<RadioButton>(p, "rdContour").Checked = true;
-                    C<UIIntegerUpDown>(p, "txtThreUp").Value = 255;
-                    C<UIIntegerUpDown>(p, "txtThreDown").Value = 100;
-                    H(p, "bnClearAddProcRegion_Click");
-                    var nodes = C<TreeView>(p, "tvProcRegions").Nodes;
+                    G<RadioButton>(p, "rdContour").Checked = true;
+                    G<UIIntegerUpDown>(p, "txtThreUp").Value = 255;
+                    G<UIIntegerUpDown>(p, "txtThreDown").Value = 100;
+                    Click(p, "bnClearAddProcRegion_Click");
+                    var nodes = G<TreeView>(p, "tvProcRegions").Nodes;
                     Assert.Equal(new[] { "40,40,781" }, nodes.Cast<TreeNode>().Select(n => n.Text));
                     nodes[0].Checked = true;
-                    H(p, "tcCheckChanged_Tick");
-                    Assert.True(C<Control>(p, "bnSaveModel").Enabled);
+                    Click(p, "tcCheckChanged_Tick");
+                    Assert.True(G<Control>(p, "bnSaveModel").Enabled);
                     Assert.Equal(new[] { "参数保存成功！" }, Play(p, "bnSaveModel_Click"));
                     Assert.True(File.Exists("1/smallmark1.shm"));
                     Assert.True(File.Exists("1/modelmark_contour.hobj"));
-                    C<ComboBox>(p, "cbPos").SelectedIndex = 1;
-                    C<ComboBox>(p, "cbPos").SelectedIndex = 0;
+                    G<ComboBox>(p, "cbPos").SelectedIndex = 1;
+                    G<ComboBox>(p, "cbPos").SelectedIndex = 0;
                     Assert.Equal("Mark点1", tv.Nodes[0].Text);
 
-                    C<UITextBox>(p, "txtRow").DoubleValue = 12.5;
+                    G<UITextBox>(p, "txtRow").DoubleValue = 12.5;
                     Assert.Equal(new[] { "参数保存成功！" }, Play(p, "bnSave_Click"));
                     Assert.True(AppCfg.Load(out _));
                     Assert.Equal(12.5, AppCfg.Cfg.GetProduct(1).GetPos(1).model_chip_row);
                     Assert.Single(AppCfg.Cfg.GetProduct(1).GetPos(1).MarkMatchs);
 
                     // 选图测试定位 with 显示测试结果 ticked, on a '/' path
-                    C<CheckBox>(p, "ckShowMode").Checked = true;
+                    G<CheckBox>(p, "ckShowMode").Checked = true;
                     Play(p, "bnModelTest_Click", Path.Combine(set, "12-1.bmp").Replace('\\', '/'));
-                    Pump(() => F(p, "CurrResult") != null);
-                    var res = C<ResultInfo>(p, "CurrResult");
+                    Pump(() => Get(p, "CurrResult") != null);
+                    var res = G<ResultInfo>(p, "CurrResult");
                     Assert.Equal(12, res.BigIndex);
                     var m = res.SmallMark.Single();
                     Assert.InRange(m.Row, 58, 62);
                     Assert.InRange(m.Col, 58, 62);
                     Assert.Equal("640x480x1", Shown(p));
-                    Assert.Contains("BigIndex:12", C<RenderBase>(p, "_HWin").TextList.Single().Text);
-                    C<ComboBox>(p, "cbChannels").SelectedIndex = 1;
+                    Assert.Contains("BigIndex:12", G<RenderBase>(p, "_HWin").TextList.Single().Text);
+                    G<ComboBox>(p, "cbChannels").SelectedIndex = 1;
                     Assert.Equal("640x480x3", Shown(p));
-                    C<CheckBox>(p, "ckShowMode").Checked = false;
+                    G<CheckBox>(p, "ckShowMode").Checked = false;
                     Assert.Equal("80x80x3", Shown(p));
                 }
             }
@@ -316,7 +235,7 @@ namespace Sense.Algorithm.Chip.Tests
                 File.WriteAllText("AlgorithmConfig/1001/smallmark2.shm", "");
                 AppCfg.Cfg.isHost = true;
                 var p = new PanelMarkSet();
-                Assert.Equal(new[] { "Mark点1(文件缺失)", "Mark点2" }, C<TreeView>(p, "tvMarks").Nodes.Cast<TreeNode>().Select(n => n.Text));
+                Assert.Equal(new[] { "Mark点1(文件缺失)", "Mark点2" }, G<TreeView>(p, "tvMarks").Nodes.Cast<TreeNode>().Select(n => n.Text));
                 p.Dispose();
             }
         }
@@ -341,17 +260,17 @@ namespace Sense.Algorithm.Chip.Tests
                 using (Host(p))
                 {
                     Assert.True(File.Exists("1/Pos1/smallchip_a.bmp"));
-                    Assert.Equal(2, C<List<HImage>>(p, "CropImages").Count(i => i != null));
+                    Assert.Equal(2, G<List<HImage>>(p, "CropImages").Count(i => i != null));
                     Assert.Equal("420x260x1", Shown(p));
-                    Assert.Equal(1, C<ComboBox>(p, "cbSpace").Items.Count);
-                    C<ComboBox>(p, "cbChannels").SelectedIndex = 1;
-                    Assert.Equal(8, C<ComboBox>(p, "cbSpace").Items.Count);
-                    Assert.Equal(8, C<List<HImage>>(p, "SpaceImages").Count);
+                    Assert.Equal(1, G<ComboBox>(p, "cbSpace").Items.Count);
+                    G<ComboBox>(p, "cbChannels").SelectedIndex = 1;
+                    Assert.Equal(8, G<ComboBox>(p, "cbSpace").Items.Count);
+                    Assert.Equal(8, G<List<HImage>>(p, "SpaceImages").Count);
                     Assert.Equal("420x260x3", Shown(p));
-                    C<ComboBox>(p, "cbSpace").SelectedIndex = 1;
+                    G<ComboBox>(p, "cbSpace").SelectedIndex = 1;
                     Assert.Equal("420x260x1", Shown(p));
-                    C<ComboBox>(p, "cbChannels").SelectedIndex = 0;
-                    Assert.Single(C<List<HImage>>(p, "SpaceImages"));
+                    G<ComboBox>(p, "cbChannels").SelectedIndex = 0;
+                    Assert.Single(G<List<HImage>>(p, "SpaceImages"));
                     Assert.Equal("420x260x1", Shown(p));
                 }
             }
@@ -373,7 +292,7 @@ namespace Sense.Algorithm.Chip.Tests
                     new HImage("1/Pos1/smallchip_b.bmp").GetImageSize(out int w, out int h);
                     Assert.Equal(200, w);
                     Assert.Equal("200x130x1", Shown(p));
-                    Assert.Equal(130 * 200, C<List<HImage>>(p, "CropImages")[1].GetDomain().Area.D);
+                    Assert.Equal(130 * 200, G<List<HImage>>(p, "CropImages")[1].GetDomain().Area.D);
                 }
             }
         }
@@ -386,30 +305,30 @@ namespace Sense.Algorithm.Chip.Tests
                 var p = Chip(set);
                 using (Host(p))
                 {
-                    C<ComboBox>(p, "cbChannels").SelectedIndex = 1;
-                    C<ComboBox>(p, "cbSpace").SelectedIndex = 1;
+                    G<ComboBox>(p, "cbChannels").SelectedIndex = 1;
+                    G<ComboBox>(p, "cbSpace").SelectedIndex = 1;
                     Assert.Single(Play(p, "bnRect_Click", new double[] { 25, 25, 71, 85 }, false));
                     Assert.True(File.Exists("1/Pos1/smallchip_.ncm"));
 
-                    C<UIIntegerUpDown>(p, "txtThreUp").Value = 255;
-                    C<UIIntegerUpDown>(p, "txtThreDown").Value = 100;
-                    H(p, "bnClearAddProcRegion_Click");
-                    var nodes = C<TreeView>(p, "tvProcRegions").Nodes;
+                    G<UIIntegerUpDown>(p, "txtThreUp").Value = 255;
+                    G<UIIntegerUpDown>(p, "txtThreDown").Value = 100;
+                    Click(p, "bnClearAddProcRegion_Click");
+                    var nodes = G<TreeView>(p, "tvProcRegions").Nodes;
                     Assert.Single(nodes);
                     nodes[0].Checked = true;
-                    H(p, "tcCheckChanged_Tick");
+                    Click(p, "tcCheckChanged_Tick");
                     Assert.Equal(new[] { "参数保存成功！" }, Play(p, "bnSaveModel_Click"));
                     Assert.True(File.Exists("1/Pos1/chip_shape.shm") && File.Exists("1/Pos1/chip_set.tif"));
-                    Assert.InRange(C<UITextBox>(p, "txtRow").DoubleValue, 46, 50);
-                    Assert.InRange(C<UITextBox>(p, "txtCol").DoubleValue, 53, 57);
+                    Assert.InRange(G<UITextBox>(p, "txtRow").DoubleValue, 46, 50);
+                    Assert.InRange(G<UITextBox>(p, "txtCol").DoubleValue, 53, 57);
 
                     // search area of two rectangles, then the grid test
                     Play(p, "uiButton1_Click", new double[] { 0, 0, 259, 200 }, true, new double[] { 0, 200, 259, 419 }, false);
-                    Assert.Equal(260 * 420, C<HRegion>(p, "procRect").Area.D);
-                    C<UITextBox>(p, "txtRowCount").IntValue = 3;
-                    C<UITextBox>(p, "txtColCount").IntValue = 4;
-                    C<UITextBox>(p, "txtWidth").IntValue = 30;
-                    C<UITextBox>(p, "txtHeight").IntValue = 20;
+                    Assert.Equal(260 * 420, G<HRegion>(p, "procRect").Area.D);
+                    G<UITextBox>(p, "txtRowCount").IntValue = 3;
+                    G<UITextBox>(p, "txtColCount").IntValue = 4;
+                    G<UITextBox>(p, "txtWidth").IntValue = 30;
+                    G<UITextBox>(p, "txtHeight").IntValue = 20;
                     Assert.Equal(new[] { "理论匹配个数:12,实际匹配个数:12" }, Play(p, "bnModelTest_Click"));
                     var units = new HRegion();
                     units.ReadRegion("1/Pos1/region_0_1.tif");

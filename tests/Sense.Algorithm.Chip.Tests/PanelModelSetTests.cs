@@ -5,28 +5,25 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using HalconDotNet;
 using Sunny.UI;
 using Xunit;
+using static Sense.Algorithm.Chip.Tests.Drive;
 
 namespace Sense.Algorithm.Chip.Tests
 {
     /// <summary>The model panel (模板) in a shown form, driven through its own handlers; Ui answers its dialogs.</summary>
     public class PanelModelSetTests
     {
-        const BindingFlags F = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
         const string Dir = "1/Pos1/";
-        static object Get(object o, string n, Type t = null) => (t ?? o.GetType()).GetField(n, F).GetValue(o);
-        static T G<T>(object o, string n) => (T)Get(o, n);
-        static void Set(object o, string n, object v) => o.GetType().GetField(n, F).SetValue(o, v);
-        static object Call(object o, string n, params object[] a) => o.GetType().GetMethod(n, F).Invoke(o, a);
-        static void Click(object o, string n) { Call(o, n, null, EventArgs.Empty); Pump(() => false, 0.3); }
+        /// <summary>Runs a handler and lets what it started settle.</summary>
+        static void Click(object o, string n) { Drive.Click(o, n); Wait(() => false, 0.3); }
 
-        static void Pump(Func<bool> done, double s = 20)
+        /// <summary>Runs the message loop until done, for at most s seconds.</summary>
+        static void Wait(Func<bool> done, double s = 20)
         {
             var sw = Stopwatch.StartNew();
             while (!done() && sw.Elapsed.TotalSeconds < s) { Application.DoEvents(); Thread.Sleep(10); }
@@ -92,8 +89,8 @@ namespace Sense.Algorithm.Chip.Tests
             {
                 Form.Controls.Add(P);
                 Form.Show();
-                Pump(() => G<Dictionary<int, List<HImage>>>(P, "CropImages").Count > 0);
-                Pump(() => false, 0.3);
+                Wait(() => G<Dictionary<int, List<HImage>>>(P, "CropImages").Count > 0);
+                Wait(() => false, 0.3);
                 w = G<FormSuperRender>(P, "_HWin").HWin;
                 t.Tick += Tick;
                 t.Start();
@@ -123,17 +120,7 @@ namespace Sense.Algorithm.Chip.Tests
                     }
                     if (n == "TipForm" && !Log.Contains("tip:" + f.Controls[0].Text)) Log.Add("tip:" + f.Controls[0].Text);
                 }
-                if (Rects.Count > 0 && G<int>(w.HalconWindow, "drawMode") != 0) Drag(Rects.Dequeue());
-            }
-
-            void Drag(double[] r)
-            {
-                w.HalconWindow.GetPart(out double pr, out double pc, out double pr2, out double pc2);
-                double sx = w.ClientSize.Width / (pc2 - pc + 1), sy = w.ClientSize.Height / (pr2 - pr + 1);
-                Func<double, double, MouseEventArgs> at = (row, col) =>
-                    new MouseEventArgs(MouseButtons.Left, 1, (int)Math.Round((col - pc + 0.5) * sx), (int)Math.Round((row - pr + 0.5) * sy), 0);
-                foreach (var m in new[] { Tuple.Create("OnMouseDown", at(r[0], r[1])), Tuple.Create("OnMouseMove", at(r[2], r[3])), Tuple.Create("OnMouseUp", at(r[2], r[3])) })
-                    typeof(Control).GetMethod(m.Item1, F).Invoke(w, new object[] { m.Item2 });
+                if (Rects.Count > 0 && G<int>(w.HalconWindow, "drawMode") != 0) Drag(w, Rects.Dequeue());
             }
 
             /// <summary>Threshold 100..255 on the shown crop, add the pieces to the list and tick them all.</summary>
@@ -142,7 +129,7 @@ namespace Sense.Algorithm.Chip.Tests
                 C<UIIntegerUpDown>("txtThreDown").Value = 100;
                 Click(P, "bnAddProcRegion_Click");
                 C<UICheckBox>("ckAllCheck1").Checked = true;
-                Pump(() => C<UIButton>("bnSaveModel").Enabled, 2);
+                Wait(() => C<UIButton>("bnSaveModel").Enabled, 2);
             }
 
             public void Dispose()
@@ -195,7 +182,7 @@ namespace Sense.Algorithm.Chip.Tests
                     ui.Files.Enqueue(shot);
                     Click(ui.P, "bnImage_Click");
                     Assert.Equal(1, ui.C<UIComboBox>("cbChannels").SelectedIndex);
-                    Assert.Equal(480, (int)Get(ui.C<FormSuperRender>("_HWin"), "iw", typeof(RenderBase)));   // the shot, not the stored crop
+                    Assert.Equal(480, (int)Get(ui.C<FormSuperRender>("_HWin"), "iw"));   // the shot, not the stored crop
                     Assert.True(ui.C<UIButton>("bnCrop").Enabled);
 
                     File.Delete(Dir + "small_a.bmp");
@@ -254,7 +241,7 @@ namespace Sense.Algorithm.Chip.Tests
                     Assert.Single(ui.C<UITreeView>("tvProcRegions").Nodes);
                     Assert.True(ui.C<UIButton>("bnSaveRotate").Enabled && ui.C<UIButton>("bnSaveChipModel").Enabled);
                     ui.C<UICheckBox>("ckAllCheck1").Checked = false;
-                    Pump(() => !ui.C<UIButton>("bnSaveModel").Enabled, 2);
+                    Wait(() => !ui.C<UIButton>("bnSaveModel").Enabled, 2);
                     Assert.False(ui.C<UIButton>("bnSaveModel").Enabled);
                 }
             }
@@ -282,7 +269,7 @@ namespace Sense.Algorithm.Chip.Tests
 
                     Click(ui.P, "bnAddProcXLD_Click");
                     ui.C<UICheckBox>("ckAllCheck2").Checked = true;
-                    Pump(() => ui.C<UIButton>("bnSaveModel").Enabled, 2);
+                    Wait(() => ui.C<UIButton>("bnSaveModel").Enabled, 2);
                     Assert.True(ui.C<UITreeView>("tvProcRegions").Nodes[0].Checked);
                     Assert.True(ui.C<UIButton>("bnSaveModel").Enabled);
                 }
@@ -417,12 +404,12 @@ namespace Sense.Algorithm.Chip.Tests
                     ui.C<UICheckBox>("ckShowMode").Checked = true;
                     ui.Files.Enqueue(shot);
                     Click(ui.P, "bnModelTest_Click");
-                    Pump(() => Get(ui.P, "CurrResult") != null, 60);
+                    Wait(() => Get(ui.P, "CurrResult") != null, 60);
                     var res = G<ResultInfo>(ui.P, "CurrResult");
                     Assert.Equal(2, res.Imgs.Count);
                     Assert.Equal(1, res.BigIndex);
                     Assert.StartsWith("ProcTime:", ui.C<FormSuperRender>("_HWin").TextList[0].Text);
-                    Assert.Equal(480, (int)Get(ui.C<FormSuperRender>("_HWin"), "iw", typeof(RenderBase)));
+                    Assert.Equal(480, (int)Get(ui.C<FormSuperRender>("_HWin"), "iw"));
                 }
             }
         }
@@ -442,7 +429,7 @@ namespace Sense.Algorithm.Chip.Tests
                     using (var ui = new Ui())
                     {
                         Click(ui.P, "bnCheck_Click");
-                        Pump(() => ui.Logged("tip:"), 2);
+                        Wait(() => ui.Logged("tip:"), 2);
                         Assert.True(ui.Logged("tip:自检通过"), string.Join("|", ui.Log));
                         File.Delete(dir + "model_contour_1.hobj");
                         Click(ui.P, "bnCheck_Click");
@@ -467,7 +454,7 @@ namespace Sense.Algorithm.Chip.Tests
                     Assert.True(G<HXLDCont>(ui.P, "transContour").CountObj() > 0);
                     ui.Rects.Enqueue(new double[] { -3, -3, 40, 50 });
                     Click(ui.P, "bnAuto_Click");
-                    Pump(() => ui.Logged("自动识别完成"), 120);
+                    Wait(() => ui.Logged("自动识别完成"), 120);
                     Assert.True(ui.Logged("缩放值：2.0"), string.Join("|", ui.Log));
                 }
             }

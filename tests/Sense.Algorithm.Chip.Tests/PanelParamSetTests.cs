@@ -5,19 +5,18 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using HalconDotNet;
 using Sense.Algorithm.Chip.UI;
 using Xunit;
+using static Sense.Algorithm.Chip.Tests.Drive;
 
 namespace Sense.Algorithm.Chip.Tests
 {
     /// <summary>The parameter panel (参数) and its level and dark-crack dialogs, driven through their own handlers.</summary>
     public class PanelParamSetTests
     {
-        const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
 
         /// <summary>3 rows of 4 bright 40x30 units (pitch 60 x 50, first at x=y=30) on a dark 320x220 image, with dark 4x4 spots.</summary>
         static string Grid(string file, params Point[] spots)
@@ -60,35 +59,6 @@ namespace Sense.Algorithm.Chip.Tests
             rect.WriteRegion("1/Pos1/region_0_1.tif");
         }
 
-        static void Pump(Func<bool> done, int ms = 30000)
-        {
-            var sw = Stopwatch.StartNew();
-            while (!done() && sw.ElapsedMilliseconds < ms) { Application.DoEvents(); Thread.Sleep(10); }
-            Assert.True(done(), "timed out");
-        }
-
-        /// <summary>Runs act, closing every message box it opens; returns the boxes' texts.</summary>
-        static List<string> Boxes(Action act)
-        {
-            var texts = new List<string>();
-            var t = new System.Windows.Forms.Timer { Interval = 30 };
-            t.Tick += (s, e) =>
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm" && f.DialogResult == DialogResult.None).ToList())
-                {
-                    texts.Add((string)f.GetType().GetField("msgbox_text", Any)?.GetValue(f) ?? f.Text);
-                    f.DialogResult = DialogResult.OK;
-                }
-            };
-            t.Start();
-            try { act(); } finally { t.Dispose(); }
-            return texts;
-        }
-
-        static object Get(object o, string name) => o.GetType().GetField(name, Any).GetValue(o);
-        static void Set(object o, string name, object v) => o.GetType().GetField(name, Any).SetValue(o, v);
-        static object Call(object o, string name, params object[] a) => o.GetType().GetMethod(name, Any).Invoke(o, a);
-        static void Click(object o, string handler) => Call(o, handler, null, EventArgs.Empty);
 
         /// <summary>A working folder with the product's model and region files, and the panel shown in a form.</summary>
         sealed class Fx : IDisposable
@@ -130,7 +100,7 @@ namespace Sense.Algorithm.Chip.Tests
             {
                 Set(P, "currResult", null);
                 Click(P, handler);
-                Pump(() => Result != null);
+                Pump(() => Result != null, 30000);
                 return Result;
             }
 
@@ -231,7 +201,7 @@ namespace Sense.Algorithm.Chip.Tests
                 copy.GetPos(1).MulRegions[0][0].HeiDianDefect.enabled = false;
                 Set(f.P, "currResult", null);
                 Call(f.P, "_HWin_ProcUp", copy);
-                Pump(() => f.Result != null);
+                Pump(() => f.Result != null, 30000);
                 Assert.Equal("0", f.Table[0][1]);
 
                 // another channel tab redraws the held result with that channel's regions
@@ -251,7 +221,7 @@ namespace Sense.Algorithm.Chip.Tests
                 Grid("imgs/W01/W02/1-1.jpg", Spot); Grid("imgs/W01/W02/1-2.jpg");
                 Grid("imgs/W01/W02/2-1.jpg", Spot, new Point(45, 42)); Grid("imgs/W01/W02/2-2.jpg");
                 Call(f.P, "ProcFolderRecursion", Path.GetFullPath("imgs"));
-                Pump(() => f.Cmds.Count == 3 && f.C<Control>("bnNext").Enabled);
+                Pump(() => f.Cmds.Count == 3 && f.C<Control>("bnNext").Enabled, 30000);
                 var keys = f.C<List<string>>("ListImgIndex");
                 Assert.Subset(new HashSet<string>(keys), new HashSet<string> { "W02|1|1", "W02|1|2" });
                 Assert.Equal(keys[0], f.Process("bnNext_Click").CmdIndex);
@@ -261,7 +231,7 @@ namespace Sense.Algorithm.Chip.Tests
 
                 List<ICmd> cmds = f.Cmds.Values.ToList();
                 Click(f.P, "bnProcAll_Click");
-                Pump(() => cmds.All(c => c.result.ProcDone) && BLL.CWP.CmdResults.Count == 0 && f.Cmds.Count == 0);
+                Pump(() => cmds.All(c => c.result.ProcDone) && BLL.CWP.CmdResults.Count == 0 && f.Cmds.Count == 0, 30000);
                 Assert.Equal(new[] { 0, 1, 2 }, cmds.Select(c => c.result.SmallsByRow.Values.SelectMany(x => x.SmallInfos).Count(s => s.IsNG)).OrderBy(n => n));
             }
         }
@@ -316,7 +286,7 @@ namespace Sense.Algorithm.Chip.Tests
                 regions[3].CBZhuTiaoDefect.thredown = 40;
                 f.C<CheckBox>("ckDefectOutType").Checked = true;
                 f.C<ComboBox>("cbSaveType").SelectedIndex = 2;
-                Assert.Equal(new[] { "参数保存成功！" }, Boxes(() => Click(f.P, "bnSave_Click")));
+                Assert.Equal(new[] { "参数保存成功！" }, Boxes(DialogResult.OK, () => Click(f.P, "bnSave_Click")));
                 Assert.True(AppCfg.Load(out _));
                 CBZhuTiaoInfo z = AppCfg.Cfg.GetProduct(1).GetPos(1).MulRegions[0][0].CBZhuTiaoDefect, z3 = AppCfg.Cfg.GetProduct(1).GetPos(1).MulRegions[1][1].CBZhuTiaoDefect;
                 Assert.Equal(new[] { 99, 100, 101 }, new[] { z.thredown, z.threpaint, z.threup });
@@ -331,10 +301,10 @@ namespace Sense.Algorithm.Chip.Tests
         {
             using (var f = new Fx(false))
             {
-                Assert.Empty(Boxes(() => Click(f.P, "bnCheckModel_Click")));
+                Assert.Empty(Boxes(DialogResult.OK, () => Click(f.P, "bnCheckModel_Click")));
                 f.Product.GetPos(1).MulRegions[0][1].HeiXianDefect.modelChannel = 2;
                 f.Product.GetPos(1).MulRegions[0][1].FingerDJ.modelChannel = 2;
-                Assert.Equal("通道1区域2缺陷03模板通道不一致2", Boxes(() => Click(f.P, "bnCheckModel_Click")).Single().Trim());
+                Assert.Equal("通道1区域2缺陷03模板通道不一致2", Boxes(DialogResult.OK, () => Click(f.P, "bnCheckModel_Click")).Single().Trim());
             }
         }
 
@@ -367,7 +337,7 @@ namespace Sense.Algorithm.Chip.Tests
                 Assert.Equal(new[] { "8Mesa缺失", "3" }, new[] { p.NGLevels[6].Name, p.NGLevels[6].Level.ToString() });
                 Assert.Equal("崩边:2", string.Join(",", p.AiNGLevels.Select(l => l.Name + ":" + l.Level)));
                 AppCfg.Cfg.setProductID = 9;
-                Assert.Single(Boxes(() => Assert.False(new FNGLevel().InitData())));
+                Assert.Single(Boxes(DialogResult.OK, () => Assert.False(new FNGLevel().InitData())));
             }
         }
 
@@ -402,7 +372,7 @@ namespace Sense.Algorithm.Chip.Tests
                 Assert.Equal(33, pos.MulRegions[1][0].DarkSplitDefect.thredown);
                 Assert.Equal(70, pos.EmptyDefect.minAreaRate);
                 // without the station: an error box, and the panel's ShowDialog closes at once
-                Assert.Single(Boxes(() => { var d = new FDarkCrack { CurPos = 4 }; Assert.False(d.InitData()); d.ShowDialog(); }));
+                Assert.Single(Boxes(DialogResult.OK, () => { var d = new FDarkCrack { CurPos = 4 }; Assert.False(d.InitData()); d.ShowDialog(); }));
             }
         }
     }

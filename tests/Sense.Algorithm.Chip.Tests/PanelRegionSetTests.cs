@@ -5,20 +5,18 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
-using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using HalconDotNet;
 using Sense.Algorithm.Chip.UI;
 using Sunny.UI;
 using Xunit;
+using static Sense.Algorithm.Chip.Tests.Drive;
 
 namespace Sense.Algorithm.Chip.Tests
 {
     /// <summary>The region panel (区域) and its three dialogs, driven through their own handlers.</summary>
     public class PanelRegionSetTests
     {
-        const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
         // Two grey blocks on a dark ground: A 40x60 (2400 px) at grey 200, B 40x80 (3200 px) at grey 150.
         static readonly Rectangle A = new Rectangle(20, 20, 60, 40), B = new Rectangle(100, 80, 80, 40);
 
@@ -36,36 +34,6 @@ namespace Sense.Algorithm.Chip.Tests
             }
         }
 
-        static void Pump(Func<bool> done, int ms = 8000)
-        {
-            var sw = Stopwatch.StartNew();
-            while (!done() && sw.ElapsedMilliseconds < ms) { Application.DoEvents(); Thread.Sleep(10); }
-            Assert.True(done(), "timed out");
-        }
-
-        /// <summary>Runs act while answering every message box with answer; returns the boxes' texts.</summary>
-        static List<string> Boxes(DialogResult answer, Action act)
-        {
-            var texts = new List<string>();
-            var seen = new HashSet<Form>();
-            var t = new System.Windows.Forms.Timer { Interval = 30 };
-            t.Tick += (s, e) =>
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm" && seen.Add(f)).ToList())
-                {
-                    texts.Add((string)f.GetType().GetField("msgbox_text", Any)?.GetValue(f) ?? f.Text);
-                    f.DialogResult = answer;
-                }
-            };
-            t.Start();
-            try { act(); } finally { t.Dispose(); }
-            return texts;
-        }
-
-        static object Get(object o, string name) => o.GetType().GetField(name, Any).GetValue(o);
-        static void Set(object o, string name, object v) => o.GetType().GetField(name, Any).SetValue(o, v);
-        static object Call(object o, string name, params object[] a) => o.GetType().GetMethod(name, Any).Invoke(o, a);
-        static void Click(object o, string handler) => Call(o, handler, null, EventArgs.Empty);
         static double Area(HRegion r) { HTuple a = r.Area; double s = 0; for (int i = 0; i < a.Length; i++) s += a[i].D; return s; }
         static HRegion Rect(double r1, double c1, double r2, double c2) { var r = new HRegion(); r.GenRectangle1(r1, c1, r2, c2); return r; }
 
@@ -87,14 +55,14 @@ namespace Sense.Algorithm.Chip.Tests
                 P = new PanelRegionSet { Dock = DockStyle.Fill };
                 host.Controls.Add(P);
                 host.Show();
-                Pump(() => Space.Count == 8 && Tree.Nodes.Count == 2 && Get(P, "SavedRegions") != null);
+                Pump(() => Space.Count == 8 && Tree.Nodes.Count == 2 && Get(P, "SavedRegions") != null, 8000);
             }
 
             public T C<T>(string name) => (T)Get(P, name);
             public List<HImage> Space => C<List<HImage>>("SpaceImages");
             public UITreeView Tree => C<UITreeView>("tvRegions");
             public HRegion Seg => C<HRegion>("SegRegions");
-            public void Click(string handler) => PanelRegionSetTests.Click(P, handler);
+            public void Click(string handler) => Drive.Click(P, handler);
 
             // Grey space, threshold [down, 255]
             public void Threshold(int down)
@@ -141,7 +109,7 @@ namespace Sense.Algorithm.Chip.Tests
             {
                 Rect(0, 0, 9, 9).WriteRegion("1/Pos2/region_0_1.tif");
                 f.C<UIComboBox>("cbPos").SelectedIndex = 1;
-                Pump(() => f.Tree.Nodes.Count == 2 && f.Tree.Nodes[0].Text.Contains("(100)"));
+                Pump(() => f.Tree.Nodes.Count == 2 && f.Tree.Nodes[0].Text.Contains("(100)"), 8000);
                 Assert.Equal(2, ProductFileManager.Instance.CurPos);
             }
         }
@@ -155,7 +123,7 @@ namespace Sense.Algorithm.Chip.Tests
                 List<string> boxes = Boxes(DialogResult.Yes, () => f.Click("bnImport_Click"));
                 Assert.Single(boxes);
                 Assert.True(File.Exists("1/Pos1/smallregion_a.bmp"));
-                Pump(() => Area(f.Space[1].Threshold(100, 255)) == 2400);
+                Pump(() => Area(f.Space[1].Threshold(100, 255)) == 2400, 8000);
             }
         }
 
@@ -250,12 +218,12 @@ namespace Sense.Algorithm.Chip.Tests
             {
                 f.Pos.MulRegions[1][0].id = 7;
                 f.C<UIComboBox>("cbChannels").SelectedIndex = 1;
-                Pump(() => f.Tree.SelectedNode != null && f.Tree.Nodes[0].Text.StartsWith("区域7"));
+                Pump(() => f.Tree.SelectedNode != null && f.Tree.Nodes[0].Text.StartsWith("区域7"), 8000);
                 f.Threshold(100);
                 f.ListAndTick(0);
                 Assert.Single(Boxes(DialogResult.OK, () => f.Click("bnSaveRegion_Click")));
                 Assert.True(File.Exists("1/Pos1/region_1_7.tif"));
-                Pump(() => f.Tree.Nodes[0].Text.Contains("(3200)"));
+                Pump(() => f.Tree.Nodes[0].Text.Contains("(3200)"), 8000);
             }
         }
 
@@ -266,7 +234,7 @@ namespace Sense.Algorithm.Chip.Tests
             {
                 Rect(10, 10, 19, 29).WriteRegion("1/Pos1/region_0_1.tif");
                 f.Click("bnRefresh_Click");
-                Pump(() => f.Tree.Nodes[0].Text.Contains("(200)"));
+                Pump(() => f.Tree.Nodes[0].Text.Contains("(200)"), 8000);
                 Boxes(DialogResult.OK, () => f.Click("bnRead_Click"));
                 Assert.Equal(200, Area(f.Seg));
                 Assert.True(f.C<UIButton>("bnAddProcRegions").Enabled);
@@ -285,7 +253,7 @@ namespace Sense.Algorithm.Chip.Tests
                 Assert.Equal(3, f.Pos.MulRegions[0].Count);
                 Assert.False(f.Pos.MulRegions[0][2].enabled);
                 Assert.Contains("<id>3</id>", File.ReadAllText(AppCfg.FileName));
-                Pump(() => f.Tree.Nodes.Count == 3 && f.C<List<HRegion>>("SavedRegions").Count == 3);
+                Pump(() => f.Tree.Nodes.Count == 3 && f.C<List<HRegion>>("SavedRegions").Count == 3, 8000);
                 Assert.Equal("区域3-区域1(关闭)", f.Tree.Nodes[2].Text);
             }
         }

@@ -1,25 +1,20 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using HalconDotNet;
 using Sense.Preview.UI;
 using Xunit;
+using static Sense.Algorithm.Chip.Tests.Drive;
 
 namespace Sense.Algorithm.Chip.Tests
 {
     /// <summary>The 角度 (PanelRotateSet, FPreview) and 激光 (PanelLaserSet) jobs, driven through their handlers.</summary>
     public class PanelRotateLaserTests
     {
-        const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
-        static object Get(object o, string n) => o.GetType().GetField(n, Any).GetValue(o);
-        static object Call(object o, string n, params object[] a) => o.GetType().GetMethod(n, Any).Invoke(o, a);
-
         #region Images
         /// <summary>Paints on a dark w x h picture turned counter-clockwise by deg about its centre and writes it as bmp.</summary>
         static string Bmp(string file, int w, int h, float deg, Action<Graphics> paint)
@@ -80,73 +75,6 @@ namespace Sense.Algorithm.Chip.Tests
             shm.CreateShapeModelXld(small.Threshold(100.0, 255.0).Union1().GenContourRegionXld("border"), "auto", 0.0, new HTuple(360).TupleRad(), "auto", "auto", "ignore_local_polarity", 5);
             Directory.CreateDirectory("1/Pos1");
             shm.WriteShapeModel("1/Pos1/rotate.shm");
-        }
-        #endregion
-
-        #region Playing the user's part
-        static Form Host(Control c)
-        {
-            var f = new Form { Size = new Size(1400, 900) };
-            c.Dock = DockStyle.Fill;
-            f.Controls.Add(c);
-            f.Show();
-            Application.DoEvents();
-            return f;
-        }
-
-        static void Pump(Func<bool> done)
-        {
-            var sw = Stopwatch.StartNew();
-            while (!done() && sw.ElapsedMilliseconds < 20000) { Application.DoEvents(); System.Threading.Thread.Sleep(10); }
-            Assert.True(done(), "timed out");
-        }
-
-        /// <summary>
-        /// Runs a handler and plays its modal steps from the script: a question takes the next bool, other boxes
-        /// are closed with OK, a file dialog takes the next string, a rectangle draw the next {r1,c1,r2,c2}.
-        /// Returns the texts of the boxes shown.
-        /// </summary>
-        static List<string> Play(Control owner, string handler, params object[] script)
-        {
-            var queue = new Queue<object>(script);
-            var boxes = new List<string>();
-            HWindowControl win = owner is PanelLaserSet ? ((RenderBase)Get(owner, "_HWin")).HWin : null;
-            var t = new Timer { Interval = 30 };
-            t.Tick += (s, e) =>
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.DialogResult == DialogResult.None).ToList())
-                {
-                    if (f.GetType().Name == "MessageBoxForm")
-                    {
-                        boxes.Add((string)Get(f, "msgbox_text"));
-                        f.DialogResult = (MessageBoxButtons)Get(f, "msgbox_buttons") != MessageBoxButtons.YesNo ? DialogResult.OK : (bool)queue.Dequeue() ? DialogResult.Yes : DialogResult.No;
-                        return;
-                    }
-                    if (f.GetType().Name == "DialogForm")
-                    {
-                        var all = new List<Control> { f };
-                        for (int i = 0; i < all.Count; i++) all.AddRange(all[i].Controls.Cast<Control>());
-                        all.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = (string)queue.Dequeue();
-                        all.OfType<Button>().First(b => b.Text.Contains("Open")).PerformClick();
-                        return;
-                    }
-                }
-                if (win == null || (int)Get(win.HalconWindow, "drawMode") == 0) return;
-                var d = (double[])queue.Dequeue();
-                win.HalconWindow.GetPart(out double pr1, out double pc1, out double pr2, out double pc2);
-                double sx = win.ClientSize.Width / (pc2 - pc1 + 1), sy = win.ClientSize.Height / (pr2 - pr1 + 1);
-                foreach (var m in new[] { "OnMouseDown", "OnMouseMove", "OnMouseUp" })
-                {
-                    int k = m == "OnMouseDown" ? 0 : 2;
-                    var a = new MouseEventArgs(MouseButtons.Left, 1, (int)Math.Round((d[k + 1] - pc1 + 0.5) * sx), (int)Math.Round((d[k] - pr1 + 0.5) * sy), 0);
-                    typeof(Control).GetMethod(m, Any).Invoke(win, new object[] { a });
-                }
-            };
-            t.Start();
-            try { Call(owner, handler, null, EventArgs.Empty); }
-            finally { t.Dispose(); }
-            Assert.Empty(queue);
-            return boxes;
         }
         #endregion
 
