@@ -49,7 +49,8 @@ namespace Sense.Algorithm.Chip
         public static string PosDir(ProductInfo p, int pos, bool isHost) =>
             (isHost ? $"AlgorithmConfig/{p.materialID}" : p.id.ToString()) + $"/Pos{pos}/";
 
-        static string Letter(int ch) => ((char)('a' + ch)).ToString();
+        /// <summary>The letter that names channel ch (from 0) in file names: a, b, c ...</summary>
+        public static string Letter(int ch) => ((char)('a' + ch)).ToString();
 
         static Dictionary<int, PosFiles> Load(ProductInfo p, bool isHost)
         {
@@ -206,7 +207,8 @@ namespace Sense.Algorithm.Chip
             }
         }
 
-        static double At(List<double> l, int i, double def) => l != null && i >= 0 && l.Count > i ? l[i] : def;
+        /// <summary>l[i], or def when l has no such element</summary>
+        internal static double At(List<double> l, int i, double def) => l != null && i >= 0 && l.Count > i ? l[i] : def;
 
         /// <summary>通道c的模板位姿(小图坐标)移到单元u上(mc: 定位通道)</summary>
         internal static void UnitPose(PositionInfo pos, SmallInfo u, int mc, int c, out double tr, out double tc, out double ta)
@@ -265,7 +267,7 @@ namespace Sense.Algorithm.Chip
         }
 
         /// <summary>检测项，按 02-14 的顺序</summary>
-        static DefectInfo[] Checks(RegionInfo r) => new DefectInfo[] { r.HeiDianDefect, r.HeiXianDefect, r.FingerDJ, r.SplitDefect,
+        internal static DefectInfo[] Checks(RegionInfo r) => new DefectInfo[] { r.HeiDianDefect, r.HeiXianDefect, r.FingerDJ, r.SplitDefect,
             r.CBHuanDefect, r.CBZhuTiaoDefect, r.AnnualDefect, r.MesaLostDefect, r.BinaryDefect, r.PVCanLiuDefect, r.StraddleDefect,
             r.DoubleDDefect, r.DarkSplitDefect };
         #endregion

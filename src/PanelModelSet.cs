@@ -495,7 +495,7 @@ namespace Sense.Algorithm.Chip
         {
             // Self-check stops at the first missing file: first the rough template, then for each
             // channel its shape model and its contour.
-            string dir = BLL.IsHost ? $"AlgorithmConfig/{CurrProduct.materialID}/Pos{CurPos}/" : $"{CurrProduct.id}/Pos{CurPos}/";
+            string dir = InspectEngine.PosDir(CurrProduct, CurPos, BLL.IsHost);
 
             if (!File.Exists(dir + "train.png") && !File.Exists(dir + "smallrough.shm"))
             {

@@ -544,7 +544,7 @@ namespace Sense.Algorithm.Chip
                 {
                     cbChannels.Items.Add("通道" + (ch + 1));
                     currShapeNum.Add(0);
-                    sChannel.Add(((char)('a' + ch)).ToString());
+                    sChannel.Add(InspectEngine.Letter(ch));
                 }
                 cbChannels.SelectedIndexChanged += cbChannels_SelectedIndexChanged;
                 cbChannels.SelectedIndex = 0;

@@ -78,7 +78,7 @@ namespace Sense.Algorithm.Chip
                 var l = new List<HImage>();
                 for (int c = 0; c < p.GetPos(n).ChannelCount; c++)
                 {
-                    string letter = ((char)('a' + c)).ToString(), f = Dir(p, n) + prefix + letter + ".bmp";
+                    string letter = InspectEngine.Letter(c), f = Dir(p, n) + prefix + letter + ".bmp";
                     if (fallback && !File.Exists(f)) f = Dir(p, n) + "small_" + letter + ".bmp";
                     HImage img = File.Exists(f) ? new HImage(f) : null;
                     if (img == null && fallback) break;

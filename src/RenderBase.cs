@@ -274,8 +274,7 @@ namespace Sense.Algorithm.Chip
         private string PosDir()
         {
             var p = AppCfg.Cfg?.GetProduct(AppCfg.Cfg.setProductID);
-            if (p == null) return null;
-            return BLL.IsHost ? $"AlgorithmConfig/{p.materialID}/Pos{CurPos}/" : $"{p.id}/Pos{CurPos}/";
+            return p == null ? null : InspectEngine.PosDir(p, CurPos, BLL.IsHost);
         }
 
         /// <summary>Reads the saved region files region_{channel}_{id}.tif of every enabled region of the position.</summary>
@@ -313,17 +312,16 @@ namespace Sense.Algorithm.Chip
             DropResult();
         }
 
-        private static double At(List<double> l, int i, double def) => l != null && i >= 0 && l.Count > i ? l[i] : def;
-
-        /// <summary>Index of the check SelectDefect stands for (order of RegionInfo's defect properties), or -1.</summary>
+        /// <summary>Index of the check SelectDefect stands for (the engine's order of checks), or -1.</summary>
         private int SelectedCheck(PositionInfo pos)
         {
             if (!(selectDefect is DefectInfo d) || pos == null) return -1;
-            var props = typeof(RegionInfo).GetProperties().Where(p => typeof(DefectInfo).IsAssignableFrom(p.PropertyType)).ToList();
             foreach (var l in pos.MulRegions)
                 foreach (var r in l)
-                    for (int k = 0; k < props.Count; k++)
-                        if (props[k].GetValue(r, null) == d) return k;
+                {
+                    int k = Array.IndexOf(InspectEngine.Checks(r), d);
+                    if (k >= 0) return k;
+                }
             return -1;
         }
 
@@ -372,7 +370,7 @@ namespace Sense.Algorithm.Chip
                             var hom = new HHomMat2D();
                             if (contours != null && contours.TryGetValue(ch, out var x))
                             {
-                                hom.VectorAngleToRigid(At(pos.ModelRows, ch, 0), At(pos.ModelCols, ch, 0), At(pos.ModelAngles, ch, 0), tr, tc, ta);
+                                hom.VectorAngleToRigid(InspectEngine.At(pos.ModelRows, ch, 0), InspectEngine.At(pos.ModelCols, ch, 0), InspectEngine.At(pos.ModelAngles, ch, 0), tr, tc, ta);
                                 var moved = x.AffineTransContourXld(hom);
                                 resultOwned.Add(moved);
                                 Add(moved, color, false);
