@@ -13,7 +13,7 @@ namespace Sense.Algorithm.Chip
         public FormMain()
         {
             Text = "视觉参数设置";
-            ClientSize = new Size(1600, 960);
+            ClientSize = new Size(1800, 1000);
             StartPosition = FormStartPosition.CenterScreen;
             Controls.Add(tabMain);
             AddPage("定位", new PanelMarkSet());

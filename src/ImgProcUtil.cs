@@ -12,7 +12,7 @@ namespace Sense.Algorithm.Chip
         /// <summary>
         /// 用工位的旋转模板(rotate.shm，RotateMatch 参数)在图中找所有匹配，按产品的 AngleType 计算晶圆角度(度，逆时针为正)：
         /// 模板角度取匹配角度的中值，行拟合/列拟合取点数最多的一行/一列的拟合直线角度。
-        /// allRows 时取所有行(列)角度的平均。showTest 时 result 带上图像与匹配。
+        /// showTest 时 result 带上图像与匹配。
         /// </summary>
         public static double CalAngle(ProductInfo product, HImage img, out ResultInfo result, out string msg, int pos = 1, bool allRows = false)
         {
@@ -49,8 +49,8 @@ namespace Sense.Algorithm.Chip
                 if (lines.Count == 0) msg = $"找到{units.Count}个匹配，没有两个以上匹配的{(byCol ? "列" : "行")}";
                 else
                 {
-                    deg = (allRows ? lines : lines.Take(1)).Average(l => LineAngle(l, byCol));
-                    msg = $"找到{units.Count}个匹配，{lines.Count}{(byCol ? "列" : "行")}，用{(allRows ? "全部" : $"最长的一{(byCol ? "列" : "行")}({lines[0].Count}个)")}拟合";
+                    deg = LineAngle(lines[0], byCol);
+                    msg = $"找到{units.Count}个匹配，{lines.Count}{(byCol ? "列" : "行")}，用最长的一{(byCol ? "列" : "行")}({lines[0].Count}个)拟合";
                 }
             }
             if (AppCfg.Cfg != null && AppCfg.Cfg.showTest)

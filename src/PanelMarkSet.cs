@@ -612,6 +612,7 @@ namespace Sense.Algorithm.Chip
             // int.Parse throws when the name does not start with a number before '-';
             // bnModelTest_Click reports that exception in its catch block.
             rs.BigIndex = int.Parse(dBars[0]);
+            rs.Pos = (InspectPos)CurPos;
             rs.ImgFiles = new List<string>();
             for (int i = 0; i < CurrProduct.GetPos(CurPos).ChannelCount; i++)
             {

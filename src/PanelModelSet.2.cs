@@ -330,7 +330,14 @@ namespace Sense.Algorithm.Chip
                         if (currShapeNum[cbChannels.SelectedIndex] == 0)
                             model.WriteObject(dir + "model_contour_" + cbChannels.SelectedIndex.ToString() + ".hobj");
                         _HWin.DispXld(model, true, false, false);
-                        Model.CreateShapeModelXld(model, "auto", new HTuple(0).TupleRad(), new HTuple(360).TupleRad(), "auto", "auto", modelType, 5);
+                        // As in contour mode, the model is built from the contour zoomed to the
+                        // scale of oneImage; the unzoomed contour is the one written and shown.
+                        HHomMat2D trans = new HHomMat2D();
+                        trans.HomMat2dIdentity();
+                        trans = trans.HomMat2dScale((double)1 / CurrProduct.GetPos(CurPos).ResizeRate * 4, (double)1 / CurrProduct.GetPos(CurPos).ResizeRate * 4, 0, 0);
+                        var zoomModel = model.AffineTransContourXld(trans);
+                        Model.CreateShapeModelXld(zoomModel, "auto", new HTuple(0).TupleRad(), new HTuple(360).TupleRad(), "auto", "auto", modelType, 5);
+                        zoomModel.Dispose();
                     }
                 }
                 MatchInfo info = CurrProduct.GetPos(CurPos).FineMatchs[currChannelID];

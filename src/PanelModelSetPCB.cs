@@ -652,9 +652,9 @@ namespace Sense.Algorithm.Chip
                     // A missing position key throws here, and the method's catch logs the error.
                     if (CropImages[CurPos] != null)
                     {
-                        if (CropImages[CurPos][currChannelID] != null)
+                        drawRegion = CropImages[CurPos][currChannelID] != null;
+                        if (drawRegion)
                         {
-                            drawRegion = true;
                             // A three-channel crop is split into eight images. Their order must
                             // match the cbSpace items added above (original, gray, R, G, B, H, S,
                             // V), because the segmentation code reads

@@ -723,14 +723,17 @@ namespace Sense.Algorithm.Chip
             {
                 AppCfg.Cfg.procAll = true;
                 ICmd cmd = Cmds[ListImgIndex[nImgIndex]];
-                // A finished command is replaced by a fresh result that keeps only the file list.
-                // This lets the same image be inspected again, and the old images are disposed.
+                // A finished command is replaced by a fresh result that keeps the file list, the
+                // station and the big-image index. This lets the same image be inspected again,
+                // and the old images are disposed.
                 if (cmd.result.ProcDone)
                 {
                     List<string> vs = new List<string>();
                     vs.AddRange(cmd.result.ImgFiles);
                     ResultInfo result = new ResultInfo();
                     result.ImgFiles = vs;
+                    result.Pos = cmd.result.Pos;
+                    result.BigIndex = cmd.result.BigIndex;
                     cmd.Dispose();
                     cmd.result = result;
                 }

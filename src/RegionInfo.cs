@@ -64,9 +64,5 @@ namespace Sense.Algorithm.Chip
     public class StraddleInfo : DefectInfo { }
     public class DoubleDInfo : DefectInfo { }
     public class DarkSplitInfo : DefectInfo { }
-    /// <summary>空位：单元内灰度在[下限,上限]的像素少于最小面积比时为空位</summary>
-    public class EmptyInfo : DefectInfo
-    {
-        [XmlAttribute, DisplayName("最小面积比(%)")] public int minAreaRate { get; set; } = 50;
-    }
+    public class EmptyInfo : DefectInfo { }
 }

@@ -16,7 +16,7 @@ namespace HalconDotNet
         readonly HWindowControl ctl;
         readonly List<Action<Graphics>> list = new List<Action<Graphics>>();
         readonly List<KeyValuePair<ImageData, int[]>> cache = new List<KeyValuePair<ImageData, int[]>>();
-        double pr1, pc1, pr2 = 479, pc2 = 639, sx = 1, sy = 1, trow, tcol;
+        double pr1, pc1, pr2 = 479, pc2 = 639, sx = 1, sy = 1;
         Color color = Color.White;
         int colored;
         float lineWidth = 1;
@@ -66,7 +66,6 @@ namespace HalconDotNet
             fill = mode == "fill";
         }
 
-        public void SetTposition(double row, double column) { trow = row; tcol = column; }
 
         internal static Color ParseColor(string s)
         {
@@ -101,14 +100,6 @@ namespace HalconDotNet
                     case XldData x: list.Add(g => DrawXld(g, x, col, w)); break;
                 }
             }
-            ctl.Invalidate();
-        }
-
-        // Text at the position set by SetTposition (image coordinates), in the current colour.
-        public void WriteString(string text)
-        {
-            double r = trow, c = tcol; var col = color;
-            list.Add(g => DrawText(g, text, X(c - 0.5), Y(r - 0.5), col));
             ctl.Invalidate();
         }
 

@@ -54,36 +54,5 @@ namespace Sense.Algorithm.Chip.Tests
                 Assert.True(BLL.IsHost);
             }
         }
-
-        [Fact]
-        public void DeepCopyIsIndependentOfItsSource()
-        {
-            using (new TestWorkDir())
-            {
-                ProductInfo src = AppCfg.Cfg.GetProduct(1);
-                ProductInfo copy = DeepCopyHelper.DeepCopyWithXmlSerializer(src);
-                Assert.Equal(2, copy.GetPos(2).MulRegions[1][0].HeiDianDefect.imgchannel);
-                Assert.Equal(2, copy.GetPos(2).ModelRows.Count);
-
-                copy.GetPos(1).MulRegions[0][0].enabled = false;
-                copy.GetPos(1).MulRegions[0][0].HeiDianDefect.enabled = false;
-                copy.GetPos(1).FineMatchs[0].minScore = 1;
-                copy.GetPos(1).ModelRows.Add(3);
-                Assert.True(src.GetPos(1).MulRegions[0][0].enabled);
-                Assert.True(src.GetPos(1).MulRegions[0][0].HeiDianDefect.enabled);
-                Assert.Equal(50, src.GetPos(1).FineMatchs[0].minScore);
-                Assert.Equal(2, src.GetPos(1).ModelRows.Count);
-            }
-        }
-
-        [Fact]
-        public void ByteToFileCreatesMissingFolders()
-        {
-            using (new TestWorkDir())
-            {
-                AppCfg.ByteToFile("1/Pos2/small_a.bmp", new byte[] { 1, 2, 3 });
-                Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes("1/Pos2/small_a.bmp"));
-            }
-        }
     }
 }

@@ -169,11 +169,13 @@ namespace Sense.Algorithm.Chip.Tests
         {
             using (Dir(out string set))
             {
-                Crop(set, 1, "1/Pos1/smallmark_a.bmp", 20, 20, 80, 80);
-                Crop(set, 2, "1/Pos1/smallmark_b.bmp", 20, 20, 80, 80);
+                Crop(set, 1, "1/Pos2/smallmark_a.bmp", 20, 20, 80, 80);
+                Crop(set, 2, "1/Pos2/smallmark_b.bmp", 20, 20, 80, 80);
                 var p = new PanelMarkSet();
                 using (Host(p))
                 {
+                    // on station 2: the locating test below must inspect it, not station 1 (no marks)
+                    G<ComboBox>(p, "cbPos").SelectedIndex = 1;
                     var tv = G<TreeView>(p, "tvMarks");
                     Click(p, "bnAddMark_Click");
                     tv.SelectedNode = tv.Nodes[0];
@@ -196,15 +198,15 @@ namespace Sense.Algorithm.Chip.Tests
                     Assert.Equal(new[] { "参数保存成功！" }, Play(p, "bnSaveModel_Click"));
                     Assert.True(File.Exists("1/smallmark1.shm"));
                     Assert.True(File.Exists("1/modelmark_contour.hobj"));
-                    G<ComboBox>(p, "cbPos").SelectedIndex = 1;
                     G<ComboBox>(p, "cbPos").SelectedIndex = 0;
+                    G<ComboBox>(p, "cbPos").SelectedIndex = 1;
                     Assert.Equal("Mark点1", tv.Nodes[0].Text);
 
                     G<UITextBox>(p, "txtRow").DoubleValue = 12.5;
                     Assert.Equal(new[] { "参数保存成功！" }, Play(p, "bnSave_Click"));
                     Assert.True(AppCfg.Load(out _));
-                    Assert.Equal(12.5, AppCfg.Cfg.GetProduct(1).GetPos(1).model_chip_row);
-                    Assert.Single(AppCfg.Cfg.GetProduct(1).GetPos(1).MarkMatchs);
+                    Assert.Equal(12.5, AppCfg.Cfg.GetProduct(1).GetPos(2).model_chip_row);
+                    Assert.Single(AppCfg.Cfg.GetProduct(1).GetPos(2).MarkMatchs);
 
                     // 选图测试定位 with 显示测试结果 ticked, on a '/' path
                     G<CheckBox>(p, "ckShowMode").Checked = true;
@@ -212,6 +214,7 @@ namespace Sense.Algorithm.Chip.Tests
                     Pump(() => Get(p, "CurrResult") != null);
                     var res = G<ResultInfo>(p, "CurrResult");
                     Assert.Equal(12, res.BigIndex);
+                    Assert.Equal(2, (int)res.Pos);
                     var m = res.SmallMark.Single();
                     Assert.InRange(m.Row, 58, 62);
                     Assert.InRange(m.Col, 58, 62);

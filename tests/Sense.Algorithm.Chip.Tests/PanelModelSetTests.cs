@@ -165,6 +165,8 @@ namespace Sense.Algorithm.Chip.Tests
                     ui.C<UIComboBox>("cbPos").SelectedIndex = 1;   // a colour crop: original + 7 colour spaces
                     Assert.Equal(8, ui.C<UIComboBox>("cbSpace").Items.Count);
                     Assert.Equal(8, ui.C<List<HImage>>("SpaceImages").Count);
+                    ui.C<UIComboBox>("cbPos").SelectedIndex = 2;   // no crop: nothing to segment
+                    Assert.False(G<bool>(ui.P, "drawRegion"));
                 }
             }
         }
@@ -248,7 +250,7 @@ namespace Sense.Algorithm.Chip.Tests
         }
 
         [Fact]
-        public void CannyContoursAreListedAndUnionJoinsAdjacentOnes()
+        public void CannyContoursAreListedUnionJoinsAdjacentOnesAndSaveAsPolarityTemplate()
         {
             using (new TestWorkDir())
             {
@@ -272,6 +274,18 @@ namespace Sense.Algorithm.Chip.Tests
                     Wait(() => ui.C<UIButton>("bnSaveModel").Enabled, 2);
                     Assert.True(ui.C<UITreeView>("tvProcRegions").Nodes[0].Checked);
                     Assert.True(ui.C<UIButton>("bnSaveModel").Enabled);
+                    // the hole's closed edge as the polarity template, built at the fine search scale 4 / 缩小倍数
+                    var hole = new HRegion(); hole.GenRectangle1(26.0, 26.0, 53.0, 53.0);
+                    Set(ui.P, "xldRect", hole);
+                    ui.C<UICheckBox>("ckUnion").Checked = false;
+                    Click(ui.P, "bnClearAddProcXLD_Click");
+                    ui.C<UICheckBox>("ckAllCheck2").Checked = true;
+                    Wait(() => ui.C<UIButton>("bnSaveModel").Enabled, 2);
+                    PositionInfo pos = AppCfg.Cfg.GetProduct(1).GetPos(1);
+                    pos.ResizeRate = 2;
+                    pos.FineMatchs[0].minScore = 80;
+                    Click(ui.P, "bnSaveModel_Click");
+                    Assert.True(ui.Logged("参数保存成功"), string.Join("|", ui.Log));
                 }
             }
         }

@@ -38,17 +38,17 @@ namespace Sense.Algorithm.Chip.Tests
         /// <summary>Spot inside region 1 of the unit in row 2, column 3.</summary>
         static readonly Point Spot = new Point(165, 92);
 
-        /// <summary>What the model and region panels save for position 1: the unit model of channel 1 and region 1 of channel 1
+        /// <summary>What the model and region panels save for position n: the unit model of channel 1 and region 1 of channel 1
         /// (rows 18-31, columns 18-41 of the unit's small image, 336 px).</summary>
-        static void MakeProduct(ProductInfo p)
+        static void MakeProduct(ProductInfo p, int n = 1)
         {
-            PositionInfo pos = p.GetPos(1);
+            PositionInfo pos = p.GetPos(n);
             var rect = new HRegion();
             rect.GenRectangle1(20.0, 20.0, 69.0, 79.0);
-            HImage small = new HImage(Grid("1/Pos1/grid.bmp")).ReduceDomain(rect).CropDomain();
+            HImage small = new HImage(Grid($"1/Pos{n}/grid.bmp")).ReduceDomain(rect).CropDomain();
             var shm = new HShapeModel();
             shm.CreateShapeModelXld(small.Threshold(100.0, 255.0).Union1().GenContourRegionXld("border"), "auto", new HTuple(-10).TupleRad(), new HTuple(20).TupleRad(), "auto", "auto", "ignore_local_polarity", 5);
-            shm.WriteShapeModel("1/Pos1/small_a.shm");
+            shm.WriteShapeModel($"1/Pos{n}/small_a.shm");
             MatchInfo info = pos.FineMatchs[0];
             info.minScore = 80;
             small.FindShapeModel(shm, new HTuple(info.angleStart).TupleRad(), new HTuple(info.angleEnd).TupleRad(), 0.8, 1, info.overLap, "least_squares_very_high", info.numLevels, info.greediness, out HTuple row, out HTuple col, out HTuple angle, out HTuple score);
@@ -56,7 +56,7 @@ namespace Sense.Algorithm.Chip.Tests
             pos.ModelCols[0] = pos.RegionModelCols[0] = col.D;
             pos.ModelAngles[0] = pos.RegionModelAngles[0] = angle.D;
             rect.GenRectangle1(18.0, 18.0, 31.0, 41.0);
-            rect.WriteRegion("1/Pos1/region_0_1.tif");
+            rect.WriteRegion($"1/Pos{n}/region_0_1.tif");
         }
 
 
@@ -183,11 +183,14 @@ namespace Sense.Algorithm.Chip.Tests
         {
             using (var f = new Fx())
             {
+                // on station 2, which the re-run must keep (station 1 has its own files and an active dot check)
+                MakeProduct(f.Product, 2);
+                f.C<ComboBox>("cbPos").SelectedIndex = 1;
                 string a = Grid(Path.GetFullPath("W01/1-1.jpg"), Spot);
                 Grid("W01/1-2.jpg");
                 f.Load(a);
                 Assert.True(f.C<Control>("bnCurr").Enabled && f.C<Control>("bnProcAll").Enabled);
-                Assert.Equal(2, f.Cmds["W01|1|1"].result.Imgs.Count(i => i != null));
+                Assert.Equal(2, f.Cmds["W01|2|1"].result.Imgs.Count(i => i != null));
 
                 ResultInfo r = f.Process("bnCurr_Click");
                 Assert.Equal(12, r.SmallsByRow.Values.Sum(x => x.SmallInfos.Count));
@@ -198,11 +201,13 @@ namespace Sense.Algorithm.Chip.Tests
 
                 // the render window's 重新检测 with a product whose dot check is off
                 ProductInfo copy = DeepCopyHelper.DeepCopyWithXmlSerializer(f.Product);
-                copy.GetPos(1).MulRegions[0][0].HeiDianDefect.enabled = false;
+                copy.GetPos(2).MulRegions[0][0].HeiDianDefect.enabled = false;
                 Set(f.P, "currResult", null);
                 Call(f.P, "_HWin_ProcUp", copy);
                 Pump(() => f.Result != null, 30000);
+                Assert.Equal(InspectPos.Pos2, f.Result.Pos);
                 Assert.Equal("0", f.Table[0][1]);
+                Assert.Contains(f.P._HWin.TextList, t => t.Text.EndsWith("BigIndex:1"));
 
                 // another channel tab redraws the held result with that channel's regions
                 f.C<TabControl>("tabChannels").SelectedIndex = 1;
@@ -364,13 +369,13 @@ namespace Sense.Algorithm.Chip.Tests
                 using (var d = new FDarkCrack { CurPos = 2, IsEmpty = true })
                 {
                     Assert.True(d.InitData());
-                    ((EmptyInfo)((PropertyGrid)Get(d, "proGrid")).SelectedObject).minAreaRate = 70;
+                    ((EmptyInfo)((PropertyGrid)Get(d, "proGrid")).SelectedObject).thredown = 70;
                     Click(d, "bnSave_Click");
                 }
                 Assert.True(AppCfg.Load(out _));
                 pos = AppCfg.Cfg.GetProduct(1).GetPos(2);
                 Assert.Equal(33, pos.MulRegions[1][0].DarkSplitDefect.thredown);
-                Assert.Equal(70, pos.EmptyDefect.minAreaRate);
+                Assert.Equal(70, pos.EmptyDefect.thredown);
                 // without the station: an error box, and the panel's ShowDialog closes at once
                 Assert.Single(Boxes(DialogResult.OK, () => { var d = new FDarkCrack { CurPos = 4 }; Assert.False(d.InitData()); d.ShowDialog(); }));
             }

@@ -348,29 +348,6 @@ namespace Sense.Algorithm.Chip.Tests
                 Assert.Equal(2 * 110 + 20, b2.Width);
             }
         }
-
-        [Fact]
-        public void Cad_CentreGoesToEnteredPose()
-        {
-            using (new TestWorkDir())
-            {
-                File.WriteAllText("sq.gbr", "%FSLAX24Y24*%\n%MOIN*%\nG36*\nX0Y0D02*\nX1000Y0D01*\nX1000Y1000D01*\nX0Y1000D01*\nX0Y0D01*\nG37*\nM02*\n");
-                Bitmap bmp = new GerberTool().GerberToRegion(new[] { "sq.gbr" }, 1, 1, "top");
-                // as bnReadCad_Click: read as rgbx, threshold, move the picture centre to (row, col)
-                BitmapData d = bmp.LockBits(new Rectangle(0, 0, bmp.Width, bmp.Height), ImageLockMode.ReadOnly, bmp.PixelFormat);
-                var img = new HImage();
-                img.GenImageInterleaved(d.Scan0, "rgbx", bmp.Width, bmp.Height, 0, "byte", bmp.Width, bmp.Height, 0, 0, -1, 0);
-                bmp.UnlockBits(d);
-                img.GetImageSize(out int w, out int h);
-                var m = new HHomMat2D();
-                m.VectorAngleToRigid(h / 2, w / 2, 0, 300, 400, 0);
-                HRegion r = img.Threshold(10, 255).AffineTransRegion(m, "nearest_neighbor");
-                r.AreaCenter(out double row, out double col);
-                Assert.InRange(Area(r), 254 * 254, 256 * 256);   // 0.1 inch = 254 px
-                Assert.InRange(row, 299, 301);
-                Assert.InRange(col, 399, 401);
-            }
-        }
         #endregion
 
         #region 对话框

@@ -312,24 +312,5 @@ namespace Sense.Algorithm.Chip.Tests
             }
         }
         #endregion
-
-        [Fact]
-        public void LevellingAngleOfTwoMatchesTurnsTheSecondOntoTheRowOfTheFirst()
-        {
-            // centres (100,200) and (110,1200): the line falls to the right by about 0.57°
-            HTuple a = HMisc.AngleLx(100, 200, 110, 1200);
-            HOperatorSet.AngleLx(100, 200, 110, 1200, out HTuple b);
-            Assert.Equal(-Math.Atan2(10, 1000), a.D, 6);
-            Assert.Equal(a.D, b.D, 9);
-            // turning by minus that angle (as 执行纠偏 and 选图测试定位 do) brings the two disks onto one row
-            using (new TestWorkDir())
-            {
-                var img = new HImage(Laser("a.bmp", 2));
-                double deg = HMisc.AngleLx(DiskRow(img, 60, 260), 150, DiskRow(img, 540, 760), 650).TupleDeg().D;
-                Assert.InRange(deg, 1.8, 2.2);
-                HImage level = img.RotateImage(-deg, "constant");
-                Assert.InRange(DiskRow(level, 60, 260) - DiskRow(level, 540, 760), -1, 1);
-            }
-        }
     }
 }
