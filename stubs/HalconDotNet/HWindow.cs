@@ -66,7 +66,6 @@ namespace HalconDotNet
             fill = mode == "fill";
         }
 
-
         internal static Color ParseColor(string s)
         {
             s = (s ?? "").Trim();
