@@ -42,7 +42,7 @@ namespace Sense.Algorithm.Chip
             Rectangle r = owner != null ? owner.Bounds : Screen.PrimaryScreen.WorkingArea;
             f.Location = new Point(r.X + (r.Width - f.Width) / 2, r.Y + (r.Height - f.Height) / 2);
             var t = new Timer { Interval = 1500 };
-            t.Tick += (s, e) => { t.Dispose(); f.Close(); };
+            t.Tick += (s, e) => { t.Dispose(); f.Dispose(); };
             t.Start();
             f.Show();
         }

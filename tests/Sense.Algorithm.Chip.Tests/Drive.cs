@@ -52,12 +52,12 @@ namespace Sense.Algorithm.Chip.Tests
             return f;
         }
 
-        /// <summary>Runs act while answering every message box with answer; returns the boxes' texts.</summary>
-        public static List<string> Boxes(DialogResult answer, Action act)
+        /// <summary>Runs act while answering every message box with answer after about wait ms; returns the boxes' texts.</summary>
+        public static List<string> Boxes(DialogResult answer, Action act, int wait = 30)
         {
             var texts = new List<string>();
             var seen = new HashSet<Form>();
-            var t = new System.Windows.Forms.Timer { Interval = 30 };
+            var t = new System.Windows.Forms.Timer { Interval = wait };
             t.Tick += (s, e) =>
             {
                 foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm" && seen.Add(f)).ToList())

@@ -266,7 +266,8 @@ namespace Sense.Algorithm.Chip.Tests
                 f.C<UITextBox>("txtRow").Text = "12.5";
                 f.C<UITextBox>("txtChangeCol").Text = "33";
                 f.C<UITextBox>("txtScaleX").Text = "2";
-                Boxes(DialogResult.OK, () => f.Click("bnSave_Click"));
+                Boxes(DialogResult.OK, () => f.Click("bnSave_Click"), 2000);
+                Pump(() => !Application.OpenForms.Cast<Form>().Any(x => x.GetType().Name == "TipForm"), 3000);
                 Assert.Equal(12.5, f.Pos.RegionModelRows[0]);
                 Assert.Equal(33, f.Pos.CadCols[0]);
                 Assert.Equal(2, f.Pos.ScaleX);
