@@ -209,6 +209,10 @@ namespace Sense.Algorithm.Chip
                     bnSaveModel.Enabled = true;
                     _HWin.DispXld(modelXLD, false, true, false);
                 }
+                else
+                {
+                    bnSaveModel.Enabled = false;
+                }
             }
 
         }
@@ -390,12 +394,12 @@ namespace Sense.Algorithm.Chip
                             }
                         }
                         proGrid1.SelectedObject = CurrProduct.GetPos(CurPos).ChipMatch;
-                        // The previous channel is restored only when nothing is selected. This
-                        // happens before the handler is reattached, so it does not trigger a
-                        // refresh.
+                        // The previous channel is restored only when nothing is selected, or the
+                        // last channel when this position has fewer. This happens before the
+                        // handler is reattached, so it does not trigger a refresh.
                         if (cbChannels.SelectedIndex == -1)
                         {
-                            cbChannels.SelectedIndex = currChannelID;
+                            cbChannels.SelectedIndex = Math.Min(currChannelID, cbChannels.Items.Count - 1);
                         }
                         cbChannels.SelectedIndexChanged += new EventHandler(cbChannels_SelectedIndexChanged);
                     }
@@ -819,30 +823,35 @@ namespace Sense.Algorithm.Chip
                 HRegion FristReigons = ModelRegion.SortRegion("first_point", "true", "row");
                 HRegion SortedRoi = new HRegion();
                 SortedRoi.GenEmptyRegion();
-                for (int i = 1; i <= txtRowCount.IntValue; i++)
+                // Sorting needs every unit of the grid, so it runs only when the match count
+                // equals rows × columns.
+                if (txtRowCount.IntValue * txtColCount.IntValue == Row.TupleLength())
                 {
-                    HRegion CurrReigons = new HRegion();
-                    CurrReigons.GenEmptyRegion();
-                    for (int j = 1; j <= txtColCount.IntValue; j++)
+                    for (int i = 1; i <= txtRowCount.IntValue; i++)
                     {
-                        // SelectObj is 1-based. With 4 columns, row 2 and column 3 take object
-                        // (2-1)*4+3 = 7.
-                        HRegion rd1 = FristReigons.SelectObj((i - 1) * txtColCount.IntValue + j);
-                        HRegion temp = CurrReigons.ConcatObj(rd1);
-                        rd1?.Dispose();
-                        CurrReigons?.Dispose();
-                        CurrReigons = temp;
-                    }
-                    HRegion RowRst = CurrReigons.SortRegion("first_point", "true", "column");
-                    for (int j = 1; j <= txtColCount.IntValue; j++)
-                    {
-                        HRegion rd2 = RowRst.SelectObj(j);
-                        HRegion temp = SortedRoi.ConcatObj(rd2);
-                        rd2?.Dispose();
-                        SortedRoi?.Dispose();
-                        SortedRoi = temp;
-                    }
+                        HRegion CurrReigons = new HRegion();
+                        CurrReigons.GenEmptyRegion();
+                        for (int j = 1; j <= txtColCount.IntValue; j++)
+                        {
+                            // SelectObj is 1-based. With 4 columns, row 2 and column 3 take object
+                            // (2-1)*4+3 = 7.
+                            HRegion rd1 = FristReigons.SelectObj((i - 1) * txtColCount.IntValue + j);
+                            HRegion temp = CurrReigons.ConcatObj(rd1);
+                            rd1?.Dispose();
+                            CurrReigons?.Dispose();
+                            CurrReigons = temp;
+                        }
+                        HRegion RowRst = CurrReigons.SortRegion("first_point", "true", "column");
+                        for (int j = 1; j <= txtColCount.IntValue; j++)
+                        {
+                            HRegion rd2 = RowRst.SelectObj(j);
+                            HRegion temp = SortedRoi.ConcatObj(rd2);
+                            rd2?.Dispose();
+                            SortedRoi?.Dispose();
+                            SortedRoi = temp;
+                        }
 
+                    }
                 }
 
                 _HWin.DispObj(UnionToShow, true, false, true);
@@ -1001,6 +1010,8 @@ namespace Sense.Algorithm.Chip
                     // turn. The extent is passed as a range, not an end angle.
                     RowCol0Model = CutImage.CreateNccModel("auto", new HTuple(-180).TupleRad(), new HTuple(360).TupleRad(), "auto", "use_polarity");
                     RowCol0Model.WriteNccModel(path_model_file);
+                    RowCol0Model.Dispose();
+                    CutImage.Dispose();
                 }
             }
             catch (Exception ex)
@@ -1028,7 +1039,7 @@ namespace Sense.Algorithm.Chip
                 lstXLD= new List<HXLDCont>();
             }
             ckAllCheck2.Checked = false  ;
-            int count = SegXLDs.CountObj();
+            int count = SegXLDs?.CountObj() ?? 0;
             for (int i = 1; i <= count; i++)
             {
                 var xs2 = SegXLDs.SelectObj(i);
@@ -1061,7 +1072,7 @@ namespace Sense.Algorithm.Chip
             DisposeObj();
             index = 0;
             ckAllCheck2.Checked = false;
-            int count = SegXLDs.CountObj();
+            int count = SegXLDs?.CountObj() ?? 0;
             for (int i = 1; i <= count; i++)
             {
                 var xs2 = SegXLDs.SelectObj(i);
@@ -1131,7 +1142,7 @@ namespace Sense.Algorithm.Chip
                 lstRegion = new List<HRegion>();
             }
             ckAllCheck1.Checked = false;
-            int count = SegRegions.CountObj();
+            int count = SegRegions?.CountObj() ?? 0;
             for (int i = 1; i <= count; i++)
             {
                 var xs2 = SegRegions.SelectObj(i);
@@ -1159,7 +1170,7 @@ namespace Sense.Algorithm.Chip
             DisposeObj();
             index = 0;
             ckAllCheck1.Checked = false;
-            int count = SegRegions.CountObj();
+            int count = SegRegions?.CountObj() ?? 0;
             for (int i = 1; i <= count; i++)
             {
                 var xs2 = SegRegions.SelectObj(i);
@@ -1402,6 +1413,8 @@ namespace Sense.Algorithm.Chip
                 {
                     AppUtil.ShowErrorBox("创建的模板未查找到！");
                 }
+                shapeModelId.Dispose();
+                rectImg.Dispose();
             }
             catch (Exception ex)
             {

@@ -20,7 +20,7 @@ namespace Sense.Algorithm.Chip
             index = 0;
             HTuple hv_Num;
             hv_Num = new HTuple();
-            hv_Num = SegXLDs.CountObj();
+            hv_Num = SegXLDs?.CountObj() ?? 0;
             ckAllCheck2.Checked = false;
             // HALCON object indices start at 1, while Rows, Cols and Areas are filled from 0. Tree
             // node i, Checks[i] and lstXLD[i] refer to the same contour.
@@ -80,7 +80,10 @@ namespace Sense.Algorithm.Chip
                         HRegion rect = new HRegion();
                         rect.GenEmptyRegion();
                         rect.GenRectangle1(row1, column1, row2, column2);
-                        region = region.Union2(rect);
+                        var union = region.Union2(rect);
+                        region.Dispose();
+                        rect.Dispose();
+                        region = union;
                         if (!AppUtil.ShowAskBox("是否需要再画一个区域？"))
                             break;
                     }
@@ -134,6 +137,7 @@ namespace Sense.Algorithm.Chip
                     }
 
                     model.WriteNccModel(roughFile);
+                    model.Dispose();
                     AppUtil.ShowInfoBox("保存粗定位NCC模板成功！");
                     oneCrop.Dispose();
 
@@ -346,6 +350,7 @@ namespace Sense.Algorithm.Chip
                 // minScore is kept in percent, so 70 becomes 0.7. The template is saved only if
                 // this search finds it.
                 oneImage.FindShapeModel(Model, new HTuple(info.angleStart).TupleRad(), new HTuple(info.angleEnd).TupleRad(), (double)info.minScore / 100, 1, info.overLap, "least_squares_very_high", info.numLevels, info.greediness, out Row, out Col, out Angle, out Score);
+                oneImage.Dispose();
 
                 if (Row.TupleLength() > 0)
                 {
@@ -443,7 +448,9 @@ namespace Sense.Algorithm.Chip
                     // modelregion itself is replaced by its union here. The rotate template is
                     // built at the unscaled size of the selected colour-space image, with a full
                     // 360° range.
-                    modelregion = modelregion.Union1();
+                    var union = modelregion.Union1();
+                    modelregion.Dispose();
+                    modelregion = union;
                     var contour = modelregion.GenContourRegionXld("border");
                     if (contour.CountObj() > 0)
                     {

@@ -384,7 +384,7 @@ namespace Sense.Algorithm.Chip
             this.txtRectOffRow.Location = new Point(764, 94);
             this.txtRectOffRow.Name = "txtRectOffRow";
             this.txtRectOffRow.Size = new Size(60, 29);
-            this.txtRectOffRow.Type = UITextBox.UIEditType.Integer;
+            this.txtRectOffRow.Type = UITextBox.UIEditType.Double;
             // 
             // lblRectOffCol
             // 
@@ -398,7 +398,7 @@ namespace Sense.Algorithm.Chip
             this.txtRectOffCol.Location = new Point(764, 137);
             this.txtRectOffCol.Name = "txtRectOffCol";
             this.txtRectOffCol.Size = new Size(60, 29);
-            this.txtRectOffCol.Type = UITextBox.UIEditType.Integer;
+            this.txtRectOffCol.Type = UITextBox.UIEditType.Double;
             // 
             // uiLabel1
             // 

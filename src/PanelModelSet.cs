@@ -110,8 +110,8 @@ namespace Sense.Algorithm.Chip
         {
             CurrProduct.GetPos(CurPos).model_channel = this.txtModelChannel.IntValue;
             CurrProduct.GetPos(CurPos).MatchType = this.txtMatchType.IntValue;
-            CurrProduct.GetPos(CurPos).RectOffRow = (double)this.txtRectOffRow.IntValue;
-            CurrProduct.GetPos(CurPos).RectOffCol = (double)this.txtRectOffCol.IntValue;
+            CurrProduct.GetPos(CurPos).RectOffRow = this.txtRectOffRow.DoubleValue;
+            CurrProduct.GetPos(CurPos).RectOffCol = this.txtRectOffCol.DoubleValue;
             CurrProduct.GetPos(CurPos).ModelZoomSize = this.txtModelZoomSize.DoubleValue;
             CurrProduct.GetPos(CurPos).ResizeRate = this.txtZoom.IntValue;
             CurrProduct.GetPos(CurPos).WaferWidth = this.txtImgSizeW.IntValue;
@@ -141,7 +141,7 @@ namespace Sense.Algorithm.Chip
             OpenFileDialog sfd = new OpenFileDialog();
             sfd.Multiselect = true;
             sfd.Title = "请选择文件";
-            sfd.Filter = "*.bmp|";
+            sfd.Filter = "*.bmp|*.bmp";
             if (sfd.ShowDialog() == DialogResult.OK)
             {
                 try
@@ -285,7 +285,7 @@ namespace Sense.Algorithm.Chip
                 lstRegion = new List<HRegion>();
             }
             ckAllCheck1.Checked = false;
-            int count = this.SegRegions.CountObj();
+            int count = this.SegRegions?.CountObj() ?? 0;
             // HALCON object indices start at 1, so the loop runs from 1 to the count.
             for (int i = 1; i <= count; i++)
             {
@@ -351,7 +351,7 @@ namespace Sense.Algorithm.Chip
             // Resetting index together with the tuples makes the list hold only the current
             // segmentation after a clear.
             index = 0;
-            int count = SegRegions.CountObj();
+            int count = SegRegions?.CountObj() ?? 0;
             ckAllCheck1.Checked = false;
             for (int i = 1; i <= count; i++)
             {
@@ -388,7 +388,7 @@ namespace Sense.Algorithm.Chip
                 lstXLD = new List<HXLDCont>();
             }
             ckAllCheck2.Checked = false;
-            int count = SegXLDs.CountObj();
+            int count = SegXLDs?.CountObj() ?? 0;
             for (int i = 1; i <= count; i++)
             {
                 HXLDCont save = SegXLDs.SelectObj(i);
@@ -525,35 +525,16 @@ namespace Sense.Algorithm.Chip
 
         private void bnSaveChipModel_Click(object sender, EventArgs e)
         {
-            HShapeModel shapeModel = new HShapeModel();
-
-            if (rdContour.Checked)
+            try
             {
-                // Merging the pieces into one region first gives one border contour set for the
-                // model.
-                this.modelregion = this.modelregion.Union1();
-                HXLDCont modelContour = this.modelregion.GenContourRegionXld("border");
-                if (modelContour.CountObj() > 0)
+                HShapeModel shapeModel = new HShapeModel();
+
+                if (rdContour.Checked)
                 {
-                    string fileHobj = this.CurrProduct.id.ToString() + "/Pos" + this.CurPos.ToString() + "/chip.hobj";
-                    if (BLL.IsHost)
-                    {
-                        fileHobj = "AlgorithmConfig/" + this.CurrProduct.materialID + "/Pos" + this.CurPos.ToString() + "/chip.hobj";
-                    }
-
-                    modelContour.WriteObject(fileHobj);
-
-                    _HWin.DispXld(modelContour, true, false, false);
-
-                    // The outline is written as chip.hobj before the model is built from it. If
-                    // the contour is empty, only an empty model file is written below.
-                    shapeModel.CreateShapeModelXld(modelContour, "auto", -0.39, 0.78, "auto", "auto", "ignore_local_polarity", 5);
-                }
-            }
-            else
-            {
-                {
-                    HXLDCont modelContour = this.modelXLD;
+                    // Merging the pieces into one region first gives one border contour set for the
+                    // model.
+                    this.modelregion = this.modelregion.Union1();
+                    HXLDCont modelContour = this.modelregion.GenContourRegionXld("border");
                     if (modelContour.CountObj() > 0)
                     {
                         string fileHobj = this.CurrProduct.id.ToString() + "/Pos" + this.CurPos.ToString() + "/chip.hobj";
@@ -563,21 +544,47 @@ namespace Sense.Algorithm.Chip
                         }
 
                         modelContour.WriteObject(fileHobj);
+
                         _HWin.DispXld(modelContour, true, false, false);
 
+                        // The outline is written as chip.hobj before the model is built from it. If
+                        // the contour is empty, no model is built and the write below fails.
                         shapeModel.CreateShapeModelXld(modelContour, "auto", -0.39, 0.78, "auto", "auto", "ignore_local_polarity", 5);
                     }
-                };
-            }
+                }
+                else
+                {
+                    {
+                        HXLDCont modelContour = this.modelXLD;
+                        if (modelContour.CountObj() > 0)
+                        {
+                            string fileHobj = this.CurrProduct.id.ToString() + "/Pos" + this.CurPos.ToString() + "/chip.hobj";
+                            if (BLL.IsHost)
+                            {
+                                fileHobj = "AlgorithmConfig/" + this.CurrProduct.materialID + "/Pos" + this.CurPos.ToString() + "/chip.hobj";
+                            }
 
-            // The model file is written in either mode and uses the same host or non-host folder
-            // rule as the outline.
-            string file = this.CurrProduct.id.ToString() + "/Pos" + this.CurPos.ToString() + "/chip.shm";
-            if (BLL.IsHost)
-            {
-                file = "AlgorithmConfig/" + this.CurrProduct.materialID + "/Pos" + this.CurPos.ToString() + "/chip.shm";
+                            modelContour.WriteObject(fileHobj);
+                            _HWin.DispXld(modelContour, true, false, false);
+
+                            shapeModel.CreateShapeModelXld(modelContour, "auto", -0.39, 0.78, "auto", "auto", "ignore_local_polarity", 5);
+                        }
+                    };
+                }
+
+                // The model file is written in either mode and uses the same host or non-host folder
+                // rule as the outline.
+                string file = this.CurrProduct.id.ToString() + "/Pos" + this.CurPos.ToString() + "/chip.shm";
+                if (BLL.IsHost)
+                {
+                    file = "AlgorithmConfig/" + this.CurrProduct.materialID + "/Pos" + this.CurPos.ToString() + "/chip.shm";
+                }
+                shapeModel.WriteShapeModel(file);
             }
-            shapeModel.WriteShapeModel(file);
+            catch (Exception ex)
+            {
+                AppUtil.ShowErrorBox(ex.ToString());
+            }
         }
 
         private void RefreshSpace()
@@ -757,6 +764,7 @@ namespace Sense.Algorithm.Chip
                             }
                         }
                     }
+                    sm.Dispose();
                 }
 
                 // If no scale found anything, bestRow stays null and nothing is drawn, but the
@@ -784,9 +792,11 @@ namespace Sense.Algorithm.Chip
             catch (Exception ex)
             {
                 Console.WriteLine(ex.ToString() ?? "");
+                AppUtil.ShowErrorBox(ex.Message);
             }
             finally
             {
+                Cursor.Current = Cursors.Default;
                 bnAuto.Enabled = true;
             }
         }

@@ -189,8 +189,8 @@ namespace Sense.Algorithm.Chip
             tt.SetToolTip(txtMinArea, "最小面积", "tornerio", 61530, 32, UIColor.Blue);
             tt.SetToolTip(txtMinLength, "最小长度", "tornerio", 61530, 32, UIColor.Blue);
             tt.SetToolTip(ckMulRough, "是否启用多粗定位模板", "tornerio", 61530, 32, UIColor.Orange);
-            tt.SetToolTip(txtMinLength, "启用多粗定位模板生效", "tornerio", 61530, 32, UIColor.Orange);
-            tt.SetToolTip(txtMinLength, "启用多粗定位模板生效", "tornerio", 61530, 32, UIColor.Orange);
+            tt.SetToolTip(bnAddRough, "启用多粗定位模板生效", "tornerio", 61530, 32, UIColor.Orange);
+            tt.SetToolTip(bnDeleteRough, "启用多粗定位模板生效", "tornerio", 61530, 32, UIColor.Orange);
 
 
             _HWin.DefaultShowRegionType = ShowRegionType.Match;
@@ -233,10 +233,10 @@ namespace Sense.Algorithm.Chip
                 RoughFiles.Add("smallrough" + i + ".shm");
             }
 
-            // The position combo always gets one entry per position. Shape file names are built
-            // only for CurPos, which is 1 at this point, so ShapeFiles covers only the first
-            // position's channels.
-            for (int posNum = 1; posNum <= CurrProduct.Positions.Count; posNum++)
+            // The position combo always gets one entry per position, and none when InitProduct
+            // found no product. Shape file names are built only for CurPos, which is 1 at this
+            // point, so ShapeFiles covers only the first position's channels.
+            for (int posNum = 1; CurrProduct != null && posNum <= CurrProduct.Positions.Count; posNum++)
             {
                 cbPos.Items.Add("工位" + posNum);
                 if (CurPos == posNum)
@@ -284,7 +284,7 @@ namespace Sense.Algorithm.Chip
                     // the combo does not trigger a channel refresh halfway through.
                     cbChannels.SelectedIndexChanged -= cbChannels_SelectedIndexChanged;
                     cbChannels.Items.Clear();
-                    for (int ch = 0; ch < cropImages.Count; ch++)
+                    for (int ch = 0; ch < cropImages[ProductFileManager.Instance.CurPos].Count; ch++)
                     {
                         cbChannels.Items.Add($"通道{ch + 1}");
                     }
@@ -293,8 +293,12 @@ namespace Sense.Algorithm.Chip
                     CropImages = cropImages;
                     CurPos = ProductFileManager.Instance.CurPos;
                     // CurPos is 1-based and the combo index is 0-based. Setting the index fires
-                    // cbPos_SelectedIndexChanged, which runs InitPos for the new position.
-                    cbPos.SelectedIndex = CurPos - 1;
+                    // cbPos_SelectedIndexChanged, which runs InitPos for the new position; an
+                    // unchanged index fires nothing, so InitPos is run here.
+                    if (cbPos.SelectedIndex == CurPos - 1)
+                        InitPos();
+                    else
+                        cbPos.SelectedIndex = CurPos - 1;
                 }
                 catch (Exception ex)
                 {
@@ -551,10 +555,9 @@ namespace Sense.Algorithm.Chip
 
                 txtMatchType.IntValue = pos.MatchType;
                 txtModelChannel.IntValue = pos.model_channel;
-                // The offsets are truncated to whole numbers for display, for example 2.7 shows as
-                // 2.
-                txtRectOffRow.IntValue = (int)pos.RectOffRow;
-                txtRectOffCol.IntValue = (int)pos.RectOffCol;
+                // The offsets keep their fraction, for example 2.7 shows as 2.70.
+                txtRectOffRow.DoubleValue = pos.RectOffRow;
+                txtRectOffCol.DoubleValue = pos.RectOffCol;
                 txtModelZoomSize.DoubleValue = pos.ModelZoomSize;
                 txtZoom.IntValue = pos.ResizeRate;
                 txtImgSizeW.IntValue = pos.WaferWidth;
@@ -758,7 +761,7 @@ namespace Sense.Algorithm.Chip
             OpenFileDialog fileDialog = new OpenFileDialog();
             fileDialog.Multiselect = true;
             fileDialog.Title = "请选择文件";
-            fileDialog.Filter = "*.bmp|";      //设置要选择的文件的类型
+            fileDialog.Filter = "*.bmp|*.bmp";      //设置要选择的文件的类型
 
             if (fileDialog.ShowDialog() == DialogResult.OK)
             {
@@ -810,6 +813,7 @@ namespace Sense.Algorithm.Chip
                                 // The channel is selected first: its handler shows the stored
                                 // crop, which the loaded shot then replaces.
                                 cbChannels.SelectedIndex = channel - 1;
+                                CurrImg?.Dispose();
                                 CurrImg = new HImage();
                                 CurrImg.ReadImage(s);
 
@@ -852,6 +856,7 @@ namespace Sense.Algorithm.Chip
                             if (isRight)
                             {
                                 cbChannels.SelectedIndex = channel - 1;
+                                CurrImg?.Dispose();
                                 CurrImg = new HImage();
                                 CurrImg.ReadImage(s);
 

@@ -275,6 +275,12 @@ namespace Sense.Algorithm.Chip.Tests
                     G<ComboBox>(p, "cbChannels").SelectedIndex = 0;
                     Assert.Single(G<List<HImage>>(p, "SpaceImages"));
                     Assert.Equal("420x260x1", Shown(p));
+                    // from channel 2 to a station with one channel: its channel 1 is shown
+                    AppCfg.Cfg.GetProduct(1).GetPos(2).ChannelCount = 1;
+                    G<ComboBox>(p, "cbChannels").SelectedIndex = 1;
+                    G<ComboBox>(p, "cbPos").SelectedIndex = 1;
+                    Assert.Single(G<ComboBox>(p, "cbChannels").Items);
+                    Assert.Equal(0, G<ComboBox>(p, "cbChannels").SelectedIndex);
                 }
             }
         }
@@ -310,6 +316,10 @@ namespace Sense.Algorithm.Chip.Tests
                 {
                     G<ComboBox>(p, "cbChannels").SelectedIndex = 1;
                     G<ComboBox>(p, "cbSpace").SelectedIndex = 1;
+                    // before any segmentation the four list buttons have nothing to add
+                    foreach (var h in new[] { "bnAddProcRegion_Click", "bnClearAddProcRegion_Click", "bnAddProcXLD_Click", "bnClearAddProcXLD_Click" })
+                        Click(p, h);
+                    Assert.Empty(G<TreeView>(p, "tvProcRegions").Nodes);
                     Assert.Single(Play(p, "bnRect_Click", new double[] { 25, 25, 71, 85 }, false));
                     Assert.True(File.Exists("1/Pos1/smallchip_.ncm"));
 

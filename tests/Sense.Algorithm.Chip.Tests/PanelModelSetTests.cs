@@ -156,6 +156,12 @@ namespace Sense.Algorithm.Chip.Tests
                     Assert.Same(pos.RoughMatch, ui.C<PropertyGrid>("proGrid1").SelectedObject);
                     Assert.Same(pos.FineMatchs[0], ui.C<PropertyGrid>("proGrid2").SelectedObject);
                     Assert.Equal(200, Pixel(ui.C<List<HImage>>("SpaceImages")[0], 70, 60));
+                    // the crops are read again on the same station: its channels and the new crop are shown
+                    Crop(Shot("n.bmp", 120), Dir + "small_a.bmp");
+                    ProductFileManager.Instance.ReadModelFileAsync();
+                    Wait(() => Pixel(ui.C<List<HImage>>("SpaceImages")[0], 70, 60) == 120, 5);
+                    Assert.Equal(2, ui.C<UIComboBox>("cbChannels").Items.Count);
+                    Assert.Equal(120, Pixel(ui.C<List<HImage>>("SpaceImages")[0], 70, 60));
 
                     ui.C<UIComboBox>("cbChannels").SelectedIndex = 1;
                     Assert.Same(pos.FineMatchs[1], ui.C<PropertyGrid>("proGrid2").SelectedObject);
@@ -168,6 +174,11 @@ namespace Sense.Algorithm.Chip.Tests
                     ui.C<UIComboBox>("cbPos").SelectedIndex = 2;   // no crop: nothing to segment
                     Assert.False(G<bool>(ui.P, "drawRegion"));
                 }
+                AppCfg.Cfg.setProductID = 99;   // no such product: the page says so instead of failing to open
+                PanelModelSet none = null;
+                Assert.Contains("当前产品信息为空！", Boxes(DialogResult.OK, () => none = new PanelModelSet()));
+                ProductFileManager.Instance.ModelImageChanged -= (Action<Dictionary<int, List<HImage>>>)Delegate.CreateDelegate(typeof(Action<Dictionary<int, List<HImage>>>), none, "OnModelImageChanged");
+                none.Dispose();
             }
         }
 
@@ -239,6 +250,10 @@ namespace Sense.Algorithm.Chip.Tests
                 Crops();
                 using (var ui = new Ui())
                 {
+                    // before any segmentation the four list buttons have nothing to add
+                    foreach (var h in new[] { "bnAddProcRegion_Click", "bnClearAddProcRegion_Click", "bnAddProcXLD_Click", "bnClearAddProcXLD_Click" })
+                        Click(ui.P, h);
+                    Assert.Empty(ui.C<UITreeView>("tvProcRegions").Nodes);
                     ui.Outline();
                     Assert.Single(ui.C<UITreeView>("tvProcRegions").Nodes);
                     Assert.True(ui.C<UIButton>("bnSaveRotate").Enabled && ui.C<UIButton>("bnSaveChipModel").Enabled);
@@ -399,6 +414,10 @@ namespace Sense.Algorithm.Chip.Tests
                     Assert.True(File.Exists(Dir + "rotate.shm"), string.Join("|", ui.Log));
                     Click(ui.P, "bnSaveChipModel_Click");
                     Assert.True(File.Exists(Dir + "chip.hobj") && File.Exists(Dir + "chip.shm"));
+                    // in edge mode nothing is listed, so there is no contour: an error box, no crash
+                    ui.C<UIRadioButton>("rdCanny").Checked = true;
+                    Click(ui.P, "bnSaveChipModel_Click");
+                    Assert.True(ui.Logged("错误:"), string.Join("|", ui.Log));
                 }
             }
         }
