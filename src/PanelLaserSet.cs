@@ -26,7 +26,7 @@ namespace Sense.Algorithm.Chip
         /// <summary>
         /// 模板路径
         /// </summary>
-        string modelPath => Path.Combine(AppDomain.CurrentDomain.BaseDirectory, CurrProduct.id.ToString(), "Pos3");
+        string modelPath => Path.Combine(CurrProduct.id.ToString(), "Pos3");
         public PanelLaserSet()
         {
             DoubleBuffered = true;
@@ -148,7 +148,7 @@ namespace Sense.Algorithm.Chip
                     _HWin.LstGraphics.Clear();
                     HRegion laserRect1 = new HRegion();
                     HRegion laserRect2 = new HRegion();
-                    // Saved search areas are read from the product's Pos3 folder under the program
+                    // Saved search areas are read from the product's Pos3 folder under the working
                     // directory; a missing file simply leaves that area undrawn.
                     string regionPath = Path.Combine(modelPath, "laser_1.tif");
                     if (File.Exists(regionPath))
@@ -210,9 +210,7 @@ namespace Sense.Algorithm.Chip
         {
             try
             {
-                // This path is relative to the working directory, while modelPath is built from
-                // the program directory; both point to the same files only when the two
-                // directories match.
+                // This path is relative to the working directory, the same folder as modelPath.
                 string reletepath = $"{CurrProduct.id}/Pos3/";
                 if (!System.IO.Directory.Exists(reletepath))
                 {
@@ -229,7 +227,7 @@ namespace Sense.Algorithm.Chip
                 //定义用来存储最终匹配成功的坐标与角度的变量
 
                 HTuple hv_Row, hv_Column, angle_Ncc, Score_Ncc;
-                image.FindNccModel(ModelID, new HTuple(-15).TupleRad(), new HTuple(15).TupleRad(), 0.8, 1, 0.5, "true", 0, out hv_Row, out hv_Column,
+                image.FindNccModel(ModelID, new HTuple(-15).TupleRad(), new HTuple(30).TupleRad(), 0.8, 1, 0.5, "true", 0, out hv_Row, out hv_Column,
                     out angle_Ncc, out Score_Ncc);
 
                 angle_Ncc?.Dispose();
@@ -239,7 +237,7 @@ namespace Sense.Algorithm.Chip
                 //定义用来存储最终匹配成功的坐标与角度的变量
 
                 HTuple hv_Row2, hv_Column2;
-                image.FindNccModel(ModelID, new HTuple(-15).TupleRad(), new HTuple(15).TupleRad(), 0.8, 1, 0.5, "true", 0, out hv_Row2, out hv_Column2,
+                image.FindNccModel(ModelID, new HTuple(-15).TupleRad(), new HTuple(30).TupleRad(), 0.8, 1, 0.5, "true", 0, out hv_Row2, out hv_Column2,
                     out angle_Ncc, out Score_Ncc);
                 // Same levelling as bnTestRotate: the angle of the line between the two matched
                 // centres, turned back by its negative in degrees.
@@ -504,12 +502,12 @@ namespace Sense.Algorithm.Chip
             {
                 if (RotateImage != null && RotateImage.IsInitialized())
                 {
-                    string file = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, CurrProduct.id.ToString(), "Pos3", "ImageRotated.bmp");
+                    string file = System.IO.Path.Combine(CurrProduct.id.ToString(), "Pos3", "ImageRotated.bmp");
                     // On the host machine the levelled picture goes to the material folder under
                     // AlgorithmConfig instead of the product folder.
                     if (BLL.IsHost) //如果是机台的情况就保存到料号文件下，保存其他情况的话是保存到产品文件夹下
                     {
-                        file = System.IO.Path.Combine(new string[] { AppDomain.CurrentDomain.BaseDirectory, "AlgorithmConfig", CurrProduct.materialID, "Pos3", "ImageRotated.bmp" });
+                        file = System.IO.Path.Combine(new string[] { "AlgorithmConfig", CurrProduct.materialID, "Pos3", "ImageRotated.bmp" });
                     }
                     // Overwriting an existing levelled picture needs the operator's consent;
                     // declining leaves the file as it was.
@@ -559,10 +557,11 @@ namespace Sense.Algorithm.Chip
                 // Search range is ±15°, minimum score 0.8, at most one match, overlap 0.5,
                 // subpixel on, one pyramid level; a template that scores under 0.8 in the area
                 // gives empty tuples and stops the levelling below.
-                image1.FindNccModel(ncm1, new HTuple(-15).TupleRad(), new HTuple(15).TupleRad(), 0.8, 1, 0.5, "true", 0, out row1, out column1,
+                image1.FindNccModel(ncm1, new HTuple(-15).TupleRad(), new HTuple(30).TupleRad(), 0.8, 1, 0.5, "true", 0, out row1, out column1,
                     out angle1, out Score1);
                 if (row1.Length == 0 || column1.Length == 0)
                 {
+                    image.Dispose(); image1.Dispose(); ncm1.Dispose(); r1.Dispose();
                     AppUtil.ShowErrorBox("未找到纠偏模板1");
                     return;
                 }
@@ -593,10 +592,11 @@ namespace Sense.Algorithm.Chip
                 HTuple row2, column2;
                 // The same left template (laser_1.ncm) is searched in the right area too, so both
                 // areas must contain the same mark for the angle to be measured.
-                image1.FindNccModel(ncm1, new HTuple(-15).TupleRad(), new HTuple(15).TupleRad(), 0.8, 1, 0.5, "true", 0, out row2, out column2,
+                image1.FindNccModel(ncm1, new HTuple(-15).TupleRad(), new HTuple(30).TupleRad(), 0.8, 1, 0.5, "true", 0, out row2, out column2,
                     out angle1, out Score1);
                 if (row2.Length == 0 || column2.Length == 0)
                 {
+                    image.Dispose(); image1.Dispose(); ncm1.Dispose(); r1.Dispose(); r2.Dispose();
                     AppUtil.ShowErrorBox("未找到纠偏模板2");
                     return;
                 }
@@ -629,6 +629,7 @@ namespace Sense.Algorithm.Chip
                 _HWin.SetHImage(RotateImage);
                 image.Dispose();
                 image1.Dispose();
+                ncm1.Dispose(); r1.Dispose(); r2.Dispose();
             }
             catch (Exception ex)
             {
@@ -685,12 +686,12 @@ namespace Sense.Algorithm.Chip
                 rect.ReadRegion(regionPath);
                 // Matching runs on the levelled picture, so the laser template and its search area
                 // must have been drawn on that levelled picture too; a null RotateImage throws
-                // here and is only logged, with no message box.
+                // here and is reported in a message box.
                 HImage image1 = RotateImage.ReduceDomain(rect);
                 HTuple row1, column1, angle1, Score1;
                 // The laser template is matched with a looser minimum score of 0.6 and overlap 0.4
                 // than the levelling templates, and only inside the area saved as laser_3.tif.
-                image1.FindNccModel(ncm, new HTuple(-15).TupleRad(), new HTuple(15).TupleRad(), 0.6, 1, 0.4, "true", 0, out row1, out column1,
+                image1.FindNccModel(ncm, new HTuple(-15).TupleRad(), new HTuple(30).TupleRad(), 0.6, 1, 0.4, "true", 0, out row1, out column1,
                     out angle1, out Score1);
                 if (row1.Length == 0 || column1.Length == 0)
                 {
@@ -723,6 +724,7 @@ namespace Sense.Algorithm.Chip
             catch (Exception ex)
             {
                 AppLog.Error(ex.Message);
+                AppUtil.ShowErrorBox(ex.Message);
             }
 
         }

@@ -169,6 +169,10 @@ namespace Sense.Algorithm.Chip
                     bnSaveModel.Enabled = true;
                     _HWin.DispXld(modelXLD, false, true, false);
                 }
+                else
+                {
+                    bnSaveModel.Enabled = false;
+                }
             }
         }
         private void txtThreDown_ValueChanged(object sender, int value)
@@ -327,8 +331,8 @@ namespace Sense.Algorithm.Chip
                         if (cbChannels.SelectedIndex == -1)
                         {
                             // currChannelID still holds the previous channel here; it is set to 0
-                            // only after the loop.
-                            cbChannels.SelectedIndex = currChannelID;
+                            // only after the loop. A station with fewer channels gets its last one.
+                            cbChannels.SelectedIndex = Math.Min(currChannelID, cbChannels.Items.Count - 1);
                         }
                     }
                 }
@@ -346,6 +350,7 @@ namespace Sense.Algorithm.Chip
         private void cbPos_SelectedIndexChanged(object sender, EventArgs e)
         {
             CurPos = cbPos.SelectedIndex + 1;
+            _HWin.CurPos = CurPos;
             InitProduct();
         }
         /// <summary>
@@ -1049,6 +1054,7 @@ namespace Sense.Algorithm.Chip
             {
                 components.Dispose();
             }
+            if (disposing) tkCheckChanged?.Dispose();
             base.Dispose(disposing);
         }
 

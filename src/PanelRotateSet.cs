@@ -85,6 +85,7 @@ namespace Sense.Algorithm.Chip
         private void cbPos_SelectedIndexChanged(object sender, EventArgs e)
         {
             CurPos = cbPos.SelectedIndex + 1;
+            _HWin.CurPos = CurPos;
             InitProduct();
         }
         public bool InitProduct()
@@ -164,6 +165,10 @@ namespace Sense.Algorithm.Chip
                                     // RefreshChannel skips null entries.
                                     CropImages.Add(null);
                                 }
+                            }
+                            else
+                            {
+                                CropImages.Add(null);
                             }
                         }
                         proGrid1.SelectedObject = CurrProduct.GetPos(CurPos).RotateMatch;
@@ -287,7 +292,7 @@ namespace Sense.Algorithm.Chip
                     // This sets the global flag before CalAngle runs, so the calculation sees the
                     // current display mode.
                     AppCfg.Cfg.showTest = ckShowMode.Checked;
-                    double res = ImgProcUtil.CalAngle(CurrProduct, img, out ResultInfo rs,out string c, 1, false);
+                    double res = ImgProcUtil.CalAngle(CurrProduct, img, out ResultInfo rs,out string c, CurPos, false);
                     AppUtil.ShowInfoBox("计算出角度为：" + res.ToString()+"\r"+c);
                     if (ckShowMode.Checked)
                     {

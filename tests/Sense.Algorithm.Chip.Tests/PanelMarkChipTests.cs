@@ -90,11 +90,16 @@ namespace Sense.Algorithm.Chip.Tests
                     Assert.All(G<List<HImage>>(p, "CropImages"), i => Assert.Null(i));
                     G<ComboBox>(p, "cbPos").SelectedIndex = 1;
                     Assert.Equal(2, G<int>(p, "CurPos"));
+                    Assert.Equal(2, G<RenderBase>(p, "_HWin").CurPos);
                     Assert.True(File.Exists("1/Pos2/smallmark_b.bmp"));
                     Assert.Equal(7.5, G<UITextBox>(p, "txtRow").DoubleValue);
                     Assert.Equal("80x80x1", Shown(p));
                     G<ComboBox>(p, "cbChannels").SelectedIndex = 1;
                     Assert.Equal("80x80x3", Shown(p));
+                    // from channel 2 to a station with one channel
+                    AppCfg.Cfg.GetProduct(1).GetPos(3).ChannelCount = 1;
+                    G<ComboBox>(p, "cbPos").SelectedIndex = 2;
+                    Assert.Equal(0, G<ComboBox>(p, "cbChannels").SelectedIndex);
                     // offline: a missing crop stays missing
                     AppCfg.Cfg.isOffline = true;
                     File.Delete("1/Pos2/smallmark_a.bmp");

@@ -117,6 +117,12 @@ namespace Sense.Algorithm.Chip.Tests
                     ((List<HImage>)Get(p, "CropImages"))[0].GetImageSize(out int w, out int h);
                     Assert.Equal(100, w);
                     Assert.Same(prod.GetPos(2).RotateMatch, grid.SelectedObject);
+                    Assert.Equal(2, ((RenderBase)Get(p, "_HWin")).CurPos);
+                    // 选图测试 with station 2's rotate template
+                    RotateModel();
+                    File.Move("1/Pos1/rotate.shm", "1/Pos2/rotate.shm");
+                    string box = Play(p, "bnModelTest_Click", Grid("turned.bmp", -4)).Single();
+                    Assert.InRange(double.Parse(box.Substring(7, box.IndexOf('\r') - 7)), -4.5, -3.5);
                     // 旋转定位 grid edit of station 2
                     ((MatchInfo)grid.SelectedObject).minScore = 77;
                     Call(p, "proGrid1_PropertyValueChanged", null, null);
@@ -194,17 +200,12 @@ namespace Sense.Algorithm.Chip.Tests
         #endregion
 
         #region 激光
-        /// <summary>
-        /// The laser panel writes its files relative to the working folder and reads most of them from the program
-        /// folder (modelPath); in the program both are the output folder, so these tests work there too.
-        /// </summary>
+        /// <summary>The temporary working folder, which the laser panel's reads and writes are relative to.</summary>
         sealed class LaserDir : IDisposable
         {
             readonly TestWorkDir work = new TestWorkDir();
-            public LaserDir() { Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory; Clean(); }
             public string Image(string name, float deg) => Laser(Path.Combine(work.Dir, name), deg);
-            static void Clean() { if (Directory.Exists("1")) Directory.Delete("1", true); }
-            public void Dispose() { Clean(); work.Dispose(); }
+            public void Dispose() => work.Dispose();
         }
 
         static readonly double[] Model = { 255, 105, 360, 195 }, Left = { 200, 60, 400, 260 }, Right = { 180, 540, 400, 760 };
