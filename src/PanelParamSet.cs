@@ -235,6 +235,7 @@ namespace Sense.Algorithm.Chip
                             HRegion region = new HRegion();
                             region.ReadRegion(preF + "/region_" + currChannelID.ToString() + "_" + regions[i].id.ToString() + ".tif");
                             name += "(" + region.Area + ")";
+                            region.Dispose();
                         }
                         else
                         {
@@ -483,15 +484,15 @@ namespace Sense.Algorithm.Chip
         /// <summary>
         /// 处理照片
         /// </summary>
-        private void ProcessCmds()
+        private void ProcessCmds(Dictionary<string, ICmd> cmds)
         {
             try
             {
-                int sum = Cmds.Count;
+                int sum = cmds.Count;
                 // The processor is reinitialised with the current product before the batch, so the
                 // batch uses the unsaved parameters shown in the panel.
                 BLL.CWP.Init(CurrProduct, true);
-                foreach (KeyValuePair<string, ICmd> kv in Cmds)
+                foreach (KeyValuePair<string, ICmd> kv in cmds)
                 {
                     ICmd cmd = kv.Value;
                     for (int i = 0; i < cmd.result.Imgs.Count; i++)
@@ -503,8 +504,10 @@ namespace Sense.Algorithm.Chip
                         }
                     }
                     // Batch results are not drawn. Only single-image processing through Process
-                    // sets needShow from the configuration.
+                    // sets needShow from the configuration. The panel's handler is taken off too,
+                    // because a batch command raises it on the engine's thread.
                     cmd.result.needShow = false;
+                    cmd.InspectDoneEvent -= OnInspectDone;
                     while (true)
                     {
                         if (BLL.CWP.CmdResults.Count < 3)
@@ -516,8 +519,7 @@ namespace Sense.Algorithm.Chip
                         AppLog.Debug($"等待BLL处理，数量：{BLL.CWP.CmdResults.Count}");
                     }
                 }
-                Cmds.Clear();
-                Cmds = new Dictionary<string, ICmd>();
+                cmds.Clear();
                 AppLog.Info("所有图片加入处理完毕！");
             }
             catch (Exception e)
@@ -538,10 +540,13 @@ namespace Sense.Algorithm.Chip
         {
             Cursor = Cursors.WaitCursor;
             // The batch runs on a pool thread, so the cursor is reset and the buttons refreshed at
-            // once, not after processing ends.
+            // once, not after processing ends. It takes the loaded commands with it and the panel
+            // starts a new list, so the two threads never share one dictionary.
+            Dictionary<string, ICmd> cmds = Cmds;
+            Cmds = new Dictionary<string, ICmd>();
             Task.Run(() =>
             {
-                ProcessCmds();
+                ProcessCmds(cmds);
             });
             Cursor = Cursors.Default;
             ChechBNStatus();
@@ -573,7 +578,8 @@ namespace Sense.Algorithm.Chip
         }
         /// <summary>
         /// A folder with jpg files never loads its bmp files. Each call resets ListImgIndex and
-        /// nImgIndex to -1, so after a walk only the keys of the last reset remain navigable.
+        /// nImgIndex to -1. The commands are built afterwards on the UI thread, so after a walk the
+        /// keys of every folder go into the list of the last reset.
         /// </summary>
         private void AddCmdFolder(string path)
         {
@@ -595,10 +601,10 @@ namespace Sense.Algorithm.Chip
                     nImgIndex = -1;
                     pattern = "jpg";
                     AppUtil.ShowInfoTip("查找到" + imgs1.Length.ToString() + "张jpg照片");
-                    Task.Run(() =>
+                    BeginInvoke(new Action(() =>
                     {
                         CreateCmds(ListImg);
-                    });
+                    }));
                 }
                 else if (imgs2.Length != 0)
                 {
@@ -608,10 +614,10 @@ namespace Sense.Algorithm.Chip
                     nImgIndex = -1;
                     pattern = "bmp";
                     AppUtil.ShowInfoTip("查找到" + imgs2.Length.ToString() + "张bmp照片");
-                    Task.Run(() =>
+                    BeginInvoke(new Action(() =>
                     {
                         CreateCmds(ListImg);
-                    });
+                    }));
                 }
             }
         }
@@ -645,7 +651,7 @@ namespace Sense.Algorithm.Chip
                         for (int i = 0; i < imgs.Length; i++)
                         {
                             string path = imgs[i];
-                            string[] sItems1 = path.Split('.');
+                            string[] sItems1 = Path.GetFileName(path).Split('.');
                             string[] sItems2 = sItems1[0].Split('-');
                             int index = int.Parse(sItems2[1]);
                             if (index == 1)
@@ -724,14 +730,15 @@ namespace Sense.Algorithm.Chip
                 AppCfg.Cfg.procAll = true;
                 ICmd cmd = Cmds[ListImgIndex[nImgIndex]];
                 // A finished command is replaced by a fresh result that keeps the file list, the
-                // station and the big-image index. This lets the same image be inspected again,
-                // and the old images are disposed.
+                // key, the station and the big-image index. This lets the same image be inspected
+                // again, and the old images are disposed.
                 if (cmd.result.ProcDone)
                 {
                     List<string> vs = new List<string>();
                     vs.AddRange(cmd.result.ImgFiles);
                     ResultInfo result = new ResultInfo();
                     result.ImgFiles = vs;
+                    result.CmdIndex = cmd.result.CmdIndex;
                     result.Pos = cmd.result.Pos;
                     result.BigIndex = cmd.result.BigIndex;
                     cmd.Dispose();
@@ -826,6 +833,7 @@ namespace Sense.Algorithm.Chip
                 ShowDefectCount(result);
             }
         }
+        private static readonly Font CellFont = new Font("宋体", 9.5f), NGFont = new Font("微软雅黑", 12f, FontStyle.Bold, GraphicsUnit.Point, ((byte)(134)));
         /// <summary>
         /// Counts, for the selected channel, how many small units fail each check in each region.
         /// An entry of false in RegionResult[channel][region][check] counts as one defect.
@@ -896,13 +904,13 @@ namespace Sense.Algorithm.Chip
                 {
                     ListViewItem item = new ListViewItem();
                     item.Text = CurrProduct.GetPos(CurPos).MulRegions[curChannel][i].DefectName;
-                    item.Font = new Font("宋体", 9.5f);
+                    item.Font = CellFont;
                     for (int j = 0; j < mapAll[i].DefectCounts.Count; j++)
                     {
                         // Non-zero counts are shown in bold red, so failing checks stand out in
                         // the table.
                         Color color = mapAll[i].DefectCounts[j] > 0 ? Color.Red : Color.Black;
-                        Font font = mapAll[i].DefectCounts[j] > 0 ? new Font("微软雅黑", 12f, FontStyle.Bold, GraphicsUnit.Point, ((byte)(134))) : new Font("宋体", 9.5f);
+                        Font font = mapAll[i].DefectCounts[j] > 0 ? NGFont : CellFont;
                         item.SubItems.Add(mapAll[i].DefectCounts[j].ToString(), color, Color.LightSteelBlue, font);
                     }
                     item.ToolTipText = mapAll[i].Name;

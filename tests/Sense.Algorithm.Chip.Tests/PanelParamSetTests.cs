@@ -225,8 +225,15 @@ namespace Sense.Algorithm.Chip.Tests
                 Grid("imgs/W01/1-1.jpg"); Grid("imgs/W01/1-2.jpg");
                 Grid("imgs/W01/W02/1-1.jpg", Spot); Grid("imgs/W01/W02/1-2.jpg");
                 Grid("imgs/W01/W02/2-1.jpg", Spot, new Point(45, 42)); Grid("imgs/W01/W02/2-2.jpg");
-                Call(f.P, "ProcFolderRecursion", Path.GetFullPath("imgs"));
-                Pump(() => f.Cmds.Count == 3 && f.C<Control>("bnNext").Enabled, 30000);
+                // the walk touches the panel on its own thread only (WinForms' check is on, as under a debugger)
+                bool check = Control.CheckForIllegalCrossThreadCalls;
+                Control.CheckForIllegalCrossThreadCalls = true;
+                try
+                {
+                    Call(f.P, "ProcFolderRecursion", Path.GetFullPath("imgs"));
+                    Pump(() => f.Cmds.Count == 3 && f.C<Control>("bnNext").Enabled, 30000);
+                }
+                finally { Control.CheckForIllegalCrossThreadCalls = check; }
                 var keys = f.C<List<string>>("ListImgIndex");
                 Assert.Subset(new HashSet<string>(keys), new HashSet<string> { "W02|1|1", "W02|1|2" });
                 Assert.Equal(keys[0], f.Process("bnNext_Click").CmdIndex);
@@ -235,9 +242,14 @@ namespace Sense.Algorithm.Chip.Tests
                 Assert.Equal(keys[0], f.Process("bnPre_Click").CmdIndex);
 
                 List<ICmd> cmds = f.Cmds.Values.ToList();
+                string more = Grid(Path.GetFullPath("more/W05/1-1.jpg")); Grid("more/W05/1-2.jpg");
                 Click(f.P, "bnProcAll_Click");
-                Pump(() => cmds.All(c => c.result.ProcDone) && BLL.CWP.CmdResults.Count == 0 && f.Cmds.Count == 0, 30000);
+                // the batch takes its commands along: the panel can't step through them meanwhile, and an image loaded meanwhile stays
+                Assert.False(f.C<Control>("bnNext").Enabled || f.C<Control>("bnProcAll").Enabled);
+                f.Load(more);
+                Pump(() => cmds.All(c => c.result.ProcDone) && BLL.CWP.CmdResults.Count == 0, 30000);
                 Assert.Equal(new[] { 0, 1, 2 }, cmds.Select(c => c.result.SmallsByRow.Values.SelectMany(x => x.SmallInfos).Count(s => s.IsNG)).OrderBy(n => n));
+                Assert.Equal("W05|1|1", f.Cmds.Keys.Single());
             }
         }
 
