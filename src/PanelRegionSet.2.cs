@@ -15,7 +15,7 @@ namespace Sense.Algorithm.Chip
         /// </summary>
         private void cbChannels_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (this.cbChannels.Items.Count >= 0)
+            if (this.cbChannels.SelectedIndex >= 0)
             {
                 currChannelID = this.cbChannels.SelectedIndex;
             }
@@ -56,7 +56,7 @@ namespace Sense.Algorithm.Chip
         /// </summary>
         private void tabChannels_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (this.tabChannels.TabPages.Count >= 0)
+            if (this.tabChannels.SelectedIndex >= 0)
             {
                 currChannelID = this.tabChannels.SelectedIndex;
             }
@@ -612,6 +612,7 @@ namespace Sense.Algorithm.Chip
             }
             if (File.Exists(path))
             {
+                SegRegions?.Dispose();
                 SegRegions = new HRegion();
                 SegRegions.ReadRegion(path);
                 _HWin.DispObj(this.SegRegions, true, false, true);
@@ -750,7 +751,11 @@ namespace Sense.Algorithm.Chip
                 _HWin.HWin.HalconWindow.SetColored(12);
 
             }
-            catch (Exception ) { }
+            catch (Exception ex)
+            {
+                _HWin.CanMove = true;
+                AppUtil.ShowErrorBox(ex.Message);
+            }
             _HWin.HWin.Cursor = Cursors.Default;
             this.bnDrawRegion.Enabled = true;
         }
@@ -925,11 +930,13 @@ namespace Sense.Algorithm.Chip
                         reTemp2.Dispose();
                         reTemp3.Dispose();
                     }
+                    image.Dispose();
                 }
                 else
                 {
                     AppUtil.ShowErrorBox("模板文件不存在，请完善第二步骤！");
                 }
+                smallModel.Dispose();
             }
             catch (Exception ee)
             {

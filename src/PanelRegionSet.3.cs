@@ -35,13 +35,8 @@ namespace Sense.Algorithm.Chip
                 }
 
                 // A row or column of 0 is taken as an unset centre of gravity, so the check stops
-                // at the first such channel.
+                // at the first such channel. An angle of 0 is an ordinary pose.
                 if (rows == 0 || cols == 0)
-                {
-                    AppUtil.ShowErrorBox($"通道{i + 1}，重心未设置！请设置保存！");
-                    return;
-                }
-                else if (angle == 0)
                 {
                     AppUtil.ShowErrorBox($"通道{i + 1}，重心未设置！请设置保存！");
                     return;
@@ -91,7 +86,7 @@ namespace Sense.Algorithm.Chip
                 // preview image is read.
                 byte[] byteArray = new byte[] { (byte)((byte)'a' + currChannelID) };
                 string channelStr = asciiEncoding.GetString(byteArray);
-                if (SavedRegions[currRegionIDs[currChannelID]] != null)
+                if (SavedRegions != null && SavedRegions.Count > currRegionIDs[currChannelID] && SavedRegions[currRegionIDs[currChannelID]] != null)
                 {
                     // 将已经保存的区域转换至当前定位状态
                     HHomMat2D m1 = new HHomMat2D();
@@ -141,14 +136,14 @@ namespace Sense.Algorithm.Chip
                 // otherwise the previous image stays on screen.
                 if (CropImages != null && CropImages.ContainsKey(CurPos) && CropImages[CurPos].Count > currChannelID)
                     _HWin.SetHImage(CropImages[CurPos][currChannelID], false, false);
-                if (SavedRegions[node.Index] != null)
+                if (SavedRegions != null && SavedRegions.Count > node.Index && SavedRegions[node.Index] != null)
                 {
                     _HWin.DispObj(SavedRegions[node.Index], true, false, true);
                 }
                 drawRegion = true;
             }
 
-            for (int i = 0; i < SavedRegions.Count; i++)
+            for (int i = 0; SavedRegions != null && i < SavedRegions.Count; i++)
             {
                 if (tvRegions.Nodes[i].Checked)
                 {
@@ -223,6 +218,7 @@ namespace Sense.Algorithm.Chip
             }
             if (File.Exists(regionPath))
             {
+                SegRegions?.Dispose();
                 SegRegions = new HRegion();
                 SegRegions.ReadRegion(regionPath);
 
@@ -369,11 +365,11 @@ namespace Sense.Algorithm.Chip
                         AppLog.Info("转bmp：" + timeCount.GetTime());
                         timeCount.Reset();
 
-                        // The bitmap is read as four bytes per pixel ("rgbx"), so this assumes a
-                        // 32-bit pixel format; the row stride is not passed, which holds only
+                        // The bitmap is read as four bytes per pixel, blue first ("bgrx"), so this
+                        // assumes a 32-bit pixel format; the row stride is not passed, which holds only
                         // while each row is exactly Width*4 bytes. The buffer must stay locked
                         // until this call returns, which is why UnlockBits comes after it.
-                        Imgdll.GenImageInterleaved(bmpdll.Scan0, "rgbx", bitmap.Width, bitmap.Height, 0, "byte", bitmap.Width, bitmap.Height, 0, 0, -1, 0);
+                        Imgdll.GenImageInterleaved(bmpdll.Scan0, "bgrx", bitmap.Width, bitmap.Height, 0, "byte", bitmap.Width, bitmap.Height, 0, 0, -1, 0);
                         bitmap.UnlockBits(bmpdll);
                         bitmap?.Dispose();
                         AppLog.Info("转Himage：" + timeCount.GetTime());
@@ -414,8 +410,10 @@ namespace Sense.Algorithm.Chip
                         bnAddProcRegions.Enabled = true;
                     }
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    AppLog.Error(ex.ToString());
+                    AppUtil.ShowErrorBox("读取CAD文件出错：" + ex.Message);
                 }
             }
         }

@@ -212,8 +212,9 @@ namespace Sense.Algorithm.Chip
 
             tvProcRegions.Nodes.Clear();
             // ShapeFiles holds one list of shape-model file names per channel of the first
-            // position, because CurPos is still 1 when this runs.
-            for (int i = 0; i < CurrProduct.GetPos(CurPos).ChannelCount; i++)
+            // position, because CurPos is still 1 when this runs. Without a product it stays empty
+            // and InitProduct below reports it.
+            for (int i = 0; CurrProduct != null && i < CurrProduct.GetPos(CurPos).ChannelCount; i++)
             {
                 List<string> names = new List<string>();
                 ASCIIEncoding asciiEncoding = new ASCIIEncoding();
@@ -593,6 +594,9 @@ namespace Sense.Algorithm.Chip
         private void InitPos()
         {
             var pos = CurrProduct.GetPos(CurPos);
+            // A channel this position lacks (chosen at a position with more channels) falls back
+            // to the first one.
+            if (currChannelID >= pos.ChannelCount) currChannelID = 0;
             // The handler is detached while the combo items are rebuilt, so clearing the items and
             // adding new ones does not reload regions part-way through. It is reattached before
             // SelectedIndex is set, and that assignment then triggers the reload once.
@@ -602,7 +606,8 @@ namespace Sense.Algorithm.Chip
             cbChannels.Items.Clear();
             bool isSwitchPos = false;
             // currRegionIDs is created only once, on the first position load, with one zero entry
-            // per channel. Later position switches keep the remembered selections.
+            // per channel. Later position switches keep the remembered selections and add an entry
+            // for each channel the first position did not have.
             if(currRegionIDs == null)
             {
                 currRegionIDs = new List<int>();
@@ -640,7 +645,7 @@ namespace Sense.Algorithm.Chip
                     }
                 }
                 cbChannels.Items.Add("通道" + (i + 1));
-                if(isSwitchPos)
+                if(isSwitchPos || currRegionIDs.Count <= i)
                 {
                     currRegionIDs.Add(0);
                 }
@@ -649,7 +654,7 @@ namespace Sense.Algorithm.Chip
             if (cbChannels.Items.Count > 0)
             {
                 // Setting SelectedIndex raises cbChannels_SelectedIndexChanged, which loads the
-                // channel. currChannelID must be smaller than the new item count.
+                // channel. currChannelID was brought below the new item count above.
                 cbChannels.SelectedIndex = currChannelID;
             }
         }
@@ -763,8 +768,7 @@ namespace Sense.Algorithm.Chip
                             return;
                         // The region list, the saved regions and the offset fields are all indexed
                         // by currChannelID, so this must run after currChannelID and CurPos are
-                        // set, and SavedRegions must have at least as many entries as the channel
-                        // has regions.
+                        // set. A region whose saved file has not been read (yet) shows as missing.
                         var regions = CurrProduct.GetPos(CurPos).MulRegions[currChannelID];
                         var path = CurrProduct.id.ToString() + "/Pos" + CurPos.ToString() + "/";
                         // The region file path depends on the role. On the host it is built from
@@ -781,7 +785,7 @@ namespace Sense.Algorithm.Chip
                                 // Enabled regions show their pixel area, or a missing-file marker
                                 // if no region was loaded. Disabled regions show a closed marker
                                 // instead.
-                                if (SavedRegions[i] != null && SavedRegions[i].IsInitialized())
+                                if (SavedRegions != null && SavedRegions.Count > i && SavedRegions[i] != null && SavedRegions[i].IsInitialized())
                                 {
                                     tabName += "(" + SavedRegions[i].Area + ")";
                                 }
@@ -843,7 +847,9 @@ namespace Sense.Algorithm.Chip
             }
             catch(Exception ex)
             {
-                AppLog.Info(ex.ToString());
+                tvRegions.EndUpdate();
+                AppLog.Error(ex.ToString());
+                AppUtil.ShowErrorBox("区域列表刷新出错：" + ex.Message);
             }
         }
     }

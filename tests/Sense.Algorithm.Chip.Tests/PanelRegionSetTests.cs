@@ -99,6 +99,12 @@ namespace Sense.Algorithm.Chip.Tests
                 Assert.Equal(5600, Area(f.Space[1].Threshold(100, 255)));
                 f.C<UIComboBox>("cbChannels").SelectedIndex = 1;
                 Assert.Equal(3200, Area(f.Space[1].Threshold(100, 255)));
+
+                // no product: the page still opens and says so
+                AppCfg.Cfg.setProductID = 99;
+                PanelRegionSet none = null;
+                Assert.Equal(new[] { "当前产品信息为空！" }, Boxes(DialogResult.OK, () => none = new PanelRegionSet()));
+                none.Dispose();
             }
         }
 
@@ -108,9 +114,24 @@ namespace Sense.Algorithm.Chip.Tests
             using (var f = new Fx())
             {
                 Rect(0, 0, 9, 9).WriteRegion("1/Pos2/region_0_1.tif");
+                // channel 2 chosen, then a position with one channel
+                var cb = f.C<UIComboBox>("cbChannels");
+                cb.SelectedIndex = 1;
+                AppCfg.Cfg.GetProduct(1).GetPos(2).ChannelCount = 1;
                 f.C<UIComboBox>("cbPos").SelectedIndex = 1;
+                Assert.Equal(0, cb.SelectedIndex);
                 Pump(() => f.Tree.Nodes.Count == 2 && f.Tree.Nodes[0].Text.Contains("(100)"), 8000);
                 Assert.Equal(2, ProductFileManager.Instance.CurPos);
+
+                // a position with three channels: its third channel's regions can be picked
+                PositionInfo p3 = AppCfg.Cfg.GetProduct(1).GetPos(3);
+                p3.ChannelCount = 3;
+                p3.MulRegions.Add(p3.MulRegions[0]); p3.CadRows.Add(0); p3.CadCols.Add(0); p3.CadAngles.Add(0);
+                f.C<UIComboBox>("cbPos").SelectedIndex = 2;
+                cb.SelectedIndex = 2;
+                Pump(() => ProductFileManager.Instance.CurChannel == 2 && f.Tree.SelectedNode != null, 8000);
+                f.Tree.SelectedNode = f.Tree.Nodes[1];
+                Assert.Equal(1, f.C<List<int>>("currRegionIDs")[2]);
             }
         }
 
@@ -266,7 +287,9 @@ namespace Sense.Algorithm.Chip.Tests
                 f.C<UITextBox>("txtRow").Text = "12.5";
                 f.C<UITextBox>("txtChangeCol").Text = "33";
                 f.C<UITextBox>("txtScaleX").Text = "2";
-                Boxes(DialogResult.OK, () => f.Click("bnSave_Click"), 2000);
+                Set(f.P, "SavedRegions", null);  // saved before the region files were read
+                Assert.Equal(new[] { "参数保存成功！" }, Boxes(DialogResult.OK, () => f.Click("bnSave_Click"), 2000));
+                Assert.Equal(2, f.Tree.Nodes.Count);
                 Pump(() => !Application.OpenForms.Cast<Form>().Any(x => x.GetType().Name == "TipForm"), 3000);
                 Assert.Equal(12.5, f.Pos.RegionModelRows[0]);
                 Assert.Equal(33, f.Pos.CadCols[0]);
@@ -297,6 +320,8 @@ namespace Sense.Algorithm.Chip.Tests
                     f.Pos.RegionModelRows[c] = f.Pos.RegionModelCols[c] = f.Pos.RegionModelAngles[c] = 1;
                     for (int j = 1; j <= 2; j++) Rect(0, 0, 1, 1).WriteRegion($"1/Pos1/region_{c}_{j}.tif");
                 }
+                Assert.Empty(Boxes(DialogResult.OK, () => f.Click("bnCheck_Click")));
+                f.Pos.RegionModelAngles[0] = 0;  // an angle of 0 is a set pose
                 Assert.Empty(Boxes(DialogResult.OK, () => f.Click("bnCheck_Click")));
                 AppCfg.Cfg.modelProductID = 0;
                 Assert.Single(Boxes(DialogResult.OK, () => f.Click("bnSetModel_Click")));
