@@ -54,15 +54,22 @@ public class FDeformModel : UIForm
         txtMinLength.ValueChanged += cannyThre_ValueChanged;
         ckUnion.CheckedChanged += ckUnion_CheckedChanged;
 
-        tkCheckChanged = new System.Windows.Forms.Timer();
+        tkCheckChanged = new System.Windows.Forms.Timer(components);
         tkCheckChanged.Interval = 20;//20ms轮询一次。   
         tkCheckChanged.Enabled = true;
         tkCheckChanged.Start();
         tkCheckChanged.Tick += tcCheckChanged_Tick;
+        // The caller does not dispose the dialog after ShowDialog, so the polling ends when it
+        // closes; a dialog that is disposed unshown releases the timer with its components.
+        FormClosed += (s, e) => tkCheckChanged.Dispose();
         // Removes the designer's placeholder nodes, so the tick handler never reads Checks for a
         // node that has no entry.
         tvProcRegions.Nodes.Clear();
         Checks = new List<bool>();
+        // Until the first segmentation there are no contours to list, so both list buttons add
+        // nothing.
+        SegXLDs = new HXLDCont();
+        SegXLDs.GenEmptyObj();
     }
 
     /// <summary>
@@ -338,7 +345,7 @@ public class FDeformModel : UIForm
     {
         DisposeObj();
         index = 0;
-        // SegXLDs must already exist, which means segmentation has run at least once.
+        // SegXLDs holds the last segmentation, or no contours if none has run yet.
         int Number = SegXLDs.CountObj();
         // HALCON object indices start at 1, so the loop runs from 1 to Number.
         for (int i = 1; i <= Number; i++)
@@ -422,7 +429,7 @@ public class FDeformModel : UIForm
         {
             lstXLD = new List<HXLDCont>();
         }
-        // SegXLDs must already exist, which means segmentation has run at least once.
+        // SegXLDs holds the last segmentation, or no contours if none has run yet.
         var Number = SegXLDs.CountObj();
         for (var i = 1; i <= Number; i++)
         {

@@ -84,16 +84,23 @@ namespace Sense.Algorithm.Chip.UI
             txtMinLength.ValueChanged += cannyThre_ValueChanged;
             ckUnion.CheckedChanged += ckUnion_CheckedChanged;
 
-            tkCheckChanged = new Timer();
+            tkCheckChanged = new Timer(components);
             tkCheckChanged.Interval = 20;
             tkCheckChanged.Enabled = true;
             tkCheckChanged.Start();
             tkCheckChanged.Tick += tcCheckChanged_Tick;
+            // The caller does not dispose the dialog after ShowDialog, so the polling ends when it
+            // closes; a dialog that is disposed unshown releases the timer with its components.
+            FormClosed += (s, e) => tkCheckChanged.Dispose();
 
             // The designer's sample nodes are removed here. Otherwise the timer would index
             // Checks, which is still empty, with those nodes.
             tvProcRegions.Nodes.Clear();
             Checks = new List<bool>();
+            // Until the first segmentation there are no contours to list, so both list buttons
+            // add nothing.
+            SegXLDs = new HXLDCont();
+            SegXLDs.GenEmptyObj();
 
             // Selecting the first designer entry before InitCbModel runs leaves selectIndex at 0,
             // because that handler is attached only later.
@@ -280,26 +287,34 @@ namespace Sense.Algorithm.Chip.UI
 
                 if (cropImage != null)
                 {
+                    // Each replaced contour set is released once its successor exists.
+                    HXLDCont last = SegXLDs;
                     if (ProcSubRegion != null)
                     {
                         // When a processing area has been drawn, edges are extracted only inside
                         // it.
                         HImage image = cropImage.ReduceDomain(ProcSubRegion);
                         SegXLDs = image.EdgesSubPix("canny", Alpha, Low, High);
+                        image.Dispose();
                     }
                     else
                     {
                         SegXLDs = cropImage.EdgesSubPix("canny", Alpha, Low, High);
                     }
+                    last.Dispose();
 
                     // The upper length limit is large enough to act as no limit.
+                    last = SegXLDs;
                     SegXLDs = SegXLDs.SelectContoursXld("contour_length", txtMinLength.Value, 9.99999999E+08, -0.5, 0.5);
+                    last.Dispose();
 
                     if (ckUnion.Checked == true)
                     {
                         // Contour ends closer than 10 pixels are joined, if the gap is at most 3
                         // pixels wide.
+                        last = SegXLDs;
                         SegXLDs = SegXLDs.UnionAdjacentContoursXld(10, 3, "attr_keep");
+                        last.Dispose();
                     }
 
                     if (SegXLDs.CountObj() > 0)
@@ -438,6 +453,7 @@ namespace Sense.Algorithm.Chip.UI
                     // by CheckParam.
                     InitCbModel();
                 }
+                model.Dispose();
             }
             catch (Exception ex)
             {

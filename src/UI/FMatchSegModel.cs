@@ -92,14 +92,21 @@ namespace Sense.Algorithm.Chip.UI
             ckUnion.CheckedChanged += ckUnion_CheckedChanged;
             // The tree view raises no event handled here when a box is ticked, so this timer polls
             // the check states every 20 ms and compares them with Checks.
-            tkCheckChanged = new System.Windows.Forms.Timer();
+            tkCheckChanged = new System.Windows.Forms.Timer(components);
             tkCheckChanged.Interval = 20;
             tkCheckChanged.Enabled = true;
             tkCheckChanged.Start();
             tkCheckChanged.Tick += tcCheckChanged_Tick;
+            // The caller does not dispose the dialog after ShowDialog, so the polling ends when it
+            // closes; a dialog that is disposed unshown releases the timer with its components.
+            FormClosed += (s, e) => tkCheckChanged.Dispose();
 
             tvProcRegions.Nodes.Clear();
             Checks = new List<bool>();
+            // Until the first segmentation there are no contours to list, so both list buttons
+            // add nothing.
+            SegXLDs = new HXLDCont();
+            SegXLDs.GenEmptyObj();
         }
 
         /// <summary>
@@ -285,6 +292,13 @@ namespace Sense.Algorithm.Chip.UI
                 modelXLD = new HXLDCont();
                 modelXLD.ReadObject(refPath + modelPath);
             }
+            else
+            {
+                // A component without saved contours starts with none, not with those of the
+                // component shown before.
+                modelXLD = new HXLDCont();
+                modelXLD.GenEmptyObj();
+            }
 
             int selIndex = cbModels.SelectedIndex + 1;
             // HALCON object indices start at 1, hence SelectedIndex + 1.
@@ -410,6 +424,7 @@ namespace Sense.Algorithm.Chip.UI
 
                     AppUtil.ShowInfoTip("匹配区域模板保存成功！");
                 }
+                m.Dispose();
             }
             catch (Exception err)
             {

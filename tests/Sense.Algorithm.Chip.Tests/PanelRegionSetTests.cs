@@ -358,9 +358,12 @@ namespace Sense.Algorithm.Chip.Tests
             return new HImage("dlg.bmp").Rgb1ToGray();
         }
 
-        // Canny edges, 加入列表 twice (it appends), tick the first contour.
+        // Both list buttons before any edges: nothing listed. Then Canny edges, 加入列表 twice (it appends), tick the first contour.
         static void EdgesTwiceAndTick(Form dlg)
         {
+            Click(dlg, "bnAddProcXLD_Click");
+            Click(dlg, "bnClearAddProcXLD_Click");
+            Assert.Empty(((UITreeView)Get(dlg, "tvProcRegions")).Nodes);
             Call(dlg, "SegXLD");
             int n = ((HXLDCont)Get(dlg, "SegXLDs")).CountObj();
             Assert.True(n > 0);
@@ -427,6 +430,8 @@ namespace Sense.Algorithm.Chip.Tests
                     Assert.Equal(2, cb.Items.Count);
 
                     cb.SelectedIndex = 0;
+                    Click(dlg, "bnAddProcXLD_Click");
+                    Click(dlg, "bnClearAddProcXLD_Click");
                     Call(dlg, "SegXLD");
                     Click(dlg, "bnClearAddProcXLD_Click");
                     var tv = (UITreeView)Get(dlg, "tvProcRegions");
