@@ -141,7 +141,7 @@ namespace Sense.Algorithm.Chip
             OpenFileDialog sfd = new OpenFileDialog();
             sfd.Multiselect = true;
             sfd.Title = "请选择文件";
-            sfd.Filter = "*.bmp|*.bmp";
+            sfd.Filter = "*.bmp|";
             if (sfd.ShowDialog() == DialogResult.OK)
             {
                 try

@@ -761,7 +761,7 @@ namespace Sense.Algorithm.Chip
             OpenFileDialog fileDialog = new OpenFileDialog();
             fileDialog.Multiselect = true;
             fileDialog.Title = "请选择文件";
-            fileDialog.Filter = "*.bmp|*.bmp";      //设置要选择的文件的类型
+            fileDialog.Filter = "*.bmp|";      //设置要选择的文件的类型
 
             if (fileDialog.ShowDialog() == DialogResult.OK)
             {
