@@ -595,8 +595,8 @@ namespace Sense.Algorithm.Chip
         {
             var pos = CurrProduct.GetPos(CurPos);
             // A channel this position lacks (chosen at a position with more channels) falls back
-            // to the first one.
-            if (currChannelID >= pos.ChannelCount) currChannelID = 0;
+            // to its last one, as on the chip and mark pages.
+            currChannelID = Math.Min(currChannelID, pos.ChannelCount - 1);
             // The handler is detached while the combo items are rebuilt, so clearing the items and
             // adding new ones does not reload regions part-way through. It is reattached before
             // SelectedIndex is set, and that assignment then triggers the reload once.
