@@ -118,7 +118,7 @@ namespace Sense.Algorithm.Chip
             tkCheckChanged.Interval = 20;
             tkCheckChanged.Enabled = true;
             tkCheckChanged.Start();
-            tkCheckChanged.Tick += new EventHandler(tcCheckChanged_Tick);
+            tkCheckChanged.Tick += new EventHandler(tkCheckChanged_Tick);
 
         }
         /// <summary>
@@ -126,7 +126,7 @@ namespace Sense.Algorithm.Chip
         /// fires CheckChange once. Node i, Checks[i] and lstRegion[i] or lstXLD[i] must all refer
         /// to the same segment.
         /// </summary>
-        private void tcCheckChanged_Tick(object sender, EventArgs e)
+        private void tkCheckChanged_Tick(object sender, EventArgs e)
         {
             if (tvProcRegions.Nodes.Count > 0 )
             {

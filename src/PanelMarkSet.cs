@@ -82,7 +82,7 @@ namespace Sense.Algorithm.Chip
             tkCheckChanged.Interval = 20;
             tkCheckChanged.Enabled = true;
             tkCheckChanged.Start();
-            tkCheckChanged.Tick += tcCheckChanged_Tick;
+            tkCheckChanged.Tick += tkCheckChanged_Tick;
             Checks = new List<bool>();
         }
 
@@ -91,7 +91,7 @@ namespace Sense.Algorithm.Chip
         /// tvProcRegions.Nodes by index, so both lists must be cleared and refilled together, or
         /// Checks[i] goes out of range.
         /// </summary>
-        private void tcCheckChanged_Tick(object sender, EventArgs e)
+        private void tkCheckChanged_Tick(object sender, EventArgs e)
         {
             if (tvProcRegions.Nodes.Count > 0)
             {

@@ -219,7 +219,7 @@ namespace Sense.Algorithm.Chip
             tkCheckChanged.Start();
             // The handler is attached after Start, which is fine because the first tick fires only
             // from the message loop.
-            tkCheckChanged.Tick += tcCheckChanged_Tick;
+            tkCheckChanged.Tick += tkCheckChanged_Tick;
             Checks = new List<bool>();
             isRegion = true;
 
@@ -314,7 +314,7 @@ namespace Sense.Algorithm.Chip
         /// Checks list. Checks must hold at least as many entries as the tree has nodes, or
         /// indexing throws.
         /// </summary>
-        private void tcCheckChanged_Tick(object sender, EventArgs e)
+        private void tkCheckChanged_Tick(object sender, EventArgs e)
         {
             if (tvProcRegions.Nodes.Count > 0)
             {

@@ -242,7 +242,7 @@ namespace Sense.Algorithm.Chip
             tkCheckChanged.Interval = 20;
             tkCheckChanged.Enabled = true;
             tkCheckChanged.Start();
-            tkCheckChanged.Tick += tcCheckChanged_Tick;
+            tkCheckChanged.Tick += tkCheckChanged_Tick;
 
 
             Checks = new List<bool>();
@@ -530,7 +530,7 @@ namespace Sense.Algorithm.Chip
         }
 
         #region Init
-        void tcCheckChanged_Tick(object sender, EventArgs e)
+        void tkCheckChanged_Tick(object sender, EventArgs e)
         {
             if(tvProcRegions.Nodes.Count > 0)
             {

@@ -58,7 +58,7 @@ public class FDeformModel : UIForm
         tkCheckChanged.Interval = 20;//20ms轮询一次。   
         tkCheckChanged.Enabled = true;
         tkCheckChanged.Start();
-        tkCheckChanged.Tick += tcCheckChanged_Tick;
+        tkCheckChanged.Tick += tkCheckChanged_Tick;
         // The caller does not dispose the dialog after ShowDialog, so the polling ends when it
         // closes; a dialog that is disposed unshown releases the timer with its components.
         FormClosed += (s, e) => tkCheckChanged.Dispose();
@@ -76,7 +76,7 @@ public class FDeformModel : UIForm
     /// Polls the checkboxes every 20 ms and compares each node with Checks. Checks must hold one
     /// entry per node, in node order, or Checks[i] throws.
     /// </summary>
-    private void tcCheckChanged_Tick(object sender, EventArgs e)
+    private void tkCheckChanged_Tick(object sender, EventArgs e)
     {
         if (tvProcRegions.Nodes.Count > 0)
         {

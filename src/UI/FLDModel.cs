@@ -88,7 +88,7 @@ namespace Sense.Algorithm.Chip.UI
             tkCheckChanged.Interval = 20;
             tkCheckChanged.Enabled = true;
             tkCheckChanged.Start();
-            tkCheckChanged.Tick += tcCheckChanged_Tick;
+            tkCheckChanged.Tick += tkCheckChanged_Tick;
             // The caller does not dispose the dialog after ShowDialog, so the polling ends when it
             // closes; a dialog that is disposed unshown releases the timer with its components.
             FormClosed += (s, e) => tkCheckChanged.Dispose();
@@ -215,7 +215,7 @@ namespace Sense.Algorithm.Chip.UI
         /// every 20 ms and compared with Checks. Checks must hold one entry per node, in the same
         /// order.
         /// </summary>
-        private void tcCheckChanged_Tick(object sender, EventArgs e)
+        private void tkCheckChanged_Tick(object sender, EventArgs e)
         {
             if (tvProcRegions.Nodes.Count > 0)
             {

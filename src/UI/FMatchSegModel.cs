@@ -96,7 +96,7 @@ namespace Sense.Algorithm.Chip.UI
             tkCheckChanged.Interval = 20;
             tkCheckChanged.Enabled = true;
             tkCheckChanged.Start();
-            tkCheckChanged.Tick += tcCheckChanged_Tick;
+            tkCheckChanged.Tick += tkCheckChanged_Tick;
             // The caller does not dispose the dialog after ShowDialog, so the polling ends when it
             // closes; a dialog that is disposed unshown releases the timer with its components.
             FormClosed += (s, e) => tkCheckChanged.Dispose();
@@ -113,7 +113,7 @@ namespace Sense.Algorithm.Chip.UI
         /// Checks[i] mirrors tvProcRegions.Nodes[i], so both lists must always have the same count
         /// and order. Every node that differs triggers a full rebuild of the model contours.
         /// </summary>
-        private void tcCheckChanged_Tick(object sender, EventArgs e)
+        private void tkCheckChanged_Tick(object sender, EventArgs e)
         {
             if (tvProcRegions.Nodes.Count > 0)
             {

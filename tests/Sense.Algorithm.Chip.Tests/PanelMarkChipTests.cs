@@ -198,7 +198,7 @@ namespace Sense.Algorithm.Chip.Tests
                     var nodes = G<TreeView>(p, "tvProcRegions").Nodes;
                     Assert.Equal(new[] { "40,40,781" }, nodes.Cast<TreeNode>().Select(n => n.Text));
                     nodes[0].Checked = true;
-                    Click(p, "tcCheckChanged_Tick");
+                    Click(p, "tkCheckChanged_Tick");
                     Assert.True(G<Control>(p, "bnSaveModel").Enabled);
                     Assert.Equal(new[] { "参数保存成功！" }, Play(p, "bnSaveModel_Click"));
                     Assert.True(File.Exists("1/smallmark1.shm"));
@@ -334,7 +334,7 @@ namespace Sense.Algorithm.Chip.Tests
                     var nodes = G<TreeView>(p, "tvProcRegions").Nodes;
                     Assert.Single(nodes);
                     nodes[0].Checked = true;
-                    Click(p, "tcCheckChanged_Tick");
+                    Click(p, "tkCheckChanged_Tick");
                     Assert.Equal(new[] { "参数保存成功！" }, Play(p, "bnSaveModel_Click"));
                     Assert.True(File.Exists("1/Pos1/chip_shape.shm") && File.Exists("1/Pos1/chip_set.tif"));
                     Assert.InRange(G<UITextBox>(p, "txtRow").DoubleValue, 46, 50);

@@ -75,7 +75,7 @@ namespace Sense.Algorithm.Chip.Tests
             {
                 Click("bnAddProcRegions_Click");
                 var tv = C<UITreeView>("tvProcRegions");
-                foreach (int i in nodes) { tv.Nodes[i].Checked = true; Call(P, "tcCheckChanged_Tick", null, EventArgs.Empty); }
+                foreach (int i in nodes) { tv.Nodes[i].Checked = true; Call(P, "tkCheckChanged_Tick", null, EventArgs.Empty); }
             }
 
             public void Dispose()
@@ -398,7 +398,7 @@ namespace Sense.Algorithm.Chip.Tests
             Assert.Equal(2 * n, tv.Nodes.Count);
             Assert.Equal(2 * n, ((List<HXLDCont>)Get(dlg, "lstXLD")).Count);
             tv.Nodes[0].Checked = true;
-            Call(dlg, "tcCheckChanged_Tick", null, EventArgs.Empty);
+            Call(dlg, "tkCheckChanged_Tick", null, EventArgs.Empty);
             Assert.Equal(1, ((HXLDCont)Get(dlg, "modelXLD")).CountObj());
         }
 
@@ -462,7 +462,7 @@ namespace Sense.Algorithm.Chip.Tests
                     var tv = (UITreeView)Get(dlg, "tvProcRegions");
                     // the contours of the first square
                     foreach (TreeNode n in tv.Nodes) n.Checked = n.Text.Split(',').Select(int.Parse).Take(2).All(v => v < 70);
-                    for (int i = 0; i < tv.Nodes.Count; i++) Call(dlg, "tcCheckChanged_Tick", null, EventArgs.Empty);
+                    for (int i = 0; i < tv.Nodes.Count; i++) Call(dlg, "tkCheckChanged_Tick", null, EventArgs.Empty);
                     Boxes(DialogResult.Yes, () => Click(dlg, "bnSaveModel_Click"));
                     Assert.True(File.Exists("1/Pos1/region_0_1_Model1_0.shm"));
                     Assert.True((bool)Call(dlg, "CheckParam"));
