@@ -96,7 +96,7 @@ namespace Sense.Algorithm.Chip
             _HWin.CurPos = CurPos;
             _HWin.Dock = DockStyle.Fill;
             _HWin.Margin = new Padding(1);
-            ImageLoadComplete += new ImageLoadCompleteHandler(UndateUi);
+            ImageLoadComplete += new ImageLoadCompleteHandler(UpdateUi);
             _HWin.DefaultShowRegionType = ShowRegionType.Match;
             _HWin.imgChannel = 1;
 
@@ -418,7 +418,7 @@ namespace Sense.Algorithm.Chip
                 return false;
             }
         }
-        private void UndateUi()
+        private void UpdateUi()
         {
             AppLog.Info("PanelChipSet 刷新UI");
             _HWin.SetShowImageType(ShowImageType.OriginSizeRate, true);

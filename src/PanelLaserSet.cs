@@ -37,7 +37,7 @@ namespace Sense.Algorithm.Chip
                 Dock = DockStyle.Fill,
                 Margin = new Padding(1)
             };
-            ImageLoadComplete += UndateUi;
+            ImageLoadComplete += UpdateUi;
             _HWin.DefaultShowRegionType = ShowRegionType.Match;
             _HWin.imgChannel = 1;
             CropImages = new List<HImage>();
@@ -109,7 +109,7 @@ namespace Sense.Algorithm.Chip
             }
         }
 
-        private void UndateUi()
+        private void UpdateUi()
         {
             AppLog.Info("PanelLaseSet 刷新UI");
             RefreshChannel();
