@@ -820,7 +820,7 @@ namespace Sense.Algorithm.Chip
                 // Sorting by row first and then each block of ColCount by column gives row-major
                 // order. The label file then lists units as row 1 from left to right, then row 2,
                 // and so on.
-                HRegion FristReigons = ModelRegion.SortRegion("first_point", "true", "row");
+                HRegion RowSortedRegions = ModelRegion.SortRegion("first_point", "true", "row");
                 HRegion SortedRoi = new HRegion();
                 SortedRoi.GenEmptyRegion();
                 // Sorting needs every unit of the grid, so it runs only when the match count
@@ -829,19 +829,19 @@ namespace Sense.Algorithm.Chip
                 {
                     for (int i = 1; i <= txtRowCount.IntValue; i++)
                     {
-                        HRegion CurrReigons = new HRegion();
-                        CurrReigons.GenEmptyRegion();
+                        HRegion CurrRegions = new HRegion();
+                        CurrRegions.GenEmptyRegion();
                         for (int j = 1; j <= txtColCount.IntValue; j++)
                         {
                             // SelectObj is 1-based. With 4 columns, row 2 and column 3 take object
                             // (2-1)*4+3 = 7.
-                            HRegion rd1 = FristReigons.SelectObj((i - 1) * txtColCount.IntValue + j);
-                            HRegion temp = CurrReigons.ConcatObj(rd1);
+                            HRegion rd1 = RowSortedRegions.SelectObj((i - 1) * txtColCount.IntValue + j);
+                            HRegion temp = CurrRegions.ConcatObj(rd1);
                             rd1?.Dispose();
-                            CurrReigons?.Dispose();
-                            CurrReigons = temp;
+                            CurrRegions?.Dispose();
+                            CurrRegions = temp;
                         }
-                        HRegion RowRst = CurrReigons.SortRegion("first_point", "true", "column");
+                        HRegion RowRst = CurrRegions.SortRegion("first_point", "true", "column");
                         for (int j = 1; j <= txtColCount.IntValue; j++)
                         {
                             HRegion rd2 = RowRst.SelectObj(j);
