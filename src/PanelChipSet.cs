@@ -766,7 +766,7 @@ namespace Sense.Algorithm.Chip
                 // 生成ROI
                 HImage CurrCropImage = SpaceImages[cbSpace.SelectedIndex].ReduceDomain(procRect);
                 string path_model_file = $"{CurrProduct.id}/Pos{cbPos.SelectedIndex + 1}/smallchip_.ncm";
-                string paht_save_init_xld = $"{CurrProduct.id}/Pos{cbPos.SelectedIndex + 1}/region_0_1.tif";
+                string path_region_file = $"{CurrProduct.id}/Pos{cbPos.SelectedIndex + 1}/region_0_1.tif";
                 HNCCModel RowCol0Model = new HNCCModel();
                 
                 MatchInfo CurrMatchInfo = CurrProduct.GetPos(CurPos).ChipMatch;
@@ -795,7 +795,7 @@ namespace Sense.Algorithm.Chip
                 HRegion UnionToShow = ModelRegion.Union1();
                 if (txtRowCount.IntValue * txtColCount.IntValue == Row.TupleLength())
                 {
-                    UnionToShow.WriteRegion(paht_save_init_xld);
+                    UnionToShow.WriteRegion(path_region_file);
                 }
 
                 ModelRegion?.Dispose();
@@ -1347,7 +1347,7 @@ namespace Sense.Algorithm.Chip
                 _HWin.CanMove = false;
                 _HWin.CanWheel = false;
                 string path = $"{CurrProduct.id}/Pos{cbPos.SelectedIndex+1}/chip_shape.shm";
-                string paht_xld_nggion = $"{CurrProduct.id}/Pos{cbPos.SelectedIndex+1}/chip_set.tif";
+                string path_region_file = $"{CurrProduct.id}/Pos{cbPos.SelectedIndex+1}/chip_set.tif";
                 if (File.Exists(path))
                 {
                     if (!AppUtil.ShowAskBox("模板文件已存在，是否要覆盖？覆盖后区域需要重新制作"))
@@ -1402,7 +1402,7 @@ namespace Sense.Algorithm.Chip
                     txtRow.DoubleValue = outRow.D;
                     txtCol.DoubleValue = outCol.D;
                     shapeModelId.WriteShapeModel(path);
-                    xldRect.WriteRegion(paht_xld_nggion);
+                    xldRect.WriteRegion(path_region_file);
                     if (AppCfg.Instance.SaveCfg(false, false))
                     {
                         AppUtil.ShowInfoBox("参数保存成功！");
