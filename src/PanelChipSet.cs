@@ -967,7 +967,6 @@ namespace Sense.Algorithm.Chip
                 _HWin.CanWheel = false;
                 bnRect.Enabled = false;
                 string path_model_file = $"{CurrProduct.id}/Pos{cbPos.SelectedIndex + 1}/smallchip_.ncm";
-                string paht_save_init_xld = $"{CurrProduct.id}/Pos{cbPos.SelectedIndex + 1}/chipset.tif";
                 if (File.Exists(path_model_file))
                 {
                     if (!AppUtil.ShowAskBox("模板文件已存在，是否要覆盖？覆盖后区域需要重新制作"))
