@@ -283,7 +283,7 @@ namespace Sense.Algorithm.Chip
             {
                 double cannyLow = (double)CannyLow.Value;
                 double cannyHigh = (double)CannyHigh.Value;
-                double less = (double)txtCannyAlpha.DoubleValue;
+                double alpha = txtCannyAlpha.DoubleValue;
                 // Canny hysteresis needs low below high, so an equal or inverted pair is ignored.
                 // The designer defaults are 20 and 40.
                 if (cannyLow >= cannyHigh)
@@ -295,11 +295,11 @@ namespace Sense.Algorithm.Chip
                     if (xldRect != null)
                     {
                         HImage SegImage = SpaceImages[cbSpace.SelectedIndex].ReduceDomain(xldRect);
-                        SegXLDs = SegImage.EdgesSubPix("canny", less,(HTuple)cannyLow,(HTuple)cannyHigh);
+                        SegXLDs = SegImage.EdgesSubPix("canny", alpha,(HTuple)cannyLow,(HTuple)cannyHigh);
                     }
                     else
                     {
-                        SegXLDs = SpaceImages[cbSpace.SelectedIndex].EdgesSubPix("canny", less, (HTuple)cannyLow, (HTuple)cannyHigh);
+                        SegXLDs = SpaceImages[cbSpace.SelectedIndex].EdgesSubPix("canny", alpha, (HTuple)cannyLow, (HTuple)cannyHigh);
                     }
 
                     //根据阈值进行提取，并显示结果
