@@ -540,8 +540,6 @@ namespace Sense.Algorithm.Chip
                         _HWin.MarkSmall = CurrResult.SmallMark;
 
 
-                        int currChannelID = cbChannels.SelectedIndex;
-
                         if (CurrResult.Imgs[currChannelID] != null)
                         {
                             int w, h;
