@@ -1039,16 +1039,16 @@ namespace Sense.Algorithm.Chip
             int count = SegXLDs?.CountObj() ?? 0;
             for (int i = 1; i <= count; i++)
             {
-                var xs2 = SegXLDs.SelectObj(i);
+                var contour = SegXLDs.SelectObj(i);
                 // Each node's text is "row,col,area" from the contour's centre and area, cut to
                 // int for display.
-                double area = xs2.AreaCenterXld(out double row, out double col, out string _);
+                double area = contour.AreaCenterXld(out double row, out double col, out string _);
                 Rows[index] = row;
                 Cols[index] = col;
                 Areas[index] = area;
                 index++;
 
-                lstXLD.Add(xs2);
+                lstXLD.Add(contour);
             }
             tvProcRegions.Nodes.Clear();
             for (int i = 1; i <= Rows.TupleLength(); i++)
@@ -1072,14 +1072,14 @@ namespace Sense.Algorithm.Chip
             int count = SegXLDs?.CountObj() ?? 0;
             for (int i = 1; i <= count; i++)
             {
-                var xs2 = SegXLDs.SelectObj(i);
-                double area = xs2.AreaCenterXld(out double row, out double col, out string _);
+                var contour = SegXLDs.SelectObj(i);
+                double area = contour.AreaCenterXld(out double row, out double col, out string _);
                 Rows[index] = row;
                 Cols[index] = col;
                 Areas[index] = area;
                 index++;
 
-                lstXLD.Add(xs2);
+                lstXLD.Add(contour);
             }
             tvProcRegions.Nodes.Clear();
             for (int i = 1; i <= Rows.TupleLength(); i++)
@@ -1142,14 +1142,14 @@ namespace Sense.Algorithm.Chip
             int count = SegRegions?.CountObj() ?? 0;
             for (int i = 1; i <= count; i++)
             {
-                var xs2 = SegRegions.SelectObj(i);
-                double area = xs2.AreaCenter(out double row, out double col);
+                var region = SegRegions.SelectObj(i);
+                double area = region.AreaCenter(out double row, out double col);
                 Rows[index] = row;
                 Cols[index] = col;
                 Areas[index] = area;
                 index++;
 
-                lstRegion.Add(xs2);
+                lstRegion.Add(region);
             }
             tvProcRegions.Nodes.Clear();
             for (int i = 1; i <= Rows.TupleLength(); i++)
@@ -1170,14 +1170,14 @@ namespace Sense.Algorithm.Chip
             int count = SegRegions?.CountObj() ?? 0;
             for (int i = 1; i <= count; i++)
             {
-                var xs2 = SegRegions.SelectObj(i);
-                double area = xs2.AreaCenter(out double row, out double col);
+                var region = SegRegions.SelectObj(i);
+                double area = region.AreaCenter(out double row, out double col);
                 Rows[index] = row;
                 Cols[index] = col;
                 Areas[index] = area;
                 index++;
 
-                lstRegion.Add(xs2);
+                lstRegion.Add(region);
             }
             tvProcRegions.Nodes.Clear();
             for (int i = 1; i <= Rows.TupleLength(); i++)
