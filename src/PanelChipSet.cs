@@ -1002,10 +1002,9 @@ namespace Sense.Algorithm.Chip
                     HImage CutImage = SpaceImages[cbSpace.SelectedIndex].ReduceDomain(xldRect);
 
 
-                    HNCCModel RowCol0Model = null;
                     // The start angle is -180° with an extent of 360°, so the model covers a full
                     // turn. The extent is passed as a range, not an end angle.
-                    RowCol0Model = CutImage.CreateNccModel("auto", new HTuple(-180).TupleRad(), new HTuple(360).TupleRad(), "auto", "use_polarity");
+                    HNCCModel RowCol0Model = CutImage.CreateNccModel("auto", new HTuple(-180).TupleRad(), new HTuple(360).TupleRad(), "auto", "use_polarity");
                     RowCol0Model.WriteNccModel(path_model_file);
                     RowCol0Model.Dispose();
                     CutImage.Dispose();
