@@ -897,7 +897,7 @@ namespace Sense.Algorithm.Chip
             string[] nameArray = pathArray[pathArray.Length - 1].Split('-'); ;
             string[] nameArray2 = strFileName.Split('.');
 
-            string chanel = nameArray2[0].Substring(nameArray2[0].Length - 1);
+            string channel = nameArray2[0].Substring(nameArray2[0].Length - 1);
 
             string material_extend_name = sPath.Substring(sPath.Length - 3, 3);
             ResultInfo Result = new ResultInfo();
