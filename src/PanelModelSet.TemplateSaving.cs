@@ -18,15 +18,13 @@ namespace Sense.Algorithm.Chip
             // The count is reset so that the tables are refilled from the start for the current
             // segmentation result.
             index = 0;
-            HTuple hv_Num;
-            hv_Num = new HTuple();
-            hv_Num = SegXLDs?.CountObj() ?? 0;
+            int count = SegXLDs?.CountObj() ?? 0;
             ckAllCheck2.Checked = false;
             // HALCON object indices start at 1, while Rows, Cols and Areas are filled from 0. Tree
             // node i, Checks[i] and lstXLD[i] refer to the same contour.
-            for (int i1 = 1; i1 <= hv_Num; i1++)
+            for (int i = 1; i <= count; i++)
             {
-                HXLDCont SingleXLD = SegXLDs.SelectObj(i1);
+                HXLDCont SingleXLD = SegXLDs.SelectObj(i);
                 double row, col, area;
                 string pointorder;
                 area = SingleXLD.AreaCenterXld(out row, out col, out pointorder);
@@ -37,11 +35,11 @@ namespace Sense.Algorithm.Chip
                 lstXLD.Add(SingleXLD);
             }
             tvProcRegions.Nodes.Clear();
-            for (int ss = 1; ss <= Rows.TupleLength(); ss++)
+            for (int i = 1; i <= Rows.TupleLength(); i++)
             {
-                int row = (int)Rows[ss - 1].D;
-                int col = (int)Cols[ss - 1].D;
-                int area = (int)Areas[ss - 1].D;
+                int row = (int)Rows[i - 1].D;
+                int col = (int)Cols[i - 1].D;
+                int area = (int)Areas[i - 1].D;
                 tvProcRegions.Nodes.Add(row.ToString() + "," + col.ToString() + "," + area.ToString());
                 Checks.Add(false);
             }
