@@ -107,10 +107,10 @@ namespace Sense.Algorithm.Chip
                     HNCCModel model = null;
                     if (oneCrop.CountChannels() == 3)
                     {
-                        var cropimage1Red = oneCrop.Decompose3(out var cropimage1Gre, out var cropimage1Blu);
-                        var crop2Trans = cropimage1Red.Rgb3ToGray(cropimage1Gre, cropimage1Blu);
-                        var crop3Trans = cropimage1Red.TransFromRgb(cropimage1Gre, cropimage1Blu, out var Saturation, out var Value, "hsv");
-                        var images = new List<HImage>() { oneCrop, crop2Trans, cropimage1Red, cropimage1Gre, cropimage1Blu, crop3Trans, Saturation, Value };
+                        var cropRed = oneCrop.Decompose3(out var cropGreen, out var cropBlue);
+                        var cropGray = cropRed.Rgb3ToGray(cropGreen, cropBlue);
+                        var cropHue = cropRed.TransFromRgb(cropGreen, cropBlue, out var Saturation, out var Value, "hsv");
+                        var images = new List<HImage>() { oneCrop, cropGray, cropRed, cropGreen, cropBlue, cropHue, Saturation, Value };
                         // The list order must match the entries of cbSpace: 0 is the colour crop,
                         // 1 gray, 2 to 4 red, green and blue, 5 to 7 hue, saturation and value.
                         // The angle range starts at -0.39 rad with an extent of 0.79 rad, so the
@@ -118,16 +118,16 @@ namespace Sense.Algorithm.Chip
                         model = images[cbSpace.SelectedIndex].CreateNccModel("auto", -0.39, 0.79, "auto", "use_polarity");
                         // Only the derived channel images are released here. oneCrop is still
                         // needed and is released after the model has been written.
-                        cropimage1Red.Dispose();
-                        cropimage1Gre.Dispose();
-                        cropimage1Blu.Dispose();
-                        crop3Trans.Dispose();
+                        cropRed.Dispose();
+                        cropGreen.Dispose();
+                        cropBlue.Dispose();
+                        cropHue.Dispose();
                         Saturation.Dispose();
                         Value.Dispose();
-                        crop2Trans.Dispose();
-                        cropimage1Red = null;
-                        cropimage1Gre = null;
-                        cropimage1Blu = null;
+                        cropGray.Dispose();
+                        cropRed = null;
+                        cropGreen = null;
+                        cropBlue = null;
                     }
                     else
                     {
