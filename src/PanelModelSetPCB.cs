@@ -691,23 +691,23 @@ namespace Sense.Algorithm.Chip
 
                                 SpaceImages.Add(tmpImg);
 
-                                HImage ho_R, ho_G, ho_B, ho_Gray, ho_H, ho_S, ho_V;
+                                HImage rImage, gImage, bImage, grayImage, hueImage, sImage, vImage;
                                 // Decompose3 returns the red plane and hands back green and blue
                                 // as out parameters. TransFromRgb with "hsv" likewise returns H
-                                // and gives S and V as out parameters, so image2 is the hue plane.
-                                ho_R = tmpImg.Decompose3(out ho_G, out ho_B);
+                                // and gives S and V as out parameters, so hueImage is the hue plane.
+                                rImage = tmpImg.Decompose3(out gImage, out bImage);
                                 //灰度图
-                                ho_Gray = ho_R.Rgb3ToGray(ho_G, ho_B);
+                                grayImage = rImage.Rgb3ToGray(gImage, bImage);
                                 //彩色图转换为H、S、V分量
-                                HImage image2 = ho_R.TransFromRgb(ho_G, ho_B, out ho_S, out ho_V, "hsv");
+                                hueImage = rImage.TransFromRgb(gImage, bImage, out sImage, out vImage, "hsv");
 
-                                SpaceImages.Add(ho_Gray);
-                                SpaceImages.Add(ho_R);
-                                SpaceImages.Add(ho_G);
-                                SpaceImages.Add(ho_B);
-                                SpaceImages.Add(image2);
-                                SpaceImages.Add(ho_S);
-                                SpaceImages.Add(ho_V);
+                                SpaceImages.Add(grayImage);
+                                SpaceImages.Add(rImage);
+                                SpaceImages.Add(gImage);
+                                SpaceImages.Add(bImage);
+                                SpaceImages.Add(hueImage);
+                                SpaceImages.Add(sImage);
+                                SpaceImages.Add(vImage);
                                 cbSpace.SelectedIndex = 0;
                             }
                             else
