@@ -246,19 +246,19 @@ namespace Sense.Algorithm.Chip
                         // Each channel's list holds one base shape file followed by five numbered
                         // ones. currShapeNum gets a matching 0 entry so both lists stay the same
                         // length and share the channel index.
-                        List<string> channelshapeFiles = new List<string>();
+                        List<string> channelShapeFiles = new List<string>();
                         ASCIIEncoding asciiEncoding = new ASCIIEncoding();
                         // Turns the channel index into a lowercase letter: 97 + 0 gives "a", 97 +
                         // 2 gives "c". So channel 0 gets "small_a.shm" plus "small0_a.shm" to
                         // "small4_a.shm", six names in all.
-                        byte[] byteArry = { (byte)(97 + ch) };
-                        string channelChar = asciiEncoding.GetString(byteArry);
-                        channelshapeFiles.Add("small_" + channelChar + ".shm");
+                        byte[] byteArray = { (byte)(97 + ch) };
+                        string channelChar = asciiEncoding.GetString(byteArray);
+                        channelShapeFiles.Add("small_" + channelChar + ".shm");
                         for (int shapeNum = 0; shapeNum < 5; shapeNum++)
                         {
-                            channelshapeFiles.Add("small" + shapeNum + "_" + channelChar + ".shm");
+                            channelShapeFiles.Add("small" + shapeNum + "_" + channelChar + ".shm");
                         }
-                        ShapeFiles.Add(channelshapeFiles);
+                        ShapeFiles.Add(channelShapeFiles);
                         currShapeNum.Add(0);
                     }
                 }
