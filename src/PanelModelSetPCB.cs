@@ -636,7 +636,7 @@ namespace Sense.Algorithm.Chip
                             // The previous image is disposed before being replaced, and a clone is
                             // kept so CurrImg does not share the result's object.
                             CurrImg?.Dispose();
-                            CurrImg = CurrResult.Imgs[ch].Clone() as HImage;
+                            CurrImg = CurrResult.Imgs[ch].Clone();
                         }
                         else
                         {
@@ -687,7 +687,7 @@ namespace Sense.Algorithm.Chip
                                     SpaceImages.Clear();
                                 }
                                 SpaceImages = new List<HImage>();
-                                HImage tmpImg = CropImages[CurPos][currChannelID].Clone() as HImage;
+                                HImage tmpImg = CropImages[CurPos][currChannelID].Clone();
 
                                 SpaceImages.Add(tmpImg);
 
@@ -729,7 +729,7 @@ namespace Sense.Algorithm.Chip
                                         SpaceImages.Clear();
                                     }
                                     SpaceImages = new List<HImage>();
-                                    SpaceImages.Add(CropImages[CurPos][currChannelID].Clone() as HImage);
+                                    SpaceImages.Add(CropImages[CurPos][currChannelID].Clone());
                                     isUpdateImageShow = false;
                                 }
 
@@ -741,7 +741,7 @@ namespace Sense.Algorithm.Chip
                             // Same rule here: dispose the previous image, then keep a separate
                             // clone of the crop image.
                             CurrImg?.Dispose();
-                            CurrImg = CropImages[CurPos][currChannelID].Clone() as HImage;
+                            CurrImg = CropImages[CurPos][currChannelID].Clone();
                         }
                     }
                 }
