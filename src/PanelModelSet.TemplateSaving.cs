@@ -347,7 +347,7 @@ namespace Sense.Algorithm.Chip
                 // This is a trial search for one match on the image the model was built for.
                 // minScore is kept in percent, so 70 becomes 0.7. The template is saved only if
                 // this search finds it.
-                oneImage.FindShapeModel(Model, new HTuple(info.angleStart).TupleRad(), new HTuple(info.angleEnd).TupleRad(), (double)info.minScore / 100, 1, info.overLap, "least_squares_very_high", info.numLevels, info.greediness, out Row, out Col, out Angle, out Score);
+                oneImage.FindShapeModel(Model, new HTuple(info.angleStart).TupleRad(), new HTuple(info.angleEnd).TupleRad(), info.minScore / 100, 1, info.overLap, "least_squares_very_high", info.numLevels, info.greediness, out Row, out Col, out Angle, out Score);
                 oneImage.Dispose();
 
                 if (Row.TupleLength() > 0)
@@ -470,7 +470,7 @@ namespace Sense.Algorithm.Chip
                 Model.SetShapeModelParam("min_contrast", info.contrast);
                 // The trial search uses the rotation match settings of the position, not the
                 // per-channel fine settings.
-                oneImage.FindShapeModel(Model, new HTuple(info.angleStart).TupleRad(), new HTuple(info.angleEnd).TupleRad(), (double)info.minScore / 100, 1, info.overLap, "least_squares_very_high", info.numLevels, info.greediness, out Row, out Col, out Angle, out Score);
+                oneImage.FindShapeModel(Model, new HTuple(info.angleStart).TupleRad(), new HTuple(info.angleEnd).TupleRad(), info.minScore / 100, 1, info.overLap, "least_squares_very_high", info.numLevels, info.greediness, out Row, out Col, out Angle, out Score);
 
                 if (Row.TupleLength() > 0)
                 {
