@@ -439,23 +439,23 @@ namespace Sense.Algorithm.Chip
                             int channel = int.Parse(lastParts[0]);  //获取通道号
                             if (channel <= CurrProduct.GetPos(CurPos).ChannelCount)
                             {
-                                string sevral = "";
+                                string pathPrefix = "";
                                 for (int i = 0; i < parts.Length - 1; i++)
                                 {
-                                    sevral += parts[i] + "-";
+                                    pathPrefix += parts[i] + "-";
                                 }
-                                bool IsAllExists = true;
+                                bool allExist = true;
                                 filePaths = new List<string>();
                                 for (int i = 0; i < cbChannels.Items.Count; i++)
                                 {
-                                    filePaths.Add(sevral + (i + 1).ToString() + ".bmp");
-                                    if (!File.Exists(sevral + (i + 1).ToString() + ".bmp"))
+                                    filePaths.Add(pathPrefix + (i + 1).ToString() + ".bmp");
+                                    if (!File.Exists(pathPrefix + (i + 1).ToString() + ".bmp"))
                                     {
-                                        IsAllExists = false;
+                                        allExist = false;
                                         break;
                                     }
                                 }
-                                if (IsAllExists)
+                                if (allExist)
                                 {
                                     CurrImg = new HImage();  //初始化图像变量
                                     CurrImg.ReadImage(sPath);
@@ -621,8 +621,8 @@ namespace Sense.Algorithm.Chip
             rs.ImgFiles = new List<string>();
             for (int i = 0; i < CurrProduct.GetPos(CurPos).ChannelCount; i++)
             {
-                var sevral = sPath.Substring(0, sPath.Length - 5);
-                rs.ImgFiles.Add(sevral + (i + 1).ToString() + "." + dPath3);
+                var pathPrefix = sPath.Substring(0, sPath.Length - 5);
+                rs.ImgFiles.Add(pathPrefix + (i + 1).ToString() + "." + dPath3);
             }
             rs.Imgs = new List<HImage>();
             foreach (var item in rs.ImgFiles)
