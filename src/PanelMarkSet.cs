@@ -605,24 +605,24 @@ namespace Sense.Algorithm.Chip
         private ICmd CreateCmd(string sPath, bool needShow = true, int bIndex = 0)
         {
             //sPath bigimagepath
-            var PrtH = sPath.Split('\\', '/');
-            var Name = PrtH[PrtH.Length - 1];
-            var dPath2 = PrtH[PrtH.Length - 2];
-            var dBars = PrtH[PrtH.Length - 1].Split('-');
-            var prtV = Name.Split('.')[0];
-            var Index = prtV.Substring(prtV.Length - 1);
-            var dPath3 = sPath.Substring(sPath.Length - 3, 3); //获取文件后缀
+            var pathParts = sPath.Split('\\', '/');
+            var fileName = pathParts[pathParts.Length - 1];
+            var folderName = pathParts[pathParts.Length - 2];
+            var nameParts = pathParts[pathParts.Length - 1].Split('-');
+            var baseName = fileName.Split('.')[0];
+            var channel = baseName.Substring(baseName.Length - 1);
+            var extension = sPath.Substring(sPath.Length - 3, 3); //获取文件后缀
 
             ResultInfo rs = new ResultInfo();
             // int.Parse throws when the name does not start with a number before '-';
             // bnModelTest_Click reports that exception in its catch block.
-            rs.BigIndex = int.Parse(dBars[0]);
+            rs.BigIndex = int.Parse(nameParts[0]);
             rs.Pos = (InspectPos)CurPos;
             rs.ImgFiles = new List<string>();
             for (int i = 0; i < CurrProduct.GetPos(CurPos).ChannelCount; i++)
             {
                 var pathPrefix = sPath.Substring(0, sPath.Length - 5);
-                rs.ImgFiles.Add(pathPrefix + (i + 1).ToString() + "." + dPath3);
+                rs.ImgFiles.Add(pathPrefix + (i + 1).ToString() + "." + extension);
             }
             rs.Imgs = new List<HImage>();
             foreach (var item in rs.ImgFiles)
