@@ -278,10 +278,10 @@ namespace Sense.Algorithm.Chip
                         txtAngle.DoubleValue = CurrProduct.GetPos(CurPos).model_chip_angle;
                         // The host uses the material ID under AlgorithmConfig, and other stations
                         // use the product ID. For product 7, station 2, this gives "7/Pos2/".
-                        var PreFix = CurrProduct.id.ToString() + "/" + "Pos" + CurPos.ToString() + @"/";
+                        var prefix = CurrProduct.id.ToString() + "/" + "Pos" + CurPos.ToString() + @"/";
                         if (BLL.IsHost)
                         {
-                            PreFix = "AlgorithmConfig/" + CurrProduct.materialID + "/" + "Pos" + CurPos.ToString() + @"/";
+                            prefix = "AlgorithmConfig/" + CurrProduct.materialID + "/" + "Pos" + CurPos.ToString() + @"/";
                         }
                         for (int j = 0; j < CurrProduct.GetPos(CurPos).ChannelCount; j++)
                         {
@@ -293,10 +293,10 @@ namespace Sense.Algorithm.Chip
                             var filename = @"smallmark_" + sChannel[j] + ".bmp";
 
                             cbChannels.Items.Add("通道" + (j + 1).ToString());
-                            if (File.Exists(PreFix + filename)) //AOI端存在模板文件
+                            if (File.Exists(prefix + filename)) //AOI端存在模板文件
                             {
                                 HImage hImage = new HImage();
-                                hImage.ReadImage(PreFix + filename);
+                                hImage.ReadImage(prefix + filename);
                                 drawRegion = true;
                                 CropImages.Add(hImage);
                                 _HWin.SetShowImageType(ShowImageType.OriginSizeRate, true);
@@ -310,9 +310,9 @@ namespace Sense.Algorithm.Chip
                                         PlatformSocketClient.Instance, CurrProduct.materialID, filename, $"Pos{CurPos}");
                                     if (resp.IsSuccess && resp.Datas.Count > 0 && resp.Datas[0].Content.ToArray().Length != 0)
                                     {
-                                        AppCfg.ByteToFile(PreFix + filename, resp.Datas[0].Content.ToArray());
+                                        AppCfg.ByteToFile(prefix + filename, resp.Datas[0].Content.ToArray());
                                         HImage hImage = new HImage();
-                                        hImage.ReadImage(PreFix + filename);
+                                        hImage.ReadImage(prefix + filename);
                                         drawRegion = true;
                                         CropImages.Add(hImage);
                                         _HWin.SetShowImageType(ShowImageType.OriginSizeRate, true);
@@ -510,13 +510,13 @@ namespace Sense.Algorithm.Chip
                     CropImages[i] = CropImages[i].CropDomain();
                     _HWin.SetShowImageType(ShowImageType.OriginSizeRate, true);
                     _HWin.SetHImage(CropImages[i], false, true);
-                    var PreFix = CurrProduct.id.ToString() + @"/";
+                    var prefix = CurrProduct.id.ToString() + @"/";
                     if (BLL.IsHost)
                     {
-                        PreFix = "AlgorithmConfig/" + CurrProduct.materialID + @"/";
+                        prefix = "AlgorithmConfig/" + CurrProduct.materialID + @"/";
                     }
-                    Directory.CreateDirectory($@"{PreFix}Pos{cbPos.SelectedIndex + 1}");
-                    var name = $@"{PreFix}Pos{cbPos.SelectedIndex + 1}/smallmark_{sChannel[i]}.bmp";
+                    Directory.CreateDirectory($@"{prefix}Pos{cbPos.SelectedIndex + 1}");
+                    var name = $@"{prefix}Pos{cbPos.SelectedIndex + 1}/smallmark_{sChannel[i]}.bmp";
                     if (File.Exists(name))
                     {
                         if (AppUtil.ShowAskBox("小图smallmark" + sChannel[i] + "已存在，是否要覆盖？"))
@@ -663,9 +663,9 @@ namespace Sense.Algorithm.Chip
                     AppUtil.ShowErrorBox("请先选择一个mark节点！");
                     return;
                 }
-                var pri = tvMarks.SelectedNode.Index;
-                var PreFix = $@"{CurrProduct.id}/Pos{cbPos.SelectedIndex + 1}/smallmark_{pri + 1}.ncm";
-                if (File.Exists(PreFix))
+                var markIndex = tvMarks.SelectedNode.Index;
+                var modelPath = $@"{CurrProduct.id}/Pos{cbPos.SelectedIndex + 1}/smallmark_{markIndex + 1}.ncm";
+                if (File.Exists(modelPath))
                 {
                     if (!AppUtil.ShowAskBox("模板文件已存在，是否要覆盖？覆盖后区域需要重新制作"))
                     {
@@ -705,7 +705,7 @@ namespace Sense.Algorithm.Chip
                         r = null; g = null; b = null; gray = null;
                     }
                     else hnccModel = img.CreateNccModel("auto", -0.39, 0.79, "auto", "use_polarity");
-                    hnccModel.WriteNccModel(PreFix);
+                    hnccModel.WriteNccModel(modelPath);
                 }
             }
             catch (Exception ex)
@@ -976,13 +976,13 @@ namespace Sense.Algorithm.Chip
                     AppUtil.ShowErrorBox("请先选择一个mark节点！");
                     return;
                 }
-                var pri = tvMarks.SelectedNode.Index;
-                var PreFix = CurrProduct.id.ToString() + $@"/smallmark{pri + 1}.shm";
+                var markIndex = tvMarks.SelectedNode.Index;
+                var modelPath = CurrProduct.id.ToString() + $@"/smallmark{markIndex + 1}.shm";
                 if (BLL.IsHost)
                 {
-                    PreFix = "AlgorithmConfig/" + CurrProduct.materialID + $@"/smallmark{pri + 1}.shm";
+                    modelPath = "AlgorithmConfig/" + CurrProduct.materialID + $@"/smallmark{markIndex + 1}.shm";
                 }
-                if (File.Exists(PreFix))
+                if (File.Exists(modelPath))
                 {
                     if (!AppUtil.ShowAskBox("模板文件已存在，是否要覆盖？覆盖后区域需要重新制作"))
                     {
@@ -1015,7 +1015,7 @@ namespace Sense.Algorithm.Chip
 
                     }
                 }
-                var mm = CurrProduct.GetPos(CurPos).MarkMatchs[pri];
+                var mm = CurrProduct.GetPos(CurPos).MarkMatchs[markIndex];
                 // Find parameters come from the selected mark. minScore is a percentage, so 80
                 // becomes 0.8, and the angles are converted from degrees to radians.
                 shapeModel.SetShapeModelParam("min_contrast", mm.contrast);
@@ -1024,7 +1024,7 @@ namespace Sense.Algorithm.Chip
                 // the crop image.
                 if (row.TupleLength() > 0)
                 {
-                    shapeModel.WriteShapeModel(PreFix);
+                    shapeModel.WriteShapeModel(modelPath);
                     if (AppCfg.Instance.SaveCfg(false, false))
                     {
                         AppUtil.ShowInfoBox("参数保存成功！");
