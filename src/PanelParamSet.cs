@@ -316,7 +316,7 @@ namespace Sense.Algorithm.Chip
                     pattern = filePath.Substring(filePath.Length - 3, 3);
                     CreateCmd(filePath, true);
                     nImgIndex = 0;
-                    if (Cmds.Count > 0) ChechBNStatus();
+                    if (Cmds.Count > 0) UpdateButtonStates();
                 }
                 catch (Exception ex)
                 {
@@ -467,7 +467,7 @@ namespace Sense.Algorithm.Chip
                         CreateCmd(ListImg[m], false, index, false);
                         Application.DoEvents();
                     }
-                    if (Cmds.Count > 0) ChechBNStatus();
+                    if (Cmds.Count > 0) UpdateButtonStates();
                     AppUtil.ShowInfoTip("批量读取照片结束:" + Cmds.Count.ToString());
                 }
             }
@@ -549,7 +549,7 @@ namespace Sense.Algorithm.Chip
                 ProcessCmds(cmds);
             });
             Cursor = Cursors.Default;
-            ChechBNStatus();
+            UpdateButtonStates();
         }
 
         private void bnFolder_Click(object sender, EventArgs e)
@@ -621,7 +621,7 @@ namespace Sense.Algorithm.Chip
                 }
             }
         }
-        private void ChechBNStatus()
+        private void UpdateButtonStates()
         {
             // Next is enabled while a later index exists. Current is enabled when nImgIndex lies
             // in [0, Count). Previous is enabled when nImgIndex > 0. All three need at least one
@@ -665,7 +665,7 @@ namespace Sense.Algorithm.Chip
                         {
                             CreateCmd(imgs[preFindex1], true);
                             nImgIndex = 0;
-                            if (Cmds.Count > 0) ChechBNStatus();
+                            if (Cmds.Count > 0) UpdateButtonStates();
                             AppUtil.ShowInfoTip("导入图片成功！");
                         }
                         else
@@ -784,7 +784,7 @@ namespace Sense.Algorithm.Chip
                 // next run.
                 AppCfg.Cfg.showTest = ckShowMode.Checked;
                 BLL.CWP.AddShmImg(cmd);
-                ChechBNStatus();
+                UpdateButtonStates();
             }
         }
         ResultInfo currResult;

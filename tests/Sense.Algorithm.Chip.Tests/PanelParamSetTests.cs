@@ -92,7 +92,7 @@ namespace Sense.Algorithm.Chip.Tests
                 Set(P, "ListImgIndex", new List<string>());
                 Call(P, "CreateCmd", file, true, 0, true);
                 Set(P, "nImgIndex", 0);
-                Call(P, "ChechBNStatus");
+                Call(P, "UpdateButtonStates");
             }
 
             /// <summary>Clicks a processing button and waits for its result.</summary>
