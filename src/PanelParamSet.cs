@@ -225,15 +225,15 @@ namespace Sense.Algorithm.Chip
                         // Region files live under the product id on a client, and under
                         // AlgorithmConfig/materialID on the host. The file name is
                         // region_channel_regionId.tif.
-                        string preF = CurrProduct.id.ToString() + "/Pos" + CurPos.ToString();
+                        string posDir = CurrProduct.id.ToString() + "/Pos" + CurPos.ToString();
                         if (BLL.IsHost)
                         {
-                            preF = "AlgorithmConfig/" + CurrProduct.materialID + "/Pos" + CurPos.ToString();
+                            posDir = "AlgorithmConfig/" + CurrProduct.materialID + "/Pos" + CurPos.ToString();
                         }
-                        if (System.IO.File.Exists(preF + "/region_" + currChannelID.ToString() + "_" + regions[i].id.ToString() + ".tif"))
+                        if (System.IO.File.Exists(posDir + "/region_" + currChannelID.ToString() + "_" + regions[i].id.ToString() + ".tif"))
                         {
                             HRegion region = new HRegion();
-                            region.ReadRegion(preF + "/region_" + currChannelID.ToString() + "_" + regions[i].id.ToString() + ".tif");
+                            region.ReadRegion(posDir + "/region_" + currChannelID.ToString() + "_" + regions[i].id.ToString() + ".tif");
                             name += "(" + region.Area + ")";
                             region.Dispose();
                         }
@@ -644,7 +644,7 @@ namespace Sense.Algorithm.Chip
                     {
                         ListImgIndex = new List<string>();
                         pattern = "bmp";
-                        int preFindex1 = -1;
+                        int channelOneIndex = -1;
                         // Finds the first bmp whose second dash field is 1, that is channel 1. Its
                         // name then drives CreateCmd to locate the other channels. Files without a
                         // dash throw and end the import.
@@ -656,14 +656,14 @@ namespace Sense.Algorithm.Chip
                             int index = int.Parse(sItems2[1]);
                             if (index == 1)
                             {
-                                preFindex1 = i;
+                                channelOneIndex = i;
                                 break;
                             }
 
                         }
-                        if (preFindex1 != -1)
+                        if (channelOneIndex != -1)
                         {
-                            CreateCmd(imgs[preFindex1], true);
+                            CreateCmd(imgs[channelOneIndex], true);
                             nImgIndex = 0;
                             if (Cmds.Count > 0) UpdateButtonStates();
                             AppUtil.ShowInfoTip("导入图片成功！");
