@@ -337,11 +337,11 @@ namespace Sense.Algorithm.Chip
             ICmd cmd;
             // The path is split on both separators; the wafer id is the name of the folder
             // directly holding the image.
-            string[] chars = sPath.Split('\\', '/');
+            string[] pathParts = sPath.Split('\\', '/');
             string fileName = Path.GetFileName(sPath);
             string dir = Path.GetDirectoryName(sPath);
-            string waferId = chars[chars.Length - 2];
-            string[] charsPos = chars[chars.Length - 1].Split('-');
+            string waferId = pathParts[pathParts.Length - 2];
+            string[] nameParts = pathParts[pathParts.Length - 1].Split('-');
             string[] chs1 = fileName.Split('.');
             string[] chs = chs1[0].Split('-');
             ResultInfo result = new ResultInfo();
@@ -356,7 +356,7 @@ namespace Sense.Algorithm.Chip
                 pos = cbPos.SelectedIndex + 1;
                 bigIndex = int.Parse(chs[0]);
                 index = int.Parse(chs[1]);
-                string preType = sPath.Substring(sPath.Length - 3, 3);
+                string extension = sPath.Substring(sPath.Length - 3, 3);
                 for (int c = 0; c < CurrProduct.GetPos(pos).ChannelCount; c++)
                 {
                     // This drops the last five characters (a one-digit channel, the dot and a
@@ -364,7 +364,7 @@ namespace Sense.Algorithm.Chip
                     // becomes "...\\12-1.bmp" and "...\\12-2.bmp". The position comes from the
                     // position selector, not from the name.
                     string path = sPath.Substring(0, sPath.Length - 5);
-                    result.ImgFiles.Add(path + (c + 1).ToString() + "." + preType);
+                    result.ImgFiles.Add(path + (c + 1).ToString() + "." + extension);
                 }
             }
             else if (chs.Length == 3)
@@ -372,10 +372,10 @@ namespace Sense.Algorithm.Chip
                 pos = int.Parse(chs[0]);
                 bigIndex = int.Parse(chs[2]);
                 index = int.Parse(chs[1]);
-                string preType = sPath.Substring(sPath.Length - 3, 3);
+                string extension = sPath.Substring(sPath.Length - 3, 3);
                 for (int c = 0; c < CurrProduct.GetPos(pos).ChannelCount; c++)
                 {
-                    result.ImgFiles.Add(dir + @"\" + pos.ToString() + "-" + (c + 1).ToString() + "-" + bigIndex.ToString() + "." + preType);
+                    result.ImgFiles.Add(dir + @"\" + pos.ToString() + "-" + (c + 1).ToString() + "-" + bigIndex.ToString() + "." + extension);
                 }
             }
             else if (chs.Length == 1)
@@ -388,7 +388,7 @@ namespace Sense.Algorithm.Chip
                 // All names of this form share big index 9999, so in one wafer folder and position
                 // they get the same CmdIndex.
                 bigIndex = 9999;
-                string preType = chs1[1];
+                string extension = chs1[1];
                 for (int c = 1; c <= CurrProduct.GetPos(pos).ChannelCount; c++)
                 {
                     // The file suffix is the channel number shifted by SmallStartIndex. A result
@@ -400,7 +400,7 @@ namespace Sense.Algorithm.Chip
                     {
                         path = "_" + m.ToString();
                     }
-                    result.ImgFiles.Add(dir + @"\" + sLeft + sLefts[0] + "_" + sLefts[1] + path + "." + preType);
+                    result.ImgFiles.Add(dir + @"\" + sLeft + sLefts[0] + "_" + sLefts[1] + path + "." + extension);
                 }
             }
             else
