@@ -395,12 +395,12 @@ namespace Sense.Algorithm.Chip
                     // of 0 adds no suffix. For example, with SmallStartIndex -1, channel 1 has no
                     // suffix and channel 2 gets "_1".
                     int m = c + CurrProduct.GetPos(pos).SmallStartIndex;
-                    string path = "";
+                    string suffix = "";
                     if (m != 0)
                     {
-                        path = "_" + m.ToString();
+                        suffix = "_" + m.ToString();
                     }
-                    result.ImgFiles.Add(dir + @"\" + sLeft + sLefts[0] + "_" + sLefts[1] + path + "." + extension);
+                    result.ImgFiles.Add(dir + @"\" + sLeft + sLefts[0] + "_" + sLefts[1] + suffix + "." + extension);
                 }
             }
             else
