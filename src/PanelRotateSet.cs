@@ -122,11 +122,11 @@ namespace Sense.Algorithm.Chip
                             byte[] charBytes = new byte[] { (byte)(97 + i) };
                             sChannel.Add(asciiEncoding.GetString(charBytes));
                             string path = CurrProduct.id.ToString() + "/Pos" + CurPos.ToString() + "/";
-                            string finame = "small_" + sChannel[i] + ".bmp";
-                            if (File.Exists(path + finame))
+                            string fileName = "small_" + sChannel[i] + ".bmp";
+                            if (File.Exists(path + fileName))
                             {
                                 var tempImg = new HImage();
-                                tempImg.ReadImage(path + finame);
+                                tempImg.ReadImage(path + fileName);
                                 drawRegion = true;
                                 CropImages.Add(tempImg);
                                 // model_channel is 1-based and i is 0-based. With model_channel 2,
@@ -140,16 +140,16 @@ namespace Sense.Algorithm.Chip
                             else if (!BLL.IsOffline)
                             {
                                 //客户端
-                                var ret = PlatformSocketHandler.GetBlobConfigByName(PlatformSocketClient.Instance, CurrProduct.materialID, finame, "Pos" + CurPos);
+                                var ret = PlatformSocketHandler.GetBlobConfigByName(PlatformSocketClient.Instance, CurrProduct.materialID, fileName, "Pos" + CurPos);
                                 // An empty blob counts as missing, the same as a failed request.
                                 if (ret.IsSuccess && ret.Datas.Count > 0 && ret.Datas[0].Content.ToArray().Length != 0)
                                 {
                                     // The downloaded image is written to the local path first.
                                     // Later loads then find it through File.Exists, and HALCON
                                     // reads it from disk.
-                                    AppCfg.ByteToFile(path + finame, ret.Datas[0].Content.ToArray());
+                                    AppCfg.ByteToFile(path + fileName, ret.Datas[0].Content.ToArray());
                                     var tempImg = new HImage();
-                                    tempImg.ReadImage(path + finame);
+                                    tempImg.ReadImage(path + fileName);
                                     drawRegion = true;
                                     CropImages.Add(tempImg);
                                     if (i + 1 == CurrProduct.GetPos(CurPos).model_channel)
