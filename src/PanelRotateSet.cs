@@ -292,8 +292,8 @@ namespace Sense.Algorithm.Chip
                     // This sets the global flag before CalAngle runs, so the calculation sees the
                     // current display mode.
                     AppCfg.Cfg.showTest = ckShowMode.Checked;
-                    double res = ImgProcUtil.CalAngle(CurrProduct, img, out ResultInfo rs,out string c, CurPos, false);
-                    AppUtil.ShowInfoBox("计算出角度为：" + res.ToString()+"\r"+c);
+                    double res = ImgProcUtil.CalAngle(CurrProduct, img, out ResultInfo rs,out string msg, CurPos, false);
+                    AppUtil.ShowInfoBox("计算出角度为：" + res.ToString()+"\r"+msg);
                     if (ckShowMode.Checked)
                     {
                         // The result is kept only in result mode, and RefreshChannel reads
@@ -323,8 +323,8 @@ namespace Sense.Algorithm.Chip
         private void uiButton1_Click(object sender, EventArgs e)
         {
             // The designer limits txtLedType to the range 1 to 255.
-            int light_type = Convert.ToInt32(txtLedType.Value);
-            BLL.ChangeProduct(light_type, out string res, false, false);
+            int lightType = txtLedType.Value;
+            BLL.ChangeProduct(lightType, out string res, false, false);
         }
     }
 }
