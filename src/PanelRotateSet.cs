@@ -253,9 +253,9 @@ namespace Sense.Algorithm.Chip
 
         private void bnPreView_Click(object sender, EventArgs e)
         {
-            FPreview FPreview = new FPreview();
-            if (FPreview.InitData(AppCfg.Cfg.setProductID, out string res))
-                FPreview.ShowDialog();
+            FPreview preview = new FPreview();
+            if (preview.InitData(AppCfg.Cfg.setProductID, out string res))
+                preview.ShowDialog();
             else
                 AppUtil.ShowErrorBox(res);
         }
@@ -285,7 +285,7 @@ namespace Sense.Algorithm.Chip
                 {
                     // Multiselect is on, but FileName holds only the first selected file, so only
                     // that image is tested.
-                    string path = openFileDialog.FileName.ToString();
+                    string path = openFileDialog.FileName;
                     var img=new HImage();
                     img.ReadImage(path);
 
