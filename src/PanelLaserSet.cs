@@ -211,17 +211,17 @@ namespace Sense.Algorithm.Chip
             try
             {
                 // This path is relative to the working directory, the same folder as modelPath.
-                string reletepath = $"{CurrProduct.id}/Pos3/";
-                if (!System.IO.Directory.Exists(reletepath))
+                string relativePath = $"{CurrProduct.id}/Pos3/";
+                if (!System.IO.Directory.Exists(relativePath))
                 {
-                    System.IO.Directory.CreateDirectory(reletepath);
+                    System.IO.Directory.CreateDirectory(relativePath);
                 }
                 HNCCModel ModelID = new HNCCModel();
-                ModelID.ReadNccModel(reletepath + "laser_1.ncm");
+                ModelID.ReadNccModel(relativePath + "laser_1.ncm");
                 //创建区域
                 HRegion r1 = new HRegion(), r2 = new HRegion();
-                r1.ReadRegion(reletepath + "laser_1.tif");
-                r2.ReadRegion(reletepath + "laser_2.tif");
+                r1.ReadRegion(relativePath + "laser_1.tif");
+                r2.ReadRegion(relativePath + "laser_2.tif");
                 // CropImages holds the picture loaded by 选取照片 at currChannelID.
                 HImage image = CropImages[currChannelID].ReduceDomain(r1);
                 //定义用来存储最终匹配成功的坐标与角度的变量
@@ -247,11 +247,11 @@ namespace Sense.Algorithm.Chip
 
                 // The picture before turning is written out, then replaced in CropImages by the
                 // turned one.
-                CropImages[currChannelID].WriteImage("bmp", 0, reletepath + "ink_1.bmp");
+                CropImages[currChannelID].WriteImage("bmp", 0, relativePath + "ink_1.bmp");
 
                 CropImages[currChannelID]?.Dispose();
                 CropImages[currChannelID] = imageRotate;
-                imageRotate.WriteImage("bmp", 0, reletepath + "ImageRotated.bmp");
+                imageRotate.WriteImage("bmp", 0, relativePath + "ImageRotated.bmp");
                 _HWin.SetHImage(CropImages[currChannelID]);
                 deg?.Dispose();
                 hv_Row2?.Dispose(); hv_Column2?.Dispose();
@@ -344,7 +344,7 @@ namespace Sense.Algorithm.Chip
         /// <returns></returns>
         private HNCCModel createNcc(HImage image, HRegion regionRect)
         {
-            HNCCModel nncModle = null;
+            HNCCModel nccModel = null;
             try
             {
                 // CropDomain makes the template image just the drawn rectangles' bounding box;
@@ -359,7 +359,7 @@ namespace Sense.Algorithm.Chip
                     // Angle start -0.39 rad and extent 0.79 rad cover about -22° to +23°, wider
                     // than the ±15° used when searching; "use_polarity" means a template will not
                     // match a mark with inverted brightness.
-                    nncModle = gray.CreateNccModel("auto", -0.39, 0.79, "auto", "use_polarity");
+                    nccModel = gray.CreateNccModel("auto", -0.39, 0.79, "auto", "use_polarity");
                     r.Dispose();
                     g.Dispose();
                     b.Dispose();
@@ -371,14 +371,14 @@ namespace Sense.Algorithm.Chip
                 }
                 else
                 {
-                    nncModle = region.CreateNccModel("auto", -0.39, 0.79, "auto", "use_polarity");
+                    nccModel = region.CreateNccModel("auto", -0.39, 0.79, "auto", "use_polarity");
                 }
             }
             catch (Exception ex)
             {
                 AppUtil.ShowErrorBox(ex.Message);
             }
-            return nncModle;
+            return nccModel;
         }
         /// <summary>
         /// 绘制纠偏模板区域
