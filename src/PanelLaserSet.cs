@@ -349,12 +349,12 @@ namespace Sense.Algorithm.Chip
             {
                 // CropDomain makes the template image just the drawn rectangles' bounding box;
                 // several drawn rectangles are joined into one template.
-                HImage region = image.ReduceDomain(regionRect).CropDomain();
-                if (region.CountChannels() == 3)
+                HImage templateImage = image.ReduceDomain(regionRect).CropDomain();
+                if (templateImage.CountChannels() == 3)
                 {
                     // Colour input is split into channels and merged to gray because the model is
                     // built from a single channel.
-                    var r = region.Decompose3(out HImage g, out HImage b);
+                    var r = templateImage.Decompose3(out HImage g, out HImage b);
                     var gray = r.Rgb3ToGray(g, b);
                     // Angle start -0.39 rad and extent 0.79 rad cover about -22° to +23°, wider
                     // than the ±15° used when searching; "use_polarity" means a template will not
@@ -371,7 +371,7 @@ namespace Sense.Algorithm.Chip
                 }
                 else
                 {
-                    nccModel = region.CreateNccModel("auto", -0.39, 0.79, "auto", "use_polarity");
+                    nccModel = templateImage.CreateNccModel("auto", -0.39, 0.79, "auto", "use_polarity");
                 }
             }
             catch (Exception ex)
