@@ -216,8 +216,8 @@ namespace Sense.Algorithm.Chip
                 {
                     System.IO.Directory.CreateDirectory(relativePath);
                 }
-                HNCCModel ModelID = new HNCCModel();
-                ModelID.ReadNccModel(relativePath + "laser_1.ncm");
+                HNCCModel model = new HNCCModel();
+                model.ReadNccModel(relativePath + "laser_1.ncm");
                 //创建区域
                 HRegion r1 = new HRegion(), r2 = new HRegion();
                 r1.ReadRegion(relativePath + "laser_1.tif");
@@ -226,23 +226,23 @@ namespace Sense.Algorithm.Chip
                 HImage image = CropImages[currChannelID].ReduceDomain(r1);
                 //定义用来存储最终匹配成功的坐标与角度的变量
 
-                HTuple hv_Row, hv_Column, angle_Ncc, Score_Ncc;
-                image.FindNccModel(ModelID, new HTuple(-15).TupleRad(), new HTuple(30).TupleRad(), 0.8, 1, 0.5, "true", 0, out hv_Row, out hv_Column,
-                    out angle_Ncc, out Score_Ncc);
+                HTuple row1, column1, angle, score;
+                image.FindNccModel(model, new HTuple(-15).TupleRad(), new HTuple(30).TupleRad(), 0.8, 1, 0.5, "true", 0, out row1, out column1,
+                    out angle, out score);
 
-                angle_Ncc?.Dispose();
-                Score_Ncc?.Dispose();
+                angle?.Dispose();
+                score?.Dispose();
 
                 image = CropImages[currChannelID].ReduceDomain(r2);
                 //定义用来存储最终匹配成功的坐标与角度的变量
 
-                HTuple hv_Row2, hv_Column2;
-                image.FindNccModel(ModelID, new HTuple(-15).TupleRad(), new HTuple(30).TupleRad(), 0.8, 1, 0.5, "true", 0, out hv_Row2, out hv_Column2,
-                    out angle_Ncc, out Score_Ncc);
+                HTuple row2, column2;
+                image.FindNccModel(model, new HTuple(-15).TupleRad(), new HTuple(30).TupleRad(), 0.8, 1, 0.5, "true", 0, out row2, out column2,
+                    out angle, out score);
                 // Same levelling as bnTestRotate: the angle of the line between the two matched
                 // centres, turned back by its negative in degrees.
-                HOperatorSet.AngleLx(hv_Row, hv_Column, hv_Row2, hv_Column2, out angle_Ncc);
-                HTuple deg = angle_Ncc.TupleDeg();
+                HOperatorSet.AngleLx(row1, column1, row2, column2, out angle);
+                HTuple deg = angle.TupleDeg();
                 HImage imageRotate = CropImages[currChannelID].RotateImage(-deg.D, "constant");
 
                 // The picture before turning is written out, then replaced in CropImages by the
@@ -254,13 +254,13 @@ namespace Sense.Algorithm.Chip
                 imageRotate.WriteImage("bmp", 0, relativePath + "ImageRotated.bmp");
                 _HWin.SetHImage(CropImages[currChannelID]);
                 deg?.Dispose();
-                hv_Row2?.Dispose(); hv_Column2?.Dispose();
-                hv_Row?.Dispose(); hv_Column?.Dispose();
-                angle_Ncc?.Dispose();
-                Score_Ncc?.Dispose();
+                row2?.Dispose(); column2?.Dispose();
+                row1?.Dispose(); column1?.Dispose();
+                angle?.Dispose();
+                score?.Dispose();
                 r1?.Dispose();
                 r2?.Dispose();
-                ModelID?.Dispose();
+                model?.Dispose();
             }
             catch (Exception ex)
             {
