@@ -314,7 +314,7 @@ namespace Sense.Algorithm.Chip
             bnRotateRoiLeft.TabIndex = 134;
             bnRotateRoiLeft.Text = "纠偏左";
             tt.SetToolTip(bnRotateRoiLeft, "选择水平方向两个包含纠偏模板的方框");
-            bnRotateRoiLeft.Click += new System.EventHandler(bnRotateRectROI_Click);
+            bnRotateRoiLeft.Click += new System.EventHandler(bnRotateRoiLeft_Click);
             // 
             // bnSaveRotate
             // 

@@ -413,7 +413,7 @@ namespace Sense.Algorithm.Chip
         /// <summary>
         /// 绘制纠偏图像检查范围(左)
         /// </summary>
-        private void bnRotateRectROI_Click(object sender, EventArgs e)
+        private void bnRotateRoiLeft_Click(object sender, EventArgs e)
         {
             HRegion regionRect = this.drawRect();
             if (regionRect != null && regionRect.Area > 0)

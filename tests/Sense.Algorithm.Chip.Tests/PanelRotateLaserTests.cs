@@ -217,7 +217,7 @@ namespace Sense.Algorithm.Chip.Tests
             Host(p);
             Assert.Empty(Play(p, "bnImage_Click", image));
             Assert.Equal(new[] { "是否需要再画一个区域？", "laser_1.ncm 保存成功！" }, Play(p, "bnRotateModelROI_Click", Model, false));
-            Assert.Equal("纠偏模板查找范围 laser_1.tif 保存成功！", Play(p, "bnRotateRectROI_Click", Left, false)[1]);
+            Assert.Equal("纠偏模板查找范围 laser_1.tif 保存成功！", Play(p, "bnRotateRoiLeft_Click", Left, false)[1]);
             Assert.Equal("纠偏模板查找范围 laser_2.tif 保存成功！", Play(p, "bnRotateRoiRight_Click", Right, false)[1]);
             return p;
         }
