@@ -553,12 +553,12 @@ namespace Sense.Algorithm.Chip
                     image = CurrImg.Clone();
                 }
                 HImage image1 = image.ReduceDomain(r1);
-                HTuple row1, column1, angle1, Score1;
+                HTuple row1, column1, angle1, score1;
                 // Search range is ±15°, minimum score 0.8, at most one match, overlap 0.5,
                 // subpixel on, one pyramid level; a template that scores under 0.8 in the area
                 // gives empty tuples and stops the levelling below.
                 image1.FindNccModel(ncm1, new HTuple(-15).TupleRad(), new HTuple(30).TupleRad(), 0.8, 1, 0.5, "true", 0, out row1, out column1,
-                    out angle1, out Score1);
+                    out angle1, out score1);
                 if (row1.Length == 0 || column1.Length == 0)
                 {
                     image.Dispose(); image1.Dispose(); ncm1.Dispose(); r1.Dispose();
@@ -593,7 +593,7 @@ namespace Sense.Algorithm.Chip
                 // The same left template (laser_1.ncm) is searched in the right area too, so both
                 // areas must contain the same mark for the angle to be measured.
                 image1.FindNccModel(ncm1, new HTuple(-15).TupleRad(), new HTuple(30).TupleRad(), 0.8, 1, 0.5, "true", 0, out row2, out column2,
-                    out angle1, out Score1);
+                    out angle1, out score1);
                 if (row2.Length == 0 || column2.Length == 0)
                 {
                     image.Dispose(); image1.Dispose(); ncm1.Dispose(); r1.Dispose(); r2.Dispose();
@@ -688,11 +688,11 @@ namespace Sense.Algorithm.Chip
                 // must have been drawn on that levelled picture too; a null RotateImage throws
                 // here and is reported in a message box.
                 HImage image1 = RotateImage.ReduceDomain(rect);
-                HTuple row1, column1, angle1, Score1;
+                HTuple row1, column1, angle1, score1;
                 // The laser template is matched with a looser minimum score of 0.6 and overlap 0.4
                 // than the levelling templates, and only inside the area saved as laser_3.tif.
                 image1.FindNccModel(ncm, new HTuple(-15).TupleRad(), new HTuple(30).TupleRad(), 0.6, 1, 0.4, "true", 0, out row1, out column1,
-                    out angle1, out Score1);
+                    out angle1, out score1);
                 if (row1.Length == 0 || column1.Length == 0)
                 {
                     AppUtil.ShowErrorBox("未找到激光模板");
