@@ -211,56 +211,56 @@ namespace Sense.Algorithm.Chip
             try
             {
                 // This path is relative to the working directory, the same folder as modelPath.
-                string reletepath = $"{CurrProduct.id}/Pos3/";
-                if (!System.IO.Directory.Exists(reletepath))
+                string relativePath = $"{CurrProduct.id}/Pos3/";
+                if (!System.IO.Directory.Exists(relativePath))
                 {
-                    System.IO.Directory.CreateDirectory(reletepath);
+                    System.IO.Directory.CreateDirectory(relativePath);
                 }
-                HNCCModel ModelID = new HNCCModel();
-                ModelID.ReadNccModel(reletepath + "laser_1.ncm");
+                HNCCModel model = new HNCCModel();
+                model.ReadNccModel(relativePath + "laser_1.ncm");
                 //创建区域
                 HRegion r1 = new HRegion(), r2 = new HRegion();
-                r1.ReadRegion(reletepath + "laser_1.tif");
-                r2.ReadRegion(reletepath + "laser_2.tif");
+                r1.ReadRegion(relativePath + "laser_1.tif");
+                r2.ReadRegion(relativePath + "laser_2.tif");
                 // CropImages holds the picture loaded by 选取照片 at currChannelID.
                 HImage image = CropImages[currChannelID].ReduceDomain(r1);
                 //定义用来存储最终匹配成功的坐标与角度的变量
 
-                HTuple hv_Row, hv_Column, angle_Ncc, Score_Ncc;
-                image.FindNccModel(ModelID, new HTuple(-15).TupleRad(), new HTuple(30).TupleRad(), 0.8, 1, 0.5, "true", 0, out hv_Row, out hv_Column,
-                    out angle_Ncc, out Score_Ncc);
+                HTuple row1, column1, angle, score;
+                image.FindNccModel(model, new HTuple(-15).TupleRad(), new HTuple(30).TupleRad(), 0.8, 1, 0.5, "true", 0, out row1, out column1,
+                    out angle, out score);
 
-                angle_Ncc?.Dispose();
-                Score_Ncc?.Dispose();
+                angle?.Dispose();
+                score?.Dispose();
 
                 image = CropImages[currChannelID].ReduceDomain(r2);
                 //定义用来存储最终匹配成功的坐标与角度的变量
 
-                HTuple hv_Row2, hv_Column2;
-                image.FindNccModel(ModelID, new HTuple(-15).TupleRad(), new HTuple(30).TupleRad(), 0.8, 1, 0.5, "true", 0, out hv_Row2, out hv_Column2,
-                    out angle_Ncc, out Score_Ncc);
+                HTuple row2, column2;
+                image.FindNccModel(model, new HTuple(-15).TupleRad(), new HTuple(30).TupleRad(), 0.8, 1, 0.5, "true", 0, out row2, out column2,
+                    out angle, out score);
                 // Same levelling as bnTestRotate: the angle of the line between the two matched
                 // centres, turned back by its negative in degrees.
-                HOperatorSet.AngleLx(hv_Row, hv_Column, hv_Row2, hv_Column2, out angle_Ncc);
-                HTuple deg = angle_Ncc.TupleDeg();
+                HOperatorSet.AngleLx(row1, column1, row2, column2, out angle);
+                HTuple deg = angle.TupleDeg();
                 HImage imageRotate = CropImages[currChannelID].RotateImage(-deg.D, "constant");
 
                 // The picture before turning is written out, then replaced in CropImages by the
                 // turned one.
-                CropImages[currChannelID].WriteImage("bmp", 0, reletepath + "ink_1.bmp");
+                CropImages[currChannelID].WriteImage("bmp", 0, relativePath + "ink_1.bmp");
 
                 CropImages[currChannelID]?.Dispose();
                 CropImages[currChannelID] = imageRotate;
-                imageRotate.WriteImage("bmp", 0, reletepath + "ImageRotated.bmp");
+                imageRotate.WriteImage("bmp", 0, relativePath + "ImageRotated.bmp");
                 _HWin.SetHImage(CropImages[currChannelID]);
                 deg?.Dispose();
-                hv_Row2?.Dispose(); hv_Column2?.Dispose();
-                hv_Row?.Dispose(); hv_Column?.Dispose();
-                angle_Ncc?.Dispose();
-                Score_Ncc?.Dispose();
+                row2?.Dispose(); column2?.Dispose();
+                row1?.Dispose(); column1?.Dispose();
+                angle?.Dispose();
+                score?.Dispose();
                 r1?.Dispose();
                 r2?.Dispose();
-                ModelID?.Dispose();
+                model?.Dispose();
             }
             catch (Exception ex)
             {
@@ -344,22 +344,22 @@ namespace Sense.Algorithm.Chip
         /// <returns></returns>
         private HNCCModel createNcc(HImage image, HRegion regionRect)
         {
-            HNCCModel nncModle = null;
+            HNCCModel nccModel = null;
             try
             {
                 // CropDomain makes the template image just the drawn rectangles' bounding box;
                 // several drawn rectangles are joined into one template.
-                HImage region = image.ReduceDomain(regionRect).CropDomain();
-                if (region.CountChannels() == 3)
+                HImage templateImage = image.ReduceDomain(regionRect).CropDomain();
+                if (templateImage.CountChannels() == 3)
                 {
                     // Colour input is split into channels and merged to gray because the model is
                     // built from a single channel.
-                    var r = region.Decompose3(out HImage g, out HImage b);
+                    var r = templateImage.Decompose3(out HImage g, out HImage b);
                     var gray = r.Rgb3ToGray(g, b);
                     // Angle start -0.39 rad and extent 0.79 rad cover about -22° to +23°, wider
                     // than the ±15° used when searching; "use_polarity" means a template will not
                     // match a mark with inverted brightness.
-                    nncModle = gray.CreateNccModel("auto", -0.39, 0.79, "auto", "use_polarity");
+                    nccModel = gray.CreateNccModel("auto", -0.39, 0.79, "auto", "use_polarity");
                     r.Dispose();
                     g.Dispose();
                     b.Dispose();
@@ -371,14 +371,14 @@ namespace Sense.Algorithm.Chip
                 }
                 else
                 {
-                    nncModle = region.CreateNccModel("auto", -0.39, 0.79, "auto", "use_polarity");
+                    nccModel = templateImage.CreateNccModel("auto", -0.39, 0.79, "auto", "use_polarity");
                 }
             }
             catch (Exception ex)
             {
                 AppUtil.ShowErrorBox(ex.Message);
             }
-            return nncModle;
+            return nccModel;
         }
         /// <summary>
         /// 绘制纠偏模板区域
@@ -413,7 +413,7 @@ namespace Sense.Algorithm.Chip
         /// <summary>
         /// 绘制纠偏图像检查范围(左)
         /// </summary>
-        private void bnRotateRectROI_Click(object sender, EventArgs e)
+        private void bnRotateRoiLeft_Click(object sender, EventArgs e)
         {
             HRegion regionRect = this.drawRect();
             if (regionRect != null && regionRect.Area > 0)
@@ -553,12 +553,12 @@ namespace Sense.Algorithm.Chip
                     image = CurrImg.Clone();
                 }
                 HImage image1 = image.ReduceDomain(r1);
-                HTuple row1, column1, angle1, Score1;
+                HTuple row1, column1, angle1, score1;
                 // Search range is ±15°, minimum score 0.8, at most one match, overlap 0.5,
                 // subpixel on, one pyramid level; a template that scores under 0.8 in the area
                 // gives empty tuples and stops the levelling below.
                 image1.FindNccModel(ncm1, new HTuple(-15).TupleRad(), new HTuple(30).TupleRad(), 0.8, 1, 0.5, "true", 0, out row1, out column1,
-                    out angle1, out Score1);
+                    out angle1, out score1);
                 if (row1.Length == 0 || column1.Length == 0)
                 {
                     image.Dispose(); image1.Dispose(); ncm1.Dispose(); r1.Dispose();
@@ -593,7 +593,7 @@ namespace Sense.Algorithm.Chip
                 // The same left template (laser_1.ncm) is searched in the right area too, so both
                 // areas must contain the same mark for the angle to be measured.
                 image1.FindNccModel(ncm1, new HTuple(-15).TupleRad(), new HTuple(30).TupleRad(), 0.8, 1, 0.5, "true", 0, out row2, out column2,
-                    out angle1, out Score1);
+                    out angle1, out score1);
                 if (row2.Length == 0 || column2.Length == 0)
                 {
                     image.Dispose(); image1.Dispose(); ncm1.Dispose(); r1.Dispose(); r2.Dispose();
@@ -688,11 +688,11 @@ namespace Sense.Algorithm.Chip
                 // must have been drawn on that levelled picture too; a null RotateImage throws
                 // here and is reported in a message box.
                 HImage image1 = RotateImage.ReduceDomain(rect);
-                HTuple row1, column1, angle1, Score1;
+                HTuple row1, column1, angle1, score1;
                 // The laser template is matched with a looser minimum score of 0.6 and overlap 0.4
                 // than the levelling templates, and only inside the area saved as laser_3.tif.
                 image1.FindNccModel(ncm, new HTuple(-15).TupleRad(), new HTuple(30).TupleRad(), 0.6, 1, 0.4, "true", 0, out row1, out column1,
-                    out angle1, out Score1);
+                    out angle1, out score1);
                 if (row1.Length == 0 || column1.Length == 0)
                 {
                     AppUtil.ShowErrorBox("未找到激光模板");

@@ -278,10 +278,10 @@ namespace Sense.Algorithm.Chip
                         txtAngle.DoubleValue = CurrProduct.GetPos(CurPos).model_chip_angle;
                         // The host uses the material ID under AlgorithmConfig, and other stations
                         // use the product ID. For product 7, station 2, this gives "7/Pos2/".
-                        var PreFix = CurrProduct.id.ToString() + "/" + "Pos" + CurPos.ToString() + @"/";
+                        var prefix = CurrProduct.id.ToString() + "/" + "Pos" + CurPos.ToString() + @"/";
                         if (BLL.IsHost)
                         {
-                            PreFix = "AlgorithmConfig/" + CurrProduct.materialID + "/" + "Pos" + CurPos.ToString() + @"/";
+                            prefix = "AlgorithmConfig/" + CurrProduct.materialID + "/" + "Pos" + CurPos.ToString() + @"/";
                         }
                         for (int j = 0; j < CurrProduct.GetPos(CurPos).ChannelCount; j++)
                         {
@@ -293,10 +293,10 @@ namespace Sense.Algorithm.Chip
                             var filename = @"smallmark_" + sChannel[j] + ".bmp";
 
                             cbChannels.Items.Add("通道" + (j + 1).ToString());
-                            if (File.Exists(PreFix + filename)) //AOI端存在模板文件
+                            if (File.Exists(prefix + filename)) //AOI端存在模板文件
                             {
                                 HImage hImage = new HImage();
-                                hImage.ReadImage(PreFix + filename);
+                                hImage.ReadImage(prefix + filename);
                                 drawRegion = true;
                                 CropImages.Add(hImage);
                                 _HWin.SetShowImageType(ShowImageType.OriginSizeRate, true);
@@ -310,9 +310,9 @@ namespace Sense.Algorithm.Chip
                                         PlatformSocketClient.Instance, CurrProduct.materialID, filename, $"Pos{CurPos}");
                                     if (resp.IsSuccess && resp.Datas.Count > 0 && resp.Datas[0].Content.ToArray().Length != 0)
                                     {
-                                        AppCfg.ByteToFile(PreFix + filename, resp.Datas[0].Content.ToArray());
+                                        AppCfg.ByteToFile(prefix + filename, resp.Datas[0].Content.ToArray());
                                         HImage hImage = new HImage();
-                                        hImage.ReadImage(PreFix + filename);
+                                        hImage.ReadImage(prefix + filename);
                                         drawRegion = true;
                                         CropImages.Add(hImage);
                                         _HWin.SetShowImageType(ShowImageType.OriginSizeRate, true);
@@ -439,23 +439,23 @@ namespace Sense.Algorithm.Chip
                             int channel = int.Parse(lastParts[0]);  //获取通道号
                             if (channel <= CurrProduct.GetPos(CurPos).ChannelCount)
                             {
-                                string sevral = "";
+                                string pathPrefix = "";
                                 for (int i = 0; i < parts.Length - 1; i++)
                                 {
-                                    sevral += parts[i] + "-";
+                                    pathPrefix += parts[i] + "-";
                                 }
-                                bool IsAllExists = true;
+                                bool allExist = true;
                                 filePaths = new List<string>();
                                 for (int i = 0; i < cbChannels.Items.Count; i++)
                                 {
-                                    filePaths.Add(sevral + (i + 1).ToString() + ".bmp");
-                                    if (!File.Exists(sevral + (i + 1).ToString() + ".bmp"))
+                                    filePaths.Add(pathPrefix + (i + 1).ToString() + ".bmp");
+                                    if (!File.Exists(pathPrefix + (i + 1).ToString() + ".bmp"))
                                     {
-                                        IsAllExists = false;
+                                        allExist = false;
                                         break;
                                     }
                                 }
-                                if (IsAllExists)
+                                if (allExist)
                                 {
                                     CurrImg = new HImage();  //初始化图像变量
                                     CurrImg.ReadImage(sPath);
@@ -510,13 +510,13 @@ namespace Sense.Algorithm.Chip
                     CropImages[i] = CropImages[i].CropDomain();
                     _HWin.SetShowImageType(ShowImageType.OriginSizeRate, true);
                     _HWin.SetHImage(CropImages[i], false, true);
-                    var PreFix = CurrProduct.id.ToString() + @"/";
+                    var prefix = CurrProduct.id.ToString() + @"/";
                     if (BLL.IsHost)
                     {
-                        PreFix = "AlgorithmConfig/" + CurrProduct.materialID + @"/";
+                        prefix = "AlgorithmConfig/" + CurrProduct.materialID + @"/";
                     }
-                    Directory.CreateDirectory($@"{PreFix}Pos{cbPos.SelectedIndex + 1}");
-                    var name = $@"{PreFix}Pos{cbPos.SelectedIndex + 1}/smallmark_{sChannel[i]}.bmp";
+                    Directory.CreateDirectory($@"{prefix}Pos{cbPos.SelectedIndex + 1}");
+                    var name = $@"{prefix}Pos{cbPos.SelectedIndex + 1}/smallmark_{sChannel[i]}.bmp";
                     if (File.Exists(name))
                     {
                         if (AppUtil.ShowAskBox("小图smallmark" + sChannel[i] + "已存在，是否要覆盖？"))
@@ -605,24 +605,24 @@ namespace Sense.Algorithm.Chip
         private ICmd CreateCmd(string sPath, bool needShow = true, int bIndex = 0)
         {
             //sPath bigimagepath
-            var PrtH = sPath.Split('\\', '/');
-            var Name = PrtH[PrtH.Length - 1];
-            var dPath2 = PrtH[PrtH.Length - 2];
-            var dBars = PrtH[PrtH.Length - 1].Split('-');
-            var prtV = Name.Split('.')[0];
-            var Index = prtV.Substring(prtV.Length - 1);
-            var dPath3 = sPath.Substring(sPath.Length - 3, 3); //获取文件后缀
+            var pathParts = sPath.Split('\\', '/');
+            var fileName = pathParts[pathParts.Length - 1];
+            var folderName = pathParts[pathParts.Length - 2];
+            var nameParts = pathParts[pathParts.Length - 1].Split('-');
+            var baseName = fileName.Split('.')[0];
+            var channel = baseName.Substring(baseName.Length - 1);
+            var extension = sPath.Substring(sPath.Length - 3, 3); //获取文件后缀
 
             ResultInfo rs = new ResultInfo();
             // int.Parse throws when the name does not start with a number before '-';
             // bnModelTest_Click reports that exception in its catch block.
-            rs.BigIndex = int.Parse(dBars[0]);
+            rs.BigIndex = int.Parse(nameParts[0]);
             rs.Pos = (InspectPos)CurPos;
             rs.ImgFiles = new List<string>();
             for (int i = 0; i < CurrProduct.GetPos(CurPos).ChannelCount; i++)
             {
-                var sevral = sPath.Substring(0, sPath.Length - 5);
-                rs.ImgFiles.Add(sevral + (i + 1).ToString() + "." + dPath3);
+                var pathPrefix = sPath.Substring(0, sPath.Length - 5);
+                rs.ImgFiles.Add(pathPrefix + (i + 1).ToString() + "." + extension);
             }
             rs.Imgs = new List<HImage>();
             foreach (var item in rs.ImgFiles)
@@ -663,9 +663,9 @@ namespace Sense.Algorithm.Chip
                     AppUtil.ShowErrorBox("请先选择一个mark节点！");
                     return;
                 }
-                var pri = tvMarks.SelectedNode.Index;
-                var PreFix = $@"{CurrProduct.id}/Pos{cbPos.SelectedIndex + 1}/smallmark_{pri + 1}.ncm";
-                if (File.Exists(PreFix))
+                var markIndex = tvMarks.SelectedNode.Index;
+                var modelPath = $@"{CurrProduct.id}/Pos{cbPos.SelectedIndex + 1}/smallmark_{markIndex + 1}.ncm";
+                if (File.Exists(modelPath))
                 {
                     if (!AppUtil.ShowAskBox("模板文件已存在，是否要覆盖？覆盖后区域需要重新制作"))
                     {
@@ -705,7 +705,7 @@ namespace Sense.Algorithm.Chip
                         r = null; g = null; b = null; gray = null;
                     }
                     else hnccModel = img.CreateNccModel("auto", -0.39, 0.79, "auto", "use_polarity");
-                    hnccModel.WriteNccModel(PreFix);
+                    hnccModel.WriteNccModel(modelPath);
                 }
             }
             catch (Exception ex)
@@ -976,13 +976,13 @@ namespace Sense.Algorithm.Chip
                     AppUtil.ShowErrorBox("请先选择一个mark节点！");
                     return;
                 }
-                var pri = tvMarks.SelectedNode.Index;
-                var PreFix = CurrProduct.id.ToString() + $@"/smallmark{pri + 1}.shm";
+                var markIndex = tvMarks.SelectedNode.Index;
+                var modelPath = CurrProduct.id.ToString() + $@"/smallmark{markIndex + 1}.shm";
                 if (BLL.IsHost)
                 {
-                    PreFix = "AlgorithmConfig/" + CurrProduct.materialID + $@"/smallmark{pri + 1}.shm";
+                    modelPath = "AlgorithmConfig/" + CurrProduct.materialID + $@"/smallmark{markIndex + 1}.shm";
                 }
-                if (File.Exists(PreFix))
+                if (File.Exists(modelPath))
                 {
                     if (!AppUtil.ShowAskBox("模板文件已存在，是否要覆盖？覆盖后区域需要重新制作"))
                     {
@@ -1015,7 +1015,7 @@ namespace Sense.Algorithm.Chip
 
                     }
                 }
-                var mm = CurrProduct.GetPos(CurPos).MarkMatchs[pri];
+                var mm = CurrProduct.GetPos(CurPos).MarkMatchs[markIndex];
                 // Find parameters come from the selected mark. minScore is a percentage, so 80
                 // becomes 0.8, and the angles are converted from degrees to radians.
                 shapeModel.SetShapeModelParam("min_contrast", mm.contrast);
@@ -1024,7 +1024,7 @@ namespace Sense.Algorithm.Chip
                 // the crop image.
                 if (row.TupleLength() > 0)
                 {
-                    shapeModel.WriteShapeModel(PreFix);
+                    shapeModel.WriteShapeModel(modelPath);
                     if (AppCfg.Instance.SaveCfg(false, false))
                     {
                         AppUtil.ShowInfoBox("参数保存成功！");

@@ -225,15 +225,15 @@ namespace Sense.Algorithm.Chip
                         // Region files live under the product id on a client, and under
                         // AlgorithmConfig/materialID on the host. The file name is
                         // region_channel_regionId.tif.
-                        string preF = CurrProduct.id.ToString() + "/Pos" + CurPos.ToString();
+                        string posDir = CurrProduct.id.ToString() + "/Pos" + CurPos.ToString();
                         if (BLL.IsHost)
                         {
-                            preF = "AlgorithmConfig/" + CurrProduct.materialID + "/Pos" + CurPos.ToString();
+                            posDir = "AlgorithmConfig/" + CurrProduct.materialID + "/Pos" + CurPos.ToString();
                         }
-                        if (System.IO.File.Exists(preF + "/region_" + currChannelID.ToString() + "_" + regions[i].id.ToString() + ".tif"))
+                        if (System.IO.File.Exists(posDir + "/region_" + currChannelID.ToString() + "_" + regions[i].id.ToString() + ".tif"))
                         {
                             HRegion region = new HRegion();
-                            region.ReadRegion(preF + "/region_" + currChannelID.ToString() + "_" + regions[i].id.ToString() + ".tif");
+                            region.ReadRegion(posDir + "/region_" + currChannelID.ToString() + "_" + regions[i].id.ToString() + ".tif");
                             name += "(" + region.Area + ")";
                             region.Dispose();
                         }
@@ -316,7 +316,7 @@ namespace Sense.Algorithm.Chip
                     pattern = filePath.Substring(filePath.Length - 3, 3);
                     CreateCmd(filePath, true);
                     nImgIndex = 0;
-                    if (Cmds.Count > 0) ChechBNStatus();
+                    if (Cmds.Count > 0) UpdateButtonStates();
                 }
                 catch (Exception ex)
                 {
@@ -337,11 +337,11 @@ namespace Sense.Algorithm.Chip
             ICmd cmd;
             // The path is split on both separators; the wafer id is the name of the folder
             // directly holding the image.
-            string[] chars = sPath.Split('\\', '/');
+            string[] pathParts = sPath.Split('\\', '/');
             string fileName = Path.GetFileName(sPath);
             string dir = Path.GetDirectoryName(sPath);
-            string waferId = chars[chars.Length - 2];
-            string[] charsPos = chars[chars.Length - 1].Split('-');
+            string waferId = pathParts[pathParts.Length - 2];
+            string[] nameParts = pathParts[pathParts.Length - 1].Split('-');
             string[] chs1 = fileName.Split('.');
             string[] chs = chs1[0].Split('-');
             ResultInfo result = new ResultInfo();
@@ -356,7 +356,7 @@ namespace Sense.Algorithm.Chip
                 pos = cbPos.SelectedIndex + 1;
                 bigIndex = int.Parse(chs[0]);
                 index = int.Parse(chs[1]);
-                string preType = sPath.Substring(sPath.Length - 3, 3);
+                string extension = sPath.Substring(sPath.Length - 3, 3);
                 for (int c = 0; c < CurrProduct.GetPos(pos).ChannelCount; c++)
                 {
                     // This drops the last five characters (a one-digit channel, the dot and a
@@ -364,7 +364,7 @@ namespace Sense.Algorithm.Chip
                     // becomes "...\\12-1.bmp" and "...\\12-2.bmp". The position comes from the
                     // position selector, not from the name.
                     string path = sPath.Substring(0, sPath.Length - 5);
-                    result.ImgFiles.Add(path + (c + 1).ToString() + "." + preType);
+                    result.ImgFiles.Add(path + (c + 1).ToString() + "." + extension);
                 }
             }
             else if (chs.Length == 3)
@@ -372,10 +372,10 @@ namespace Sense.Algorithm.Chip
                 pos = int.Parse(chs[0]);
                 bigIndex = int.Parse(chs[2]);
                 index = int.Parse(chs[1]);
-                string preType = sPath.Substring(sPath.Length - 3, 3);
+                string extension = sPath.Substring(sPath.Length - 3, 3);
                 for (int c = 0; c < CurrProduct.GetPos(pos).ChannelCount; c++)
                 {
-                    result.ImgFiles.Add(dir + @"\" + pos.ToString() + "-" + (c + 1).ToString() + "-" + bigIndex.ToString() + "." + preType);
+                    result.ImgFiles.Add(dir + @"\" + pos.ToString() + "-" + (c + 1).ToString() + "-" + bigIndex.ToString() + "." + extension);
                 }
             }
             else if (chs.Length == 1)
@@ -388,19 +388,19 @@ namespace Sense.Algorithm.Chip
                 // All names of this form share big index 9999, so in one wafer folder and position
                 // they get the same CmdIndex.
                 bigIndex = 9999;
-                string preType = chs1[1];
+                string extension = chs1[1];
                 for (int c = 1; c <= CurrProduct.GetPos(pos).ChannelCount; c++)
                 {
                     // The file suffix is the channel number shifted by SmallStartIndex. A result
                     // of 0 adds no suffix. For example, with SmallStartIndex -1, channel 1 has no
                     // suffix and channel 2 gets "_1".
                     int m = c + CurrProduct.GetPos(pos).SmallStartIndex;
-                    string path = "";
+                    string suffix = "";
                     if (m != 0)
                     {
-                        path = "_" + m.ToString();
+                        suffix = "_" + m.ToString();
                     }
-                    result.ImgFiles.Add(dir + @"\" + sLeft + sLefts[0] + "_" + sLefts[1] + path + "." + preType);
+                    result.ImgFiles.Add(dir + @"\" + sLeft + sLefts[0] + "_" + sLefts[1] + suffix + "." + extension);
                 }
             }
             else
@@ -467,7 +467,7 @@ namespace Sense.Algorithm.Chip
                         CreateCmd(ListImg[m], false, index, false);
                         Application.DoEvents();
                     }
-                    if (Cmds.Count > 0) ChechBNStatus();
+                    if (Cmds.Count > 0) UpdateButtonStates();
                     AppUtil.ShowInfoTip("批量读取照片结束:" + Cmds.Count.ToString());
                 }
             }
@@ -549,7 +549,7 @@ namespace Sense.Algorithm.Chip
                 ProcessCmds(cmds);
             });
             Cursor = Cursors.Default;
-            ChechBNStatus();
+            UpdateButtonStates();
         }
 
         private void bnFolder_Click(object sender, EventArgs e)
@@ -621,7 +621,7 @@ namespace Sense.Algorithm.Chip
                 }
             }
         }
-        private void ChechBNStatus()
+        private void UpdateButtonStates()
         {
             // Next is enabled while a later index exists. Current is enabled when nImgIndex lies
             // in [0, Count). Previous is enabled when nImgIndex > 0. All three need at least one
@@ -644,7 +644,7 @@ namespace Sense.Algorithm.Chip
                     {
                         ListImgIndex = new List<string>();
                         pattern = "bmp";
-                        int preFindex1 = -1;
+                        int channelOneIndex = -1;
                         // Finds the first bmp whose second dash field is 1, that is channel 1. Its
                         // name then drives CreateCmd to locate the other channels. Files without a
                         // dash throw and end the import.
@@ -656,16 +656,16 @@ namespace Sense.Algorithm.Chip
                             int index = int.Parse(sItems2[1]);
                             if (index == 1)
                             {
-                                preFindex1 = i;
+                                channelOneIndex = i;
                                 break;
                             }
 
                         }
-                        if (preFindex1 != -1)
+                        if (channelOneIndex != -1)
                         {
-                            CreateCmd(imgs[preFindex1], true);
+                            CreateCmd(imgs[channelOneIndex], true);
                             nImgIndex = 0;
-                            if (Cmds.Count > 0) ChechBNStatus();
+                            if (Cmds.Count > 0) UpdateButtonStates();
                             AppUtil.ShowInfoTip("导入图片成功！");
                         }
                         else
@@ -784,7 +784,7 @@ namespace Sense.Algorithm.Chip
                 // next run.
                 AppCfg.Cfg.showTest = ckShowMode.Checked;
                 BLL.CWP.AddShmImg(cmd);
-                ChechBNStatus();
+                UpdateButtonStates();
             }
         }
         ResultInfo currResult;

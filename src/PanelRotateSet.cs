@@ -122,11 +122,11 @@ namespace Sense.Algorithm.Chip
                             byte[] charBytes = new byte[] { (byte)(97 + i) };
                             sChannel.Add(asciiEncoding.GetString(charBytes));
                             string path = CurrProduct.id.ToString() + "/Pos" + CurPos.ToString() + "/";
-                            string finame = "small_" + sChannel[i] + ".bmp";
-                            if (File.Exists(path + finame))
+                            string fileName = "small_" + sChannel[i] + ".bmp";
+                            if (File.Exists(path + fileName))
                             {
                                 var tempImg = new HImage();
-                                tempImg.ReadImage(path + finame);
+                                tempImg.ReadImage(path + fileName);
                                 drawRegion = true;
                                 CropImages.Add(tempImg);
                                 // model_channel is 1-based and i is 0-based. With model_channel 2,
@@ -140,16 +140,16 @@ namespace Sense.Algorithm.Chip
                             else if (!BLL.IsOffline)
                             {
                                 //客户端
-                                var ret = PlatformSocketHandler.GetBlobConfigByName(PlatformSocketClient.Instance, CurrProduct.materialID, finame, "Pos" + CurPos);
+                                var ret = PlatformSocketHandler.GetBlobConfigByName(PlatformSocketClient.Instance, CurrProduct.materialID, fileName, "Pos" + CurPos);
                                 // An empty blob counts as missing, the same as a failed request.
                                 if (ret.IsSuccess && ret.Datas.Count > 0 && ret.Datas[0].Content.ToArray().Length != 0)
                                 {
                                     // The downloaded image is written to the local path first.
                                     // Later loads then find it through File.Exists, and HALCON
                                     // reads it from disk.
-                                    AppCfg.ByteToFile(path + finame, ret.Datas[0].Content.ToArray());
+                                    AppCfg.ByteToFile(path + fileName, ret.Datas[0].Content.ToArray());
                                     var tempImg = new HImage();
-                                    tempImg.ReadImage(path + finame);
+                                    tempImg.ReadImage(path + fileName);
                                     drawRegion = true;
                                     CropImages.Add(tempImg);
                                     if (i + 1 == CurrProduct.GetPos(CurPos).model_channel)
@@ -253,9 +253,9 @@ namespace Sense.Algorithm.Chip
 
         private void bnPreView_Click(object sender, EventArgs e)
         {
-            FPreview FPreview = new FPreview();
-            if (FPreview.InitData(AppCfg.Cfg.setProductID, out string res))
-                FPreview.ShowDialog();
+            FPreview preview = new FPreview();
+            if (preview.InitData(AppCfg.Cfg.setProductID, out string res))
+                preview.ShowDialog();
             else
                 AppUtil.ShowErrorBox(res);
         }
@@ -285,15 +285,15 @@ namespace Sense.Algorithm.Chip
                 {
                     // Multiselect is on, but FileName holds only the first selected file, so only
                     // that image is tested.
-                    string path = openFileDialog.FileName.ToString();
+                    string path = openFileDialog.FileName;
                     var img=new HImage();
                     img.ReadImage(path);
 
                     // This sets the global flag before CalAngle runs, so the calculation sees the
                     // current display mode.
                     AppCfg.Cfg.showTest = ckShowMode.Checked;
-                    double res = ImgProcUtil.CalAngle(CurrProduct, img, out ResultInfo rs,out string c, CurPos, false);
-                    AppUtil.ShowInfoBox("计算出角度为：" + res.ToString()+"\r"+c);
+                    double res = ImgProcUtil.CalAngle(CurrProduct, img, out ResultInfo rs,out string msg, CurPos, false);
+                    AppUtil.ShowInfoBox("计算出角度为：" + res.ToString()+"\r"+msg);
                     if (ckShowMode.Checked)
                     {
                         // The result is kept only in result mode, and RefreshChannel reads
@@ -323,8 +323,8 @@ namespace Sense.Algorithm.Chip
         private void uiButton1_Click(object sender, EventArgs e)
         {
             // The designer limits txtLedType to the range 1 to 255.
-            int light_type = Convert.ToInt32(txtLedType.Value);
-            BLL.ChangeProduct(light_type, out string res, false, false);
+            int lightType = txtLedType.Value;
+            BLL.ChangeProduct(lightType, out string res, false, false);
         }
     }
 }
