@@ -329,28 +329,28 @@ namespace Sense.Algorithm.Chip
             {
                 // Closing then opening with the same radius fills small gaps and removes small
                 // spurs; the reverse option keeps only the part that smoothing removed.
-                HRegion reTemp = region.ClosingCircle(txtSmooth.DoubleValue).OpeningCircle(txtSmooth.DoubleValue);
+                HRegion smoothed = region.ClosingCircle(txtSmooth.DoubleValue).OpeningCircle(txtSmooth.DoubleValue);
                 if(ckSMReverse.Checked)
                 {
-                    region = region.Difference(reTemp);
+                    region = region.Difference(smoothed);
                 }
                 else
                 {
-                    region = reTemp;
+                    region = smoothed;
                 }
             }
 
             if (ckFIll.Checked) //填充
             {
-                HRegion tmpRe = region.FillUp();
+                HRegion filled = region.FillUp();
                 if (this.ckFillReverse.Checked)
                 {
                     // The reverse fill keeps only the holes: the filled shape minus the original.
-                    region = tmpRe.Difference(region);
+                    region = filled.Difference(region);
                 }
                 else
                 {
-                    region = tmpRe;
+                    region = filled;
                 }
             }
             else if (ckFillArea.Checked)
@@ -361,39 +361,39 @@ namespace Sense.Algorithm.Chip
 
             if (ckDila.Checked)
             {
-                HRegion diTemp;
+                HRegion dilated;
                 if (!ckCircleRect.Checked)
                 {
                     // The rectangle is txtDila pixels square; the circle option uses txtDila as a
                     // radius.
-                    diTemp = region.DilationRectangle1(txtDila.IntValue, txtDila.IntValue);
+                    dilated = region.DilationRectangle1(txtDila.IntValue, txtDila.IntValue);
                 }
                 else
                 {
-                    diTemp = region.DilationCircle((double)txtDila.DoubleValue);
+                    dilated = region.DilationCircle((double)txtDila.DoubleValue);
                 }
                 if (this.ckDilaReverse.Checked)
                 {
                     // The reverse dilation keeps only the added ring around the region.
-                    region = diTemp.Difference(region);
+                    region = dilated.Difference(region);
                 }
                 else
                 {
-                    region = diTemp;
+                    region = dilated;
                 }
 
             }
 
             if (ckEroOuter.Checked)
             {
-                // eroTemp holds the region's holes; the outer erosion shrinks the filled outline.
-                HRegion tmpRe = region.FillUp();
-                HRegion eroRe = tmpRe.ErosionCircle(txtEroOuter.DoubleValue);
-                HRegion eroTemp = tmpRe.Difference(region);
+                // The outer erosion shrinks the filled outline.
+                HRegion filled = region.FillUp();
+                HRegion eroded = filled.ErosionCircle(txtEroOuter.DoubleValue);
+                HRegion holes = filled.Difference(region);
                 if (ckEroReverse.Checked)
                 {
                     // The reverse erosion keeps the outer band of width about txtEroOuter.
-                    region = tmpRe.Difference(eroRe);
+                    region = filled.Difference(eroded);
                 }
                 else
                 {
@@ -401,24 +401,24 @@ namespace Sense.Algorithm.Chip
                     {
                         // Growing the holes by txtEroInner and cutting them out leaves a margin
                         // around the inner holes as well.
-                        HRegion diTemp = eroTemp.DilationCircle(txtEroInner.DoubleValue);
-                        region = eroRe.Difference(diTemp);
+                        HRegion grownHoles = holes.DilationCircle(txtEroInner.DoubleValue);
+                        region = eroded.Difference(grownHoles);
                     }
                     else
                     {
-                        region = eroRe.Difference(eroTemp);
+                        region = eroded.Difference(holes);
                     }
                 }
             }
             else
             {
                 // Even with outer erosion off, the inner margin around holes can still be applied.
-                HRegion tmpRe = region.FillUp();
-                HRegion eroTemp = tmpRe.Difference(region);
+                HRegion filled = region.FillUp();
+                HRegion holes = filled.Difference(region);
                 if (ckEroInner.Checked)
                 {
-                    HRegion diTemp = eroTemp.DilationCircle(txtEroInner.DoubleValue);
-                    region = tmpRe.Difference(diTemp);
+                    HRegion grownHoles = holes.DilationCircle(txtEroInner.DoubleValue);
+                    region = filled.Difference(grownHoles);
                 }
             }
             // Splits the result into connected pieces, each of at least 1 pixel, so each piece
