@@ -356,7 +356,7 @@ namespace Sense.Algorithm.Chip
             else if (ckFillArea.Checked)
             {
                 // Fills only holes with an area between 1 and txtFill; larger holes stay open.
-                region = region.FillUpShape("area", 1, (double)txtFill.DoubleValue);
+                region = region.FillUpShape("area", 1, txtFill.DoubleValue);
             }
 
             if (ckDila.Checked)
@@ -370,7 +370,7 @@ namespace Sense.Algorithm.Chip
                 }
                 else
                 {
-                    dilated = region.DilationCircle((double)txtDila.DoubleValue);
+                    dilated = region.DilationCircle(txtDila.DoubleValue);
                 }
                 if (this.ckDilaReverse.Checked)
                 {
@@ -572,7 +572,7 @@ namespace Sense.Algorithm.Chip
         private void bnReduce_Click(object sender, EventArgs e)
         {
             this.bnReduce.Enabled = false;
-            _HWin.ReduceRadius = (double)this.txtReduceCircleRadius.DoubleValue ;
+            _HWin.ReduceRadius = this.txtReduceCircleRadius.DoubleValue;
             _HWin.IsReducing = true;
             _HWin.CanMove = false;
             if (ProcSubRegion != null)
@@ -586,7 +586,7 @@ namespace Sense.Algorithm.Chip
         {
             this.bnPaint.Enabled = false;
             _HWin.CanPaint = true;
-            _HWin.PaintRadius = (double)this.txtPaintRadius.DoubleValue;
+            _HWin.PaintRadius = this.txtPaintRadius.DoubleValue;
             // Painting needs a target, so an empty region is created when none is loaded.
             if (SegRegions == null)
             {
