@@ -473,15 +473,15 @@ namespace Sense.Algorithm.Chip
             }
             ProductInfo item = CurrProduct;
             // The file is keyed by channel and by the id of the selected region node, e.g.
-            // region_0_2.tif. The name imgChannel holds that region id.
-            int imgChannel = item.GetPos(CurPos).MulRegions[currChannelID][tvRegions.SelectedNode.Index].id;
+            // region_0_2.tif.
+            int regionId = item.GetPos(CurPos).MulRegions[currChannelID][tvRegions.SelectedNode.Index].id;
             // The position folder comes from cbPos as a 1-based number, not from CurPos.
             string path = CurrProduct.id.ToString() + "/Pos" + (cbPos.SelectedIndex + 1).ToString() + "/";
             if (BLL.IsHost)
             {
                 path = $@"AlgorithmConfig/{CurrProduct.materialID}/Pos" + (cbPos.SelectedIndex + 1).ToString() + "/";
             }
-            string regionName = "region_" + currChannelID.ToString() + "_" + imgChannel.ToString() + ".tif";
+            string regionName = "region_" + currChannelID.ToString() + "_" + regionId.ToString() + ".tif";
             if (File.Exists(path + regionName))
             {
                 if (!AppUtil.ShowAskBox("区域已存在，是否覆盖？"))
