@@ -509,39 +509,35 @@ namespace Sense.Algorithm.Chip
                 HRegion regTemp = region.Union1();
                 region?.Dispose();
 
-                // SmallestRectangle1 returns row1, col1, row2, col2, so w1/w2 hold the row bounds
-                // and h1/h2 the column bounds.
-                regTemp.SmallestRectangle1(out int w1, out int h1, out int w2, out int h2);
+                regTemp.SmallestRectangle1(out int row1, out int col1, out int row2, out int col2);
                 int size = 416;
                 // Tiles step by 90% of their size, 374.4 pixels, so neighbours overlap by about 42
                 // pixels.
                 double recSize = size * 0.9;
                 // A span of 1000 gives (int)(1000/374.4) = 2, plus 1, for 3 tiles along that side.
-                int cols = (int)((h2 - h1) / recSize);
-                int rows = (int)((w2 - w1) / recSize);
+                int cols = (int)((col2 - col1) / recSize);
+                int rows = (int)((row2 - row1) / recSize);
                 region = new HRegion();
                 region.GenEmptyRegion();
                 for (int i = 0; i < cols + 1; i++)
                 {
                     for (int j = 0; j < rows + 1; j++)
                     {
-                        HRegion temp = new HRegion();
-                        double col1 = w1 + j * recSize;
-                        double row1 = h1 + i * recSize;
+                        HRegion tile = new HRegion();
+                        double tileRow = row1 + j * recSize;
+                        double tileCol = col1 + i * recSize;
                         // The last tile is pulled back to end at the box edge, so it overlaps its
                         // neighbour more instead of sticking out.
-                        if (col1 + size > w2)
+                        if (tileRow + size > row2)
                         {
-                            col1 = w2 - size;
+                            tileRow = row2 - size;
                         }
-                        if (row1 + size > h2)
+                        if (tileCol + size > col2)
                         {
-                            row1 = h2 - size;
+                            tileCol = col2 - size;
                         }
-                        // In this call, col1 is the row coordinate and row1 the column coordinate,
-                        // in line with the bounds above.
-                        temp.GenRectangle1(col1, row1, col1 + size, row1 + size);
-                        HRegion concatRegion = region.ConcatObj(temp);
+                        tile.GenRectangle1(tileRow, tileCol, tileRow + size, tileCol + size);
+                        HRegion concatRegion = region.ConcatObj(tile);
                         region?.Dispose();
                         region = concatRegion;
                     }
