@@ -513,14 +513,14 @@ namespace Sense.Algorithm.Chip
                                     // Decompose3 returns the first channel and gives the second
                                     // and third through out parameters, so the first channel is
                                     // stored after gray and before the other two.
-                                    HImage Image3ch = hImage.Decompose3(out HImage R, out HImage G);
-                                    HImage Image1ch = Image3ch.Rgb3ToGray(R, G);
-                                    HImage hueImg = Image3ch.TransFromRgb(R, G, out HImage saturationImg, out HImage intensityImg, "hsv");
+                                    HImage red = hImage.Decompose3(out HImage green, out HImage blue);
+                                    HImage gray = red.Rgb3ToGray(green, blue);
+                                    HImage hueImg = red.TransFromRgb(green, blue, out HImage saturationImg, out HImage intensityImg, "hsv");
 
-                                    SpaceImages.Add(Image1ch);
-                                    SpaceImages.Add(Image3ch);
-                                    SpaceImages.Add(R);
-                                    SpaceImages.Add(G);
+                                    SpaceImages.Add(gray);
+                                    SpaceImages.Add(red);
+                                    SpaceImages.Add(green);
+                                    SpaceImages.Add(blue);
                                     SpaceImages.Add(hueImg);
                                     SpaceImages.Add(saturationImg);
                                     SpaceImages.Add(intensityImg);
