@@ -114,14 +114,14 @@ namespace Sense.Algorithm.Chip
 
                     HImage image = new HImage();
 
-                    string dbg_str1 = $@"{CurrProduct.id}/Pos{CurPos}";
+                    string imagePath = $@"{CurrProduct.id}/Pos{CurPos}";
                     if (BLL.IsHost)
                     {
-                        dbg_str1 = $@"AlgorithmConfig/{CurrProduct.materialID}/Pos{CurPos}";
+                        imagePath = $@"AlgorithmConfig/{CurrProduct.materialID}/Pos{CurPos}";
                     }
-                    dbg_str1 += $@"/small_{channelStr}.bmp";
+                    imagePath += $@"/small_{channelStr}.bmp";
 
-                    image.ReadImage(dbg_str1);
+                    image.ReadImage(imagePath);
                     _HWin.SetHImage(image, false, false);
                     _HWin.DispObj(savedRegionTL, true, false, true);
                 }
