@@ -84,7 +84,7 @@ namespace Sense.Algorithm.Chip
                 ASCIIEncoding asciiEncoding = new ASCIIEncoding();
                 // Channel index 0 maps to 'a', 1 to 'b' and so on; the letter picks which small_
                 // preview image is read.
-                byte[] byteArray = new byte[] { (byte)((byte)'a' + currChannelID) };
+                byte[] byteArray = new byte[] { (byte)('a' + currChannelID) };
                 string channelStr = asciiEncoding.GetString(byteArray);
                 if (SavedRegions != null && SavedRegions.Count > currRegionIDs[currChannelID] && SavedRegions[currRegionIDs[currChannelID]] != null)
                 {
