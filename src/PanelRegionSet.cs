@@ -222,12 +222,12 @@ namespace Sense.Algorithm.Chip
                 // channel 1 to "b", and so on. Channel 1 gets "small_b.shm" plus "small0_b.shm"
                 // through "small4_b.shm", six names in all. Past 26 channels the byte leaves the
                 // letter range.
-                byte[] t_byte = new byte[1] { (byte)(97 + i) };
-                string  t_s = asciiEncoding.GetString(t_byte);
-                names.Add("small_" + t_s + ".shm");
+                byte[] byteArray = new byte[1] { (byte)(97 + i) };
+                string channelStr = asciiEncoding.GetString(byteArray);
+                names.Add("small_" + channelStr + ".shm");
                 for (int j = 0; j < 5; j++)
                 {
-                    names.Add("small" + j + "_" + t_s + ".shm");
+                    names.Add("small" + j + "_" + channelStr + ".shm");
                 }
                 ShapeFiles.Add(names);
             }
