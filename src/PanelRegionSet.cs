@@ -193,7 +193,7 @@ namespace Sense.Algorithm.Chip
             _HWin.MagicDown += this.OnMagicDown;
             _HWin.ReduceDown += OnReduceDown;
             _HWin.PaintUp += _HWin_PaintUp;
-            _HWin.PaintEvent += _Hwin_Paint;
+            _HWin.PaintEvent += _HWin_Paint;
             _HWin.SubDown += OnSubDown;
             _HWin.DrawUp += OnDrawMouseUp;
             _HWin.TranslateEvent += _HWin_Translate;
@@ -333,7 +333,7 @@ namespace Sense.Algorithm.Chip
             bnReduceRegion.Enabled = true;
         }
 
-        private void _Hwin_Paint(HRegion roi)
+        private void _HWin_Paint(HRegion roi)
         {
             if (SegRegions != null)
             {

@@ -188,7 +188,7 @@ namespace Sense.Algorithm.Chip.Tests
                 f.Click("bnPaint_Click");
                 var brush = new HRegion();
                 brush.GenCircle(140, 40, 8);
-                Call(f.P, "_Hwin_Paint", brush);
+                Call(f.P, "_HWin_Paint", brush);
                 Assert.Equal(Area(brush), Area(f.Seg));
                 Call(f.P, "OnReduceDown", 140, 36);
                 Assert.InRange(Area(f.Seg), 1, Area(brush) - 1);
