@@ -38,8 +38,8 @@ namespace Sense.Algorithm.Chip.UI
 
         private int selectIndex = 0;
 
-        private List<HShapeModel> ShapeModes1 = new List<HShapeModel>();
-        private List<HShapeModel> ShapeModes2 = new List<HShapeModel>();
+        private List<HShapeModel> ShapeModels1 = new List<HShapeModel>();
+        private List<HShapeModel> ShapeModels2 = new List<HShapeModel>();
         public ImageSpace Space { get; set; } = default(ImageSpace);
 
         private Timer tkCheckChanged;
@@ -113,17 +113,17 @@ namespace Sense.Algorithm.Chip.UI
             // the list does not overwrite selectIndex with the index that clearing produces.
             cbModels.SelectedIndexChanged -= cbModels_SelectedIndexChanged;
             cbModels.Items.Clear();
-            foreach (HShapeModel model in ShapeModes1)
+            foreach (HShapeModel model in ShapeModels1)
             {
                 model?.Dispose();
             }
-            ShapeModes1.Clear();
+            ShapeModels1.Clear();
 
-            foreach (HShapeModel model in ShapeModes2)
+            foreach (HShapeModel model in ShapeModels2)
             {
                 model?.Dispose();
             }
-            ShapeModes2.Clear();
+            ShapeModels2.Clear();
 
             for (int i = 1; i <= OffsetDefect.modelCount1; i++)
             {
@@ -134,13 +134,13 @@ namespace Sense.Algorithm.Chip.UI
                 string file1 = "region_" + (ChannelIndex - 1) + "_" + RegionIndex + "_Model1_" + (i - 1) + ".shm";
                 if (System.IO.File.Exists(sModelPath + file1))
                 {
-                    ShapeModes1.Add(new HShapeModel(sModelPath + file1));
+                    ShapeModels1.Add(new HShapeModel(sModelPath + file1));
                 }
                 else
                 {
-                    // A null entry keeps ShapeModes1[k] lined up with combo entry k when the file
+                    // A null entry keeps ShapeModels1[k] lined up with combo entry k when the file
                     // does not exist yet. CheckParam refuses to test a group that contains a null.
-                    ShapeModes1.Add(null);
+                    ShapeModels1.Add(null);
                 }
             }
 
@@ -150,11 +150,11 @@ namespace Sense.Algorithm.Chip.UI
                 string file2 = "region_" + (ChannelIndex - 1) + "_" + RegionIndex + "_Model2_" + (i - 1) + ".shm";
                 if (System.IO.File.Exists(sModelPath + file2))
                 {
-                    ShapeModes2.Add(new HShapeModel(sModelPath + file2));
+                    ShapeModels2.Add(new HShapeModel(sModelPath + file2));
                 }
                 else
                 {
-                    ShapeModes2.Add(null);
+                    ShapeModels2.Add(null);
                 }
             }
 
@@ -489,11 +489,11 @@ namespace Sense.Algorithm.Chip.UI
                 {
                     // Every template in the selected group must exist on disk. A single missing
                     // file stops the whole test.
-                    models = new HShapeModel[ShapeModes1.Count];
-                    for (int i = 0; i < ShapeModes1.Count; i++)
+                    models = new HShapeModel[ShapeModels1.Count];
+                    for (int i = 0; i < ShapeModels1.Count; i++)
                     {
-                        if (ShapeModes1[i] != null)
-                            models[i] = ShapeModes1[i];
+                        if (ShapeModels1[i] != null)
+                            models[i] = ShapeModels1[i];
                         else
                         {
                             AppUtil.ShowErrorBox("有模板为空！");
@@ -506,11 +506,11 @@ namespace Sense.Algorithm.Chip.UI
                 }
                 else
                 {
-                    models = new HShapeModel[ShapeModes2.Count];
-                    for (int i = 0; i < ShapeModes2.Count; i++)
+                    models = new HShapeModel[ShapeModels2.Count];
+                    for (int i = 0; i < ShapeModels2.Count; i++)
                     {
-                        if (ShapeModes2[i] != null)
-                            models[i] = ShapeModes2[i];
+                        if (ShapeModels2[i] != null)
+                            models[i] = ShapeModels2[i];
                         else
                         {
                             AppUtil.ShowErrorBox("有模板为空！");
