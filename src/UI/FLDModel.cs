@@ -793,15 +793,15 @@ namespace Sense.Algorithm.Chip.UI
                     imgs.Add(gray);
 
                     // Decompose3 and TransFromRgb assume a three-channel image.
-                    var imgR = crop.Decompose3(out HImage imagb, out HImage imagbb);
+                    var imgR = crop.Decompose3(out HImage imgG, out HImage imgB);
                     imgs.Add(imgR);
-                    imgs.Add(imagb);
-                    imgs.Add(imagbb);
+                    imgs.Add(imgG);
+                    imgs.Add(imgB);
 
-                    var imghsv = imgR.TransFromRgb(imagb, imagbb, out HImage image3, out HImage image4, "hsv");
-                    imgs.Add(imghsv);
-                    imgs.Add(image3);
-                    imgs.Add(image4);
+                    var imgH = imgR.TransFromRgb(imgG, imgB, out HImage imgS, out HImage imgV, "hsv");
+                    imgs.Add(imgH);
+                    imgs.Add(imgS);
+                    imgs.Add(imgV);
 
                     // The list order is crop, gray, the three channels, then the three HSV
                     // channels, and the ImageSpace value is cast to pick one. The pick is cloned
