@@ -617,17 +617,17 @@ namespace Sense.Algorithm.Chip.UI
             for (int i = 1; i <= SegXLDs.CountObj(); i++)
             {
                 HXLDCont xldCont = SegXLDs.SelectObj(i);
-                double row, col, num;
-                string feature;
+                double row, col, length;
+                string pointOrder;
                 // The return value is replaced by the contour length on the next line, so Areas
                 // holds lengths, not areas.
-                num = xldCont.AreaCenterXld(out row, out col, out feature);
-                num = xldCont.LengthXld();
+                length = xldCont.AreaCenterXld(out row, out col, out pointOrder);
+                length = xldCont.LengthXld();
 
                 // Assigning to the next index extends the HTuple by one element.
                 Rows[index] = row;
                 Cols[index] = col;
-                Areas[index] = num;
+                Areas[index] = length;
                 index++;
 
                 lstXLD.Add(xldCont);
@@ -876,14 +876,14 @@ namespace Sense.Algorithm.Chip.UI
             for (int i = 1; i <= SegXLDs.CountObj(); i++)
             {
                 HXLDCont xldCont = SegXLDs.SelectObj(i);
-                double row, col, num;
-                string feature;
-                num = xldCont.AreaCenterXld(out row, out col, out feature);
-                num = xldCont.LengthXld();
+                double row, col, length;
+                string pointOrder;
+                length = xldCont.AreaCenterXld(out row, out col, out pointOrder);
+                length = xldCont.LengthXld();
 
                 Rows[index] = row;
                 Cols[index] = col;
-                Areas[index] = num;
+                Areas[index] = length;
                 index++;
                 lstXLD.Add(xldCont);
             }
