@@ -346,22 +346,22 @@ public class FDeformModel : UIForm
         DisposeObj();
         index = 0;
         // SegXLDs holds the last segmentation, or no contours if none has run yet.
-        int Number = SegXLDs.CountObj();
-        // HALCON object indices start at 1, so the loop runs from 1 to Number.
-        for (int i = 1; i <= Number; i++)
+        int count = SegXLDs.CountObj();
+        // HALCON object indices start at 1, so the loop runs from 1 to count.
+        for (int i = 1; i <= count; i++)
         {
             HXLDCont oneXLD = SegXLDs.SelectObj(i);
-            double row, col, areas;
+            double row, col, length;
             string pointOrder;
-            areas = oneXLD.AreaCenterXld(out row, out col, out pointOrder);
+            length = oneXLD.AreaCenterXld(out row, out col, out pointOrder);
             // The area is overwritten by the contour length, so the third field of each node label
             // is the length. For example, "120,340,57" means the centre is at (120, 340) and the
             // length is 57.
-            areas = (double)oneXLD.LengthXld();
+            length = (double)oneXLD.LengthXld();
 
             Rows[index] = row;
             Cols[index] = col;
-            Areas[index] = areas;
+            Areas[index] = length;
             index += 1;
             //向集合中添加数值.  
             lstXLD.Add(oneXLD);
@@ -430,18 +430,18 @@ public class FDeformModel : UIForm
             lstXLD = new List<HXLDCont>();
         }
         // SegXLDs holds the last segmentation, or no contours if none has run yet.
-        var Number = SegXLDs.CountObj();
-        for (var i = 1; i <= Number; i++)
+        var count = SegXLDs.CountObj();
+        for (var i = 1; i <= count; i++)
         {
             //使用HALCON里的SelectObj来把一个判定区域（ho_SegXLDs选定，并赋值给一个XLD）
             var oneXLD = SegXLDs.SelectObj(i);
-            double row, col, areas;
+            double row, col, length;
             string pointOrder;
-            areas = oneXLD.AreaCenterXld(out row, out col, out pointOrder);
-            areas = (double)oneXLD.LengthXld();
+            length = oneXLD.AreaCenterXld(out row, out col, out pointOrder);
+            length = (double)oneXLD.LengthXld();
             Rows[index] = row;
             Cols[index] = col;
-            Areas[index] = areas;
+            Areas[index] = length;
             index += 1;
             //向集合中添加数值
             lstXLD.Add(oneXLD);
