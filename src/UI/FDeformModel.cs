@@ -285,17 +285,17 @@ public class FDeformModel : UIForm
                         return;
                     }
                 }
-                HXLDCont XLDs_sobel_sub_pix = this.modelXLD;
-                HDeformableModel deformableModelAniso = new HDeformableModel();
-                if (XLDs_sobel_sub_pix.CountObj() > 0)
+                HXLDCont xldCont = this.modelXLD;
+                HDeformableModel deformableModel = new HDeformableModel();
+                if (xldCont.CountObj() > 0)
                 {
                     // The contour polarity is ignored, so the model matches light-on-dark and
                     // dark-on-light edges alike.
-                    deformableModelAniso.CreateLocalDeformableModelXld(XLDs_sobel_sub_pix, (HTuple)"auto",
+                    deformableModel.CreateLocalDeformableModelXld(xldCont, (HTuple)"auto",
                             new HTuple(), new HTuple(), "auto", 1, new HTuple(), "auto", 1, new HTuple(), "auto", "auto", "ignore_local_polarity",
                             5, new HTuple(), new HTuple());
-                    _HWin.DispXld(XLDs_sobel_sub_pix, true, false,false);
-                    deformableModelAniso.WriteDeformableModel(folder + filename);
+                    _HWin.DispXld(xldCont, true, false,false);
+                    deformableModel.WriteDeformableModel(folder + filename);
                     AppUtil.ShowInfoTip("可形变模板保存成功！");
                 }
             }
