@@ -478,8 +478,8 @@ namespace Sense.Algorithm.Chip.UI
             {
                 HXLDCont xld = SegXLDs.SelectObj(i);
                 double row, col, length;
-                string Type;
-                length = xld.AreaCenterXld(out row, out col, out Type);
+                string pointOrder;
+                length = xld.AreaCenterXld(out row, out col, out pointOrder);
                 // This replaces the area, so Areas holds the contour length shown in the node
                 // label.
                 length = xld.LengthXld();
@@ -564,8 +564,8 @@ namespace Sense.Algorithm.Chip.UI
             {
                 HXLDCont xld = SegXLDs.SelectObj(i);
                 double row, col, length;
-                string Type;
-                length = xld.AreaCenterXld(out row, out col, out Type);
+                string pointOrder;
+                length = xld.AreaCenterXld(out row, out col, out pointOrder);
                 length = xld.LengthXld();
                 Rows[index] = row;
                 Cols[index] = col;
