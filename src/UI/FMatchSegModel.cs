@@ -302,7 +302,7 @@ namespace Sense.Algorithm.Chip.UI
 
             int selIndex = cbModels.SelectedIndex + 1;
             // HALCON object indices start at 1, hence SelectedIndex + 1.
-            HRegion curRegion = (HRegion)RegionConn.SelectObj(selIndex);
+            HRegion curRegion = RegionConn.SelectObj(selIndex);
             _HWin.SetHImage(cropImage, false, false);
             _HWin.DispXld(modelXLD, false, false, true);
             _HWin.HWin.HalconWindow.SetLineWidth(3);
