@@ -251,10 +251,10 @@ namespace Sense.Algorithm.Chip.UI
                     // MatchRegionInfo is padded with empty entries until there is one per
                     // component. Existing entries are kept, and a list that is already long enough
                     // is left unchanged.
-                    var temp = CurrProduct.GetPos(PosIndex).MulRegions[ChannelIndex - 1][RegionIndex - 1].MatchRegionInfo.Count;
-                    if (temp < connCount)
+                    var infoCount = CurrProduct.GetPos(PosIndex).MulRegions[ChannelIndex - 1][RegionIndex - 1].MatchRegionInfo.Count;
+                    if (infoCount < connCount)
                     {
-                        for (int j = temp; j < connCount; j++)
+                        for (int j = infoCount; j < connCount; j++)
                         {
                             CurrProduct.GetPos(PosIndex).MulRegions[ChannelIndex - 1][RegionIndex - 1].MatchRegionInfo.Add(new MatchInfo());
                         }
