@@ -604,14 +604,14 @@ namespace Sense.Algorithm.Chip
             sChannel.Clear();
             tvProcRegions.Nodes.Clear();
             cbChannels.Items.Clear();
-            bool isSwitchPos = false;
+            bool isFirstLoad = false;
             // currRegionIDs is created only once, on the first position load, with one zero entry
             // per channel. Later position switches keep the remembered selections and add an entry
             // for each channel the first position did not have.
             if(currRegionIDs == null)
             {
                 currRegionIDs = new List<int>();
-                isSwitchPos = true;
+                isFirstLoad = true;
             }
             for (int i = 0; i < pos.ChannelCount; i++)
             {
@@ -645,7 +645,7 @@ namespace Sense.Algorithm.Chip
                     }
                 }
                 cbChannels.Items.Add("通道" + (i + 1));
-                if(isSwitchPos || currRegionIDs.Count <= i)
+                if(isFirstLoad || currRegionIDs.Count <= i)
                 {
                     currRegionIDs.Add(0);
                 }
