@@ -361,17 +361,17 @@ namespace Sense.Algorithm.Chip
                     ProcSubRegion = new HRegion();
                     ProcSubRegion.GenEmptyRegion();
                 }
-                HRegion h1 = new HRegion();
-                h1.GenEmptyRegion();
+                HRegion brush = new HRegion();
+                brush.GenEmptyRegion();
                 if (ckRect.Checked)
-                    h1.GenRectangle2(row, col, 0, txtReduceCircleRadius.DoubleValue, txtReduceCircleRadius.DoubleValue);
+                    brush.GenRectangle2(row, col, 0, txtReduceCircleRadius.DoubleValue, txtReduceCircleRadius.DoubleValue);
                 else
-                    h1.GenCircle(row, col, txtReduceCircleRadius.DoubleValue);
+                    brush.GenCircle(row, col, txtReduceCircleRadius.DoubleValue);
 
                 if (rbAdd.Checked)
-                    ProcSubRegion = ProcSubRegion.Union2(h1);
+                    ProcSubRegion = ProcSubRegion.Union2(brush);
                 else
-                    ProcSubRegion = ProcSubRegion.Difference(h1);
+                    ProcSubRegion = ProcSubRegion.Difference(brush);
                 _HWin.SetColor("magenta");
                 _HWin.DispObj(ProcSubRegion, true, true, true);
             }
@@ -387,16 +387,16 @@ namespace Sense.Algorithm.Chip
             {
                 if (SegRegions != null)
                 {
-                    HRegion h1 = new HRegion();
-                    h1.GenEmptyRegion();
+                    HRegion brush = new HRegion();
+                    brush.GenEmptyRegion();
                     if (ckRect.Checked)
-                        h1.GenRectangle2(row, col, 0, txtReduceCircleRadius.DoubleValue, txtReduceCircleRadius.DoubleValue);
+                        brush.GenRectangle2(row, col, 0, txtReduceCircleRadius.DoubleValue, txtReduceCircleRadius.DoubleValue);
                     else
-                        h1.GenCircle(row, col, txtReduceCircleRadius.DoubleValue);
+                        brush.GenCircle(row, col, txtReduceCircleRadius.DoubleValue);
 
                     // Erasing removes a circle, or a square with the same half-size when ckRect is
                     // checked. Pieces that drop out of the area range vanish from the result.
-                    SegRegions = SegRegions.Difference(h1);
+                    SegRegions = SegRegions.Difference(brush);
                     SegRegions = SegRegions.SelectShape("area", "and", txtAreaDown.Value, txtAreaUp.Value);
                     Areas = SegRegions.AreaCenter(out Rows, out Cols);
                     // Nothing is redrawn when the erase leaves no piece in range.
@@ -405,7 +405,7 @@ namespace Sense.Algorithm.Chip
                         bnAddProcRegions.Enabled = true;
                         _HWin.DispObj(SegRegions, true);
                         _HWin.SetColor("yellow");
-                        _HWin.HWin.HalconWindow.DispObj(h1);
+                        _HWin.HWin.HalconWindow.DispObj(brush);
                         if (ProcSubRegion != null)
                         {
                             _HWin.SetColor("magenta");
