@@ -565,8 +565,8 @@ namespace Sense.Algorithm.Chip
 
         private void RegionCheckChange()
         {
-            HRegion tr = new HRegion();
-            tr.GenEmptyRegion();
+            HRegion checkedRegions = new HRegion();
+            checkedRegions.GenEmptyRegion();
             for (int i = 0; i < tvRegions.Nodes.Count; i++)
             {
                 if (tvRegions.Nodes[i].Checked)
@@ -574,13 +574,13 @@ namespace Sense.Algorithm.Chip
                     // SavedRegions can be shorter than the node list or hold nulls for missing
                     // files, so those nodes add nothing.
                     if (SavedRegions.Count > i && SavedRegions[i] != null)
-                        tr = tr.ConcatObj(SavedRegions[i]);
+                        checkedRegions = checkedRegions.ConcatObj(SavedRegions[i]);
                 }
             }
             // Empty regions are dropped before display. The upper bound of 99999999 pixels just
             // has to be larger than any real region.
-            tr = tr.SelectShape("area", "and", 1, 99999999);
-            _HWin.DispObj(tr, true);
+            checkedRegions = checkedRegions.SelectShape("area", "and", 1, 99999999);
+            _HWin.DispObj(checkedRegions, true);
         }
 
         private void cbPos_SelectedIndexChanged(object sender, EventArgs e)
