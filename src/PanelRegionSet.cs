@@ -808,8 +808,8 @@ namespace Sense.Algorithm.Chip
                         if (currRegionIDs != null && currRegionIDs.Count > currChannelID && 
                             tvRegions.Nodes.Count > currRegionIDs[currChannelID])
                         {
-                            var nod = tvRegions.Nodes[currRegionIDs[currChannelID]];
-                            tvRegions.SelectedNode = nod;
+                            var node = tvRegions.Nodes[currRegionIDs[currChannelID]];
+                            tvRegions.SelectedNode = node;
                         }
 
                         if (CurrProduct.GetPos(CurPos).MulShapeModel)
