@@ -357,11 +357,11 @@ namespace Sense.Algorithm.Chip
                         GerberTool gerber = new GerberTool();
                         Bitmap bitmap = gerber.GerberToRegion(files, txtScaleX.DoubleValue, txtScaleY.DoubleValue, filePath + "top");
 
-                        HImage Imgdll = new HImage();
+                        HImage cadImage = new HImage();
                         Rectangle cloneRect = new Rectangle(0, 0, bitmap.Width, bitmap.Height);
 
 
-                        BitmapData bmpdll = bitmap.LockBits(cloneRect, System.Drawing.Imaging.ImageLockMode.ReadOnly, bitmap.PixelFormat);
+                        BitmapData bmpData = bitmap.LockBits(cloneRect, System.Drawing.Imaging.ImageLockMode.ReadOnly, bitmap.PixelFormat);
                         AppLog.Info("转bmp：" + timeCount.GetTime());
                         timeCount.Reset();
 
@@ -369,16 +369,16 @@ namespace Sense.Algorithm.Chip
                         // assumes a 32-bit pixel format; the row stride is not passed, which holds only
                         // while each row is exactly Width*4 bytes. The buffer must stay locked
                         // until this call returns, which is why UnlockBits comes after it.
-                        Imgdll.GenImageInterleaved(bmpdll.Scan0, "bgrx", bitmap.Width, bitmap.Height, 0, "byte", bitmap.Width, bitmap.Height, 0, 0, -1, 0);
-                        bitmap.UnlockBits(bmpdll);
+                        cadImage.GenImageInterleaved(bmpData.Scan0, "bgrx", bitmap.Width, bitmap.Height, 0, "byte", bitmap.Width, bitmap.Height, 0, 0, -1, 0);
+                        bitmap.UnlockBits(bmpData);
                         bitmap?.Dispose();
                         AppLog.Info("转Himage：" + timeCount.GetTime());
                         timeCount.Reset();
 
-                        Imgdll.GetImageSize(out int w, out int h);
+                        cadImage.GetImageSize(out int w, out int h);
                         // Any pixel with a value of 10 or more counts as part of the CAD layer, so
                         // near-black background below 10 is left out of the region.
-                        HRegion regJuan = Imgdll.Threshold(10, 255);
+                        HRegion regJuan = cadImage.Threshold(10, 255);
 
                         //生成仿射变换矩阵并放射变换
                         HHomMat2D m = new HHomMat2D();
@@ -390,7 +390,7 @@ namespace Sense.Algorithm.Chip
                         SegRegions = regJuan.AffineTransRegion(m, "nearest_neighbor");
 
                         bitmap?.Dispose();
-                        Imgdll?.Dispose();
+                        cadImage?.Dispose();
                         regJuan?.Dispose();
                         AppLog.Info("变换region：" + timeCount.GetTime());
                         timeCount.Reset();
