@@ -277,10 +277,10 @@ namespace Sense.Algorithm.Chip.UI
             // The file name uses a 0-based channel, a 1-based region and a 1-based component.
             // Example: channel 1, region 2, first item gives "region_0_2_1.shm". The path is
             // relative to the working directory.
-            var datPath = "region_" + (ChannelIndex - 1).ToString()
+            var shmPath = "region_" + (ChannelIndex - 1).ToString()
                         + "_" + RegionIndex.ToString() + "_" + (cbModels.SelectedIndex + 1).ToString() + ".shm";
 
-            if (File.Exists(refPath + datPath))
+            if (File.Exists(refPath + shmPath))
                 cbModels.FillColor = Color.Green;
             else cbModels.FillColor = Color.Yellow;
 
