@@ -193,7 +193,7 @@ namespace Sense.Algorithm.Chip
             _HWin.MagicDown += this.OnMagicDown;
             _HWin.ReduceDown += OnReduceDown;
             _HWin.PaintUp += _HWin_PaintUp;
-            _HWin.PaintEvent += _Hwin_Paint;
+            _HWin.PaintEvent += _HWin_Paint;
             _HWin.SubDown += OnSubDown;
             _HWin.DrawUp += OnDrawMouseUp;
             _HWin.TranslateEvent += _HWin_Translate;
@@ -222,12 +222,12 @@ namespace Sense.Algorithm.Chip
                 // channel 1 to "b", and so on. Channel 1 gets "small_b.shm" plus "small0_b.shm"
                 // through "small4_b.shm", six names in all. Past 26 channels the byte leaves the
                 // letter range.
-                byte[] t_byte = new byte[1] { (byte)(97 + i) };
-                string  t_s = asciiEncoding.GetString(t_byte);
-                names.Add("small_" + t_s + ".shm");
+                byte[] byteArray = new byte[1] { (byte)(97 + i) };
+                string channelStr = asciiEncoding.GetString(byteArray);
+                names.Add("small_" + channelStr + ".shm");
                 for (int j = 0; j < 5; j++)
                 {
-                    names.Add("small" + j + "_" + t_s + ".shm");
+                    names.Add("small" + j + "_" + channelStr + ".shm");
                 }
                 ShapeFiles.Add(names);
             }
@@ -333,7 +333,7 @@ namespace Sense.Algorithm.Chip
             bnReduceRegion.Enabled = true;
         }
 
-        private void _Hwin_Paint(HRegion roi)
+        private void _HWin_Paint(HRegion roi)
         {
             if (SegRegions != null)
             {
@@ -361,17 +361,17 @@ namespace Sense.Algorithm.Chip
                     ProcSubRegion = new HRegion();
                     ProcSubRegion.GenEmptyRegion();
                 }
-                HRegion h1 = new HRegion();
-                h1.GenEmptyRegion();
+                HRegion brush = new HRegion();
+                brush.GenEmptyRegion();
                 if (ckRect.Checked)
-                    h1.GenRectangle2(row, col, 0, txtReduceCircleRadius.DoubleValue, txtReduceCircleRadius.DoubleValue);
+                    brush.GenRectangle2(row, col, 0, txtReduceCircleRadius.DoubleValue, txtReduceCircleRadius.DoubleValue);
                 else
-                    h1.GenCircle(row, col, txtReduceCircleRadius.DoubleValue);
+                    brush.GenCircle(row, col, txtReduceCircleRadius.DoubleValue);
 
                 if (rbAdd.Checked)
-                    ProcSubRegion = ProcSubRegion.Union2(h1);
+                    ProcSubRegion = ProcSubRegion.Union2(brush);
                 else
-                    ProcSubRegion = ProcSubRegion.Difference(h1);
+                    ProcSubRegion = ProcSubRegion.Difference(brush);
                 _HWin.SetColor("magenta");
                 _HWin.DispObj(ProcSubRegion, true, true, true);
             }
@@ -387,16 +387,16 @@ namespace Sense.Algorithm.Chip
             {
                 if (SegRegions != null)
                 {
-                    HRegion h1 = new HRegion();
-                    h1.GenEmptyRegion();
+                    HRegion brush = new HRegion();
+                    brush.GenEmptyRegion();
                     if (ckRect.Checked)
-                        h1.GenRectangle2(row, col, 0, txtReduceCircleRadius.DoubleValue, txtReduceCircleRadius.DoubleValue);
+                        brush.GenRectangle2(row, col, 0, txtReduceCircleRadius.DoubleValue, txtReduceCircleRadius.DoubleValue);
                     else
-                        h1.GenCircle(row, col, txtReduceCircleRadius.DoubleValue);
+                        brush.GenCircle(row, col, txtReduceCircleRadius.DoubleValue);
 
                     // Erasing removes a circle, or a square with the same half-size when ckRect is
                     // checked. Pieces that drop out of the area range vanish from the result.
-                    SegRegions = SegRegions.Difference(h1);
+                    SegRegions = SegRegions.Difference(brush);
                     SegRegions = SegRegions.SelectShape("area", "and", txtAreaDown.Value, txtAreaUp.Value);
                     Areas = SegRegions.AreaCenter(out Rows, out Cols);
                     // Nothing is redrawn when the erase leaves no piece in range.
@@ -405,7 +405,7 @@ namespace Sense.Algorithm.Chip
                         bnAddProcRegions.Enabled = true;
                         _HWin.DispObj(SegRegions, true);
                         _HWin.SetColor("yellow");
-                        _HWin.HWin.HalconWindow.DispObj(h1);
+                        _HWin.HWin.HalconWindow.DispObj(brush);
                         if (ProcSubRegion != null)
                         {
                             _HWin.SetColor("magenta");
@@ -565,8 +565,8 @@ namespace Sense.Algorithm.Chip
 
         private void RegionCheckChange()
         {
-            HRegion tr = new HRegion();
-            tr.GenEmptyRegion();
+            HRegion checkedRegions = new HRegion();
+            checkedRegions.GenEmptyRegion();
             for (int i = 0; i < tvRegions.Nodes.Count; i++)
             {
                 if (tvRegions.Nodes[i].Checked)
@@ -574,13 +574,13 @@ namespace Sense.Algorithm.Chip
                     // SavedRegions can be shorter than the node list or hold nulls for missing
                     // files, so those nodes add nothing.
                     if (SavedRegions.Count > i && SavedRegions[i] != null)
-                        tr = tr.ConcatObj(SavedRegions[i]);
+                        checkedRegions = checkedRegions.ConcatObj(SavedRegions[i]);
                 }
             }
             // Empty regions are dropped before display. The upper bound of 99999999 pixels just
             // has to be larger than any real region.
-            tr = tr.SelectShape("area", "and", 1, 99999999);
-            _HWin.DispObj(tr, true);
+            checkedRegions = checkedRegions.SelectShape("area", "and", 1, 99999999);
+            _HWin.DispObj(checkedRegions, true);
         }
 
         private void cbPos_SelectedIndexChanged(object sender, EventArgs e)
@@ -604,14 +604,14 @@ namespace Sense.Algorithm.Chip
             sChannel.Clear();
             tvProcRegions.Nodes.Clear();
             cbChannels.Items.Clear();
-            bool isSwitchPos = false;
+            bool isFirstLoad = false;
             // currRegionIDs is created only once, on the first position load, with one zero entry
             // per channel. Later position switches keep the remembered selections and add an entry
             // for each channel the first position did not have.
             if(currRegionIDs == null)
             {
                 currRegionIDs = new List<int>();
-                isSwitchPos = true;
+                isFirstLoad = true;
             }
             for (int i = 0; i < pos.ChannelCount; i++)
             {
@@ -645,7 +645,7 @@ namespace Sense.Algorithm.Chip
                     }
                 }
                 cbChannels.Items.Add("通道" + (i + 1));
-                if(isSwitchPos || currRegionIDs.Count <= i)
+                if(isFirstLoad || currRegionIDs.Count <= i)
                 {
                     currRegionIDs.Add(0);
                 }
@@ -808,8 +808,8 @@ namespace Sense.Algorithm.Chip
                         if (currRegionIDs != null && currRegionIDs.Count > currChannelID && 
                             tvRegions.Nodes.Count > currRegionIDs[currChannelID])
                         {
-                            var nod = tvRegions.Nodes[currRegionIDs[currChannelID]];
-                            tvRegions.SelectedNode = nod;
+                            var node = tvRegions.Nodes[currRegionIDs[currChannelID]];
+                            tvRegions.SelectedNode = node;
                         }
 
                         if (CurrProduct.GetPos(CurPos).MulShapeModel)

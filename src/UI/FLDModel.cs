@@ -38,8 +38,8 @@ namespace Sense.Algorithm.Chip.UI
 
         private int selectIndex = 0;
 
-        private List<HShapeModel> ShapeModes1 = new List<HShapeModel>();
-        private List<HShapeModel> ShapeModes2 = new List<HShapeModel>();
+        private List<HShapeModel> ShapeModels1 = new List<HShapeModel>();
+        private List<HShapeModel> ShapeModels2 = new List<HShapeModel>();
         public ImageSpace Space { get; set; } = default(ImageSpace);
 
         private Timer tkCheckChanged;
@@ -113,17 +113,17 @@ namespace Sense.Algorithm.Chip.UI
             // the list does not overwrite selectIndex with the index that clearing produces.
             cbModels.SelectedIndexChanged -= cbModels_SelectedIndexChanged;
             cbModels.Items.Clear();
-            foreach (HShapeModel model in ShapeModes1)
+            foreach (HShapeModel model in ShapeModels1)
             {
                 model?.Dispose();
             }
-            ShapeModes1.Clear();
+            ShapeModels1.Clear();
 
-            foreach (HShapeModel model in ShapeModes2)
+            foreach (HShapeModel model in ShapeModels2)
             {
                 model?.Dispose();
             }
-            ShapeModes2.Clear();
+            ShapeModels2.Clear();
 
             for (int i = 1; i <= OffsetDefect.modelCount1; i++)
             {
@@ -134,13 +134,13 @@ namespace Sense.Algorithm.Chip.UI
                 string file1 = "region_" + (ChannelIndex - 1) + "_" + RegionIndex + "_Model1_" + (i - 1) + ".shm";
                 if (System.IO.File.Exists(sModelPath + file1))
                 {
-                    ShapeModes1.Add(new HShapeModel(sModelPath + file1));
+                    ShapeModels1.Add(new HShapeModel(sModelPath + file1));
                 }
                 else
                 {
-                    // A null entry keeps ShapeModes1[k] lined up with combo entry k when the file
+                    // A null entry keeps ShapeModels1[k] lined up with combo entry k when the file
                     // does not exist yet. CheckParam refuses to test a group that contains a null.
-                    ShapeModes1.Add(null);
+                    ShapeModels1.Add(null);
                 }
             }
 
@@ -150,11 +150,11 @@ namespace Sense.Algorithm.Chip.UI
                 string file2 = "region_" + (ChannelIndex - 1) + "_" + RegionIndex + "_Model2_" + (i - 1) + ".shm";
                 if (System.IO.File.Exists(sModelPath + file2))
                 {
-                    ShapeModes2.Add(new HShapeModel(sModelPath + file2));
+                    ShapeModels2.Add(new HShapeModel(sModelPath + file2));
                 }
                 else
                 {
-                    ShapeModes2.Add(null);
+                    ShapeModels2.Add(null);
                 }
             }
 
@@ -489,11 +489,11 @@ namespace Sense.Algorithm.Chip.UI
                 {
                     // Every template in the selected group must exist on disk. A single missing
                     // file stops the whole test.
-                    models = new HShapeModel[ShapeModes1.Count];
-                    for (int i = 0; i < ShapeModes1.Count; i++)
+                    models = new HShapeModel[ShapeModels1.Count];
+                    for (int i = 0; i < ShapeModels1.Count; i++)
                     {
-                        if (ShapeModes1[i] != null)
-                            models[i] = ShapeModes1[i];
+                        if (ShapeModels1[i] != null)
+                            models[i] = ShapeModels1[i];
                         else
                         {
                             AppUtil.ShowErrorBox("有模板为空！");
@@ -506,11 +506,11 @@ namespace Sense.Algorithm.Chip.UI
                 }
                 else
                 {
-                    models = new HShapeModel[ShapeModes2.Count];
-                    for (int i = 0; i < ShapeModes2.Count; i++)
+                    models = new HShapeModel[ShapeModels2.Count];
+                    for (int i = 0; i < ShapeModels2.Count; i++)
                     {
-                        if (ShapeModes2[i] != null)
-                            models[i] = ShapeModes2[i];
+                        if (ShapeModels2[i] != null)
+                            models[i] = ShapeModels2[i];
                         else
                         {
                             AppUtil.ShowErrorBox("有模板为空！");
@@ -617,17 +617,17 @@ namespace Sense.Algorithm.Chip.UI
             for (int i = 1; i <= SegXLDs.CountObj(); i++)
             {
                 HXLDCont xldCont = SegXLDs.SelectObj(i);
-                double row, col, num;
-                string feature;
+                double row, col, length;
+                string pointOrder;
                 // The return value is replaced by the contour length on the next line, so Areas
                 // holds lengths, not areas.
-                num = xldCont.AreaCenterXld(out row, out col, out feature);
-                num = xldCont.LengthXld();
+                length = xldCont.AreaCenterXld(out row, out col, out pointOrder);
+                length = xldCont.LengthXld();
 
                 // Assigning to the next index extends the HTuple by one element.
                 Rows[index] = row;
                 Cols[index] = col;
-                Areas[index] = num;
+                Areas[index] = length;
                 index++;
 
                 lstXLD.Add(xldCont);
@@ -793,15 +793,15 @@ namespace Sense.Algorithm.Chip.UI
                     imgs.Add(gray);
 
                     // Decompose3 and TransFromRgb assume a three-channel image.
-                    var imgR = crop.Decompose3(out HImage imagb, out HImage imagbb);
+                    var imgR = crop.Decompose3(out HImage imgG, out HImage imgB);
                     imgs.Add(imgR);
-                    imgs.Add(imagb);
-                    imgs.Add(imagbb);
+                    imgs.Add(imgG);
+                    imgs.Add(imgB);
 
-                    var imghsv = imgR.TransFromRgb(imagb, imagbb, out HImage image3, out HImage image4, "hsv");
-                    imgs.Add(imghsv);
-                    imgs.Add(image3);
-                    imgs.Add(image4);
+                    var imgH = imgR.TransFromRgb(imgG, imgB, out HImage imgS, out HImage imgV, "hsv");
+                    imgs.Add(imgH);
+                    imgs.Add(imgS);
+                    imgs.Add(imgV);
 
                     // The list order is crop, gray, the three channels, then the three HSV
                     // channels, and the ImageSpace value is cast to pick one. The pick is cloned
@@ -876,14 +876,14 @@ namespace Sense.Algorithm.Chip.UI
             for (int i = 1; i <= SegXLDs.CountObj(); i++)
             {
                 HXLDCont xldCont = SegXLDs.SelectObj(i);
-                double row, col, num;
-                string feature;
-                num = xldCont.AreaCenterXld(out row, out col, out feature);
-                num = xldCont.LengthXld();
+                double row, col, length;
+                string pointOrder;
+                length = xldCont.AreaCenterXld(out row, out col, out pointOrder);
+                length = xldCont.LengthXld();
 
                 Rows[index] = row;
                 Cols[index] = col;
-                Areas[index] = num;
+                Areas[index] = length;
                 index++;
                 lstXLD.Add(xldCont);
             }

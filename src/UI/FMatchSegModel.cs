@@ -251,10 +251,10 @@ namespace Sense.Algorithm.Chip.UI
                     // MatchRegionInfo is padded with empty entries until there is one per
                     // component. Existing entries are kept, and a list that is already long enough
                     // is left unchanged.
-                    var temp = CurrProduct.GetPos(PosIndex).MulRegions[ChannelIndex - 1][RegionIndex - 1].MatchRegionInfo.Count;
-                    if (temp < connCount)
+                    var infoCount = CurrProduct.GetPos(PosIndex).MulRegions[ChannelIndex - 1][RegionIndex - 1].MatchRegionInfo.Count;
+                    if (infoCount < connCount)
                     {
-                        for (int j = temp; j < connCount; j++)
+                        for (int j = infoCount; j < connCount; j++)
                         {
                             CurrProduct.GetPos(PosIndex).MulRegions[ChannelIndex - 1][RegionIndex - 1].MatchRegionInfo.Add(new MatchInfo());
                         }
@@ -277,10 +277,10 @@ namespace Sense.Algorithm.Chip.UI
             // The file name uses a 0-based channel, a 1-based region and a 1-based component.
             // Example: channel 1, region 2, first item gives "region_0_2_1.shm". The path is
             // relative to the working directory.
-            var datPath = "region_" + (ChannelIndex - 1).ToString()
+            var shmPath = "region_" + (ChannelIndex - 1).ToString()
                         + "_" + RegionIndex.ToString() + "_" + (cbModels.SelectedIndex + 1).ToString() + ".shm";
 
-            if (File.Exists(refPath + datPath))
+            if (File.Exists(refPath + shmPath))
                 cbModels.FillColor = Color.Green;
             else cbModels.FillColor = Color.Yellow;
 
@@ -302,7 +302,7 @@ namespace Sense.Algorithm.Chip.UI
 
             int selIndex = cbModels.SelectedIndex + 1;
             // HALCON object indices start at 1, hence SelectedIndex + 1.
-            HRegion curRegion = (HRegion)RegionConn.SelectObj(selIndex);
+            HRegion curRegion = RegionConn.SelectObj(selIndex);
             _HWin.SetHImage(cropImage, false, false);
             _HWin.DispXld(modelXLD, false, false, true);
             _HWin.HWin.HalconWindow.SetLineWidth(3);
@@ -478,8 +478,8 @@ namespace Sense.Algorithm.Chip.UI
             {
                 HXLDCont xld = SegXLDs.SelectObj(i);
                 double row, col, length;
-                string Type;
-                length = xld.AreaCenterXld(out row, out col, out Type);
+                string pointOrder;
+                length = xld.AreaCenterXld(out row, out col, out pointOrder);
                 // This replaces the area, so Areas holds the contour length shown in the node
                 // label.
                 length = xld.LengthXld();
@@ -564,8 +564,8 @@ namespace Sense.Algorithm.Chip.UI
             {
                 HXLDCont xld = SegXLDs.SelectObj(i);
                 double row, col, length;
-                string Type;
-                length = xld.AreaCenterXld(out row, out col, out Type);
+                string pointOrder;
+                length = xld.AreaCenterXld(out row, out col, out pointOrder);
                 length = xld.LengthXld();
                 Rows[index] = row;
                 Cols[index] = col;

@@ -329,71 +329,71 @@ namespace Sense.Algorithm.Chip
             {
                 // Closing then opening with the same radius fills small gaps and removes small
                 // spurs; the reverse option keeps only the part that smoothing removed.
-                HRegion reTemp = region.ClosingCircle(txtSmooth.DoubleValue).OpeningCircle(txtSmooth.DoubleValue);
+                HRegion smoothed = region.ClosingCircle(txtSmooth.DoubleValue).OpeningCircle(txtSmooth.DoubleValue);
                 if(ckSMReverse.Checked)
                 {
-                    region = region.Difference(reTemp);
+                    region = region.Difference(smoothed);
                 }
                 else
                 {
-                    region = reTemp;
+                    region = smoothed;
                 }
             }
 
             if (ckFIll.Checked) //填充
             {
-                HRegion tmpRe = region.FillUp();
+                HRegion filled = region.FillUp();
                 if (this.ckFillReverse.Checked)
                 {
                     // The reverse fill keeps only the holes: the filled shape minus the original.
-                    region = tmpRe.Difference(region);
+                    region = filled.Difference(region);
                 }
                 else
                 {
-                    region = tmpRe;
+                    region = filled;
                 }
             }
             else if (ckFillArea.Checked)
             {
                 // Fills only holes with an area between 1 and txtFill; larger holes stay open.
-                region = region.FillUpShape("area", 1, (double)txtFill.DoubleValue);
+                region = region.FillUpShape("area", 1, txtFill.DoubleValue);
             }
 
             if (ckDila.Checked)
             {
-                HRegion diTemp;
+                HRegion dilated;
                 if (!ckCircleRect.Checked)
                 {
                     // The rectangle is txtDila pixels square; the circle option uses txtDila as a
                     // radius.
-                    diTemp = region.DilationRectangle1(txtDila.IntValue, txtDila.IntValue);
+                    dilated = region.DilationRectangle1(txtDila.IntValue, txtDila.IntValue);
                 }
                 else
                 {
-                    diTemp = region.DilationCircle((double)txtDila.DoubleValue);
+                    dilated = region.DilationCircle(txtDila.DoubleValue);
                 }
                 if (this.ckDilaReverse.Checked)
                 {
                     // The reverse dilation keeps only the added ring around the region.
-                    region = diTemp.Difference(region);
+                    region = dilated.Difference(region);
                 }
                 else
                 {
-                    region = diTemp;
+                    region = dilated;
                 }
 
             }
 
             if (ckEroOuter.Checked)
             {
-                // eroTemp holds the region's holes; the outer erosion shrinks the filled outline.
-                HRegion tmpRe = region.FillUp();
-                HRegion eroRe = tmpRe.ErosionCircle(txtEroOuter.DoubleValue);
-                HRegion eroTemp = tmpRe.Difference(region);
+                // The outer erosion shrinks the filled outline.
+                HRegion filled = region.FillUp();
+                HRegion eroded = filled.ErosionCircle(txtEroOuter.DoubleValue);
+                HRegion holes = filled.Difference(region);
                 if (ckEroReverse.Checked)
                 {
                     // The reverse erosion keeps the outer band of width about txtEroOuter.
-                    region = tmpRe.Difference(eroRe);
+                    region = filled.Difference(eroded);
                 }
                 else
                 {
@@ -401,24 +401,24 @@ namespace Sense.Algorithm.Chip
                     {
                         // Growing the holes by txtEroInner and cutting them out leaves a margin
                         // around the inner holes as well.
-                        HRegion diTemp = eroTemp.DilationCircle(txtEroInner.DoubleValue);
-                        region = eroRe.Difference(diTemp);
+                        HRegion grownHoles = holes.DilationCircle(txtEroInner.DoubleValue);
+                        region = eroded.Difference(grownHoles);
                     }
                     else
                     {
-                        region = eroRe.Difference(eroTemp);
+                        region = eroded.Difference(holes);
                     }
                 }
             }
             else
             {
                 // Even with outer erosion off, the inner margin around holes can still be applied.
-                HRegion tmpRe = region.FillUp();
-                HRegion eroTemp = tmpRe.Difference(region);
+                HRegion filled = region.FillUp();
+                HRegion holes = filled.Difference(region);
                 if (ckEroInner.Checked)
                 {
-                    HRegion diTemp = eroTemp.DilationCircle(txtEroInner.DoubleValue);
-                    region = tmpRe.Difference(diTemp);
+                    HRegion grownHoles = holes.DilationCircle(txtEroInner.DoubleValue);
+                    region = filled.Difference(grownHoles);
                 }
             }
             // Splits the result into connected pieces, each of at least 1 pixel, so each piece
@@ -473,15 +473,15 @@ namespace Sense.Algorithm.Chip
             }
             ProductInfo item = CurrProduct;
             // The file is keyed by channel and by the id of the selected region node, e.g.
-            // region_0_2.tif. The name imgChannel holds that region id.
-            int imgChannel = item.GetPos(CurPos).MulRegions[currChannelID][tvRegions.SelectedNode.Index].id;
+            // region_0_2.tif.
+            int regionId = item.GetPos(CurPos).MulRegions[currChannelID][tvRegions.SelectedNode.Index].id;
             // The position folder comes from cbPos as a 1-based number, not from CurPos.
             string path = CurrProduct.id.ToString() + "/Pos" + (cbPos.SelectedIndex + 1).ToString() + "/";
             if (BLL.IsHost)
             {
                 path = $@"AlgorithmConfig/{CurrProduct.materialID}/Pos" + (cbPos.SelectedIndex + 1).ToString() + "/";
             }
-            string regionName = "region_" + currChannelID.ToString() + "_" + imgChannel.ToString() + ".tif";
+            string regionName = "region_" + currChannelID.ToString() + "_" + regionId.ToString() + ".tif";
             if (File.Exists(path + regionName))
             {
                 if (!AppUtil.ShowAskBox("区域已存在，是否覆盖？"))
@@ -509,39 +509,35 @@ namespace Sense.Algorithm.Chip
                 HRegion regTemp = region.Union1();
                 region?.Dispose();
 
-                // SmallestRectangle1 returns row1, col1, row2, col2, so w1/w2 hold the row bounds
-                // and h1/h2 the column bounds.
-                regTemp.SmallestRectangle1(out int w1, out int h1, out int w2, out int h2);
+                regTemp.SmallestRectangle1(out int row1, out int col1, out int row2, out int col2);
                 int size = 416;
                 // Tiles step by 90% of their size, 374.4 pixels, so neighbours overlap by about 42
                 // pixels.
                 double recSize = size * 0.9;
                 // A span of 1000 gives (int)(1000/374.4) = 2, plus 1, for 3 tiles along that side.
-                int cols = (int)((h2 - h1) / recSize);
-                int rows = (int)((w2 - w1) / recSize);
+                int cols = (int)((col2 - col1) / recSize);
+                int rows = (int)((row2 - row1) / recSize);
                 region = new HRegion();
                 region.GenEmptyRegion();
                 for (int i = 0; i < cols + 1; i++)
                 {
                     for (int j = 0; j < rows + 1; j++)
                     {
-                        HRegion temp = new HRegion();
-                        double col1 = w1 + j * recSize;
-                        double row1 = h1 + i * recSize;
+                        HRegion tile = new HRegion();
+                        double tileRow = row1 + j * recSize;
+                        double tileCol = col1 + i * recSize;
                         // The last tile is pulled back to end at the box edge, so it overlaps its
                         // neighbour more instead of sticking out.
-                        if (col1 + size > w2)
+                        if (tileRow + size > row2)
                         {
-                            col1 = w2 - size;
+                            tileRow = row2 - size;
                         }
-                        if (row1 + size > h2)
+                        if (tileCol + size > col2)
                         {
-                            row1 = h2 - size;
+                            tileCol = col2 - size;
                         }
-                        // In this call, col1 is the row coordinate and row1 the column coordinate,
-                        // in line with the bounds above.
-                        temp.GenRectangle1(col1, row1, col1 + size, row1 + size);
-                        HRegion concatRegion = region.ConcatObj(temp);
+                        tile.GenRectangle1(tileRow, tileCol, tileRow + size, tileCol + size);
+                        HRegion concatRegion = region.ConcatObj(tile);
                         region?.Dispose();
                         region = concatRegion;
                     }
@@ -572,7 +568,7 @@ namespace Sense.Algorithm.Chip
         private void bnReduce_Click(object sender, EventArgs e)
         {
             this.bnReduce.Enabled = false;
-            _HWin.ReduceRadius = (double)this.txtReduceCircleRadius.DoubleValue ;
+            _HWin.ReduceRadius = this.txtReduceCircleRadius.DoubleValue;
             _HWin.IsReducing = true;
             _HWin.CanMove = false;
             if (ProcSubRegion != null)
@@ -586,7 +582,7 @@ namespace Sense.Algorithm.Chip
         {
             this.bnPaint.Enabled = false;
             _HWin.CanPaint = true;
-            _HWin.PaintRadius = (double)this.txtPaintRadius.DoubleValue;
+            _HWin.PaintRadius = this.txtPaintRadius.DoubleValue;
             // Painting needs a target, so an empty region is created when none is loaded.
             if (SegRegions == null)
             {

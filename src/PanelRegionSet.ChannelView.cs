@@ -84,7 +84,7 @@ namespace Sense.Algorithm.Chip
                 ASCIIEncoding asciiEncoding = new ASCIIEncoding();
                 // Channel index 0 maps to 'a', 1 to 'b' and so on; the letter picks which small_
                 // preview image is read.
-                byte[] byteArray = new byte[] { (byte)((byte)'a' + currChannelID) };
+                byte[] byteArray = new byte[] { (byte)('a' + currChannelID) };
                 string channelStr = asciiEncoding.GetString(byteArray);
                 if (SavedRegions != null && SavedRegions.Count > currRegionIDs[currChannelID] && SavedRegions[currRegionIDs[currChannelID]] != null)
                 {
@@ -114,14 +114,14 @@ namespace Sense.Algorithm.Chip
 
                     HImage image = new HImage();
 
-                    string dbg_str1 = $@"{CurrProduct.id}/Pos{CurPos}";
+                    string imagePath = $@"{CurrProduct.id}/Pos{CurPos}";
                     if (BLL.IsHost)
                     {
-                        dbg_str1 = $@"AlgorithmConfig/{CurrProduct.materialID}/Pos{CurPos}";
+                        imagePath = $@"AlgorithmConfig/{CurrProduct.materialID}/Pos{CurPos}";
                     }
-                    dbg_str1 += $@"/small_{channelStr}.bmp";
+                    imagePath += $@"/small_{channelStr}.bmp";
 
-                    image.ReadImage(dbg_str1);
+                    image.ReadImage(imagePath);
                     _HWin.SetHImage(image, false, false);
                     _HWin.DispObj(savedRegionTL, true, false, true);
                 }
@@ -357,11 +357,11 @@ namespace Sense.Algorithm.Chip
                         GerberTool gerber = new GerberTool();
                         Bitmap bitmap = gerber.GerberToRegion(files, txtScaleX.DoubleValue, txtScaleY.DoubleValue, filePath + "top");
 
-                        HImage Imgdll = new HImage();
+                        HImage cadImage = new HImage();
                         Rectangle cloneRect = new Rectangle(0, 0, bitmap.Width, bitmap.Height);
 
 
-                        BitmapData bmpdll = bitmap.LockBits(cloneRect, System.Drawing.Imaging.ImageLockMode.ReadOnly, bitmap.PixelFormat);
+                        BitmapData bmpData = bitmap.LockBits(cloneRect, System.Drawing.Imaging.ImageLockMode.ReadOnly, bitmap.PixelFormat);
                         AppLog.Info("转bmp：" + timeCount.GetTime());
                         timeCount.Reset();
 
@@ -369,16 +369,16 @@ namespace Sense.Algorithm.Chip
                         // assumes a 32-bit pixel format; the row stride is not passed, which holds only
                         // while each row is exactly Width*4 bytes. The buffer must stay locked
                         // until this call returns, which is why UnlockBits comes after it.
-                        Imgdll.GenImageInterleaved(bmpdll.Scan0, "bgrx", bitmap.Width, bitmap.Height, 0, "byte", bitmap.Width, bitmap.Height, 0, 0, -1, 0);
-                        bitmap.UnlockBits(bmpdll);
+                        cadImage.GenImageInterleaved(bmpData.Scan0, "bgrx", bitmap.Width, bitmap.Height, 0, "byte", bitmap.Width, bitmap.Height, 0, 0, -1, 0);
+                        bitmap.UnlockBits(bmpData);
                         bitmap?.Dispose();
                         AppLog.Info("转Himage：" + timeCount.GetTime());
                         timeCount.Reset();
 
-                        Imgdll.GetImageSize(out int w, out int h);
+                        cadImage.GetImageSize(out int w, out int h);
                         // Any pixel with a value of 10 or more counts as part of the CAD layer, so
                         // near-black background below 10 is left out of the region.
-                        HRegion regJuan = Imgdll.Threshold(10, 255);
+                        HRegion regJuan = cadImage.Threshold(10, 255);
 
                         //生成仿射变换矩阵并放射变换
                         HHomMat2D m = new HHomMat2D();
@@ -390,7 +390,7 @@ namespace Sense.Algorithm.Chip
                         SegRegions = regJuan.AffineTransRegion(m, "nearest_neighbor");
 
                         bitmap?.Dispose();
-                        Imgdll?.Dispose();
+                        cadImage?.Dispose();
                         regJuan?.Dispose();
                         AppLog.Info("变换region：" + timeCount.GetTime());
                         timeCount.Reset();
@@ -513,14 +513,14 @@ namespace Sense.Algorithm.Chip
                                     // Decompose3 returns the first channel and gives the second
                                     // and third through out parameters, so the first channel is
                                     // stored after gray and before the other two.
-                                    HImage Image3ch = hImage.Decompose3(out HImage R, out HImage G);
-                                    HImage Image1ch = Image3ch.Rgb3ToGray(R, G);
-                                    HImage hueImg = Image3ch.TransFromRgb(R, G, out HImage saturationImg, out HImage intensityImg, "hsv");
+                                    HImage red = hImage.Decompose3(out HImage green, out HImage blue);
+                                    HImage gray = red.Rgb3ToGray(green, blue);
+                                    HImage hueImg = red.TransFromRgb(green, blue, out HImage saturationImg, out HImage intensityImg, "hsv");
 
-                                    SpaceImages.Add(Image1ch);
-                                    SpaceImages.Add(Image3ch);
-                                    SpaceImages.Add(R);
-                                    SpaceImages.Add(G);
+                                    SpaceImages.Add(gray);
+                                    SpaceImages.Add(red);
+                                    SpaceImages.Add(green);
+                                    SpaceImages.Add(blue);
                                     SpaceImages.Add(hueImg);
                                     SpaceImages.Add(saturationImg);
                                     SpaceImages.Add(intensityImg);
