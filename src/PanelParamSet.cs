@@ -316,12 +316,12 @@ namespace Sense.Algorithm.Chip
                     pattern = filePath.Substring(filePath.Length - 3, 3);
                     CreateCmd(filePath, true);
                     nImgIndex = 0;
-                    if (Cmds.Count > 0) UpdateButtonStates();
                 }
                 catch (Exception ex)
                 {
                     AppUtil.ShowErrorBox(ex.ToString());
                 }
+                UpdateButtonStates();
             }
         }
         private string pattern = "";
@@ -665,7 +665,6 @@ namespace Sense.Algorithm.Chip
                         {
                             CreateCmd(imgs[channelOneIndex], true);
                             nImgIndex = 0;
-                            if (Cmds.Count > 0) UpdateButtonStates();
                             AppUtil.ShowInfoTip("导入图片成功！");
                         }
                         else
@@ -687,6 +686,7 @@ namespace Sense.Algorithm.Chip
             {
                 AppUtil.ShowErrorBox(ex.Message);
             }
+            UpdateButtonStates();
         }
 
         private void bnReadImgs_Click(object sender, EventArgs e)

@@ -264,6 +264,19 @@ namespace Sense.Algorithm.Chip.Tests
                 Assert.Equal("single|1|4", f.Cmds.Keys.Single());
                 Assert.True(f.C<Control>("bnCurr").Enabled);
                 Assert.Equal("1", f.Process("bnCurr_Click") != null ? f.Table[0][1] : null);
+
+                // a picked file that CreateCmd refuses or whose channel-2 file is missing, and a folder without a
+                // channel-1 image, leave 当前 off
+                Assert.Empty(Play(f.P, "bnFile_Click", Path.GetFullPath(Grid("picked/a-1-2-3.bmp"))));
+                Assert.False(f.C<Control>("bnCurr").Enabled);
+                Click(f.P, "bnImport_Click");
+                Assert.Single(Play(f.P, "bnFile_Click", Path.GetFullPath(Grid("picked/5-1.bmp"))));
+                Assert.False(f.C<Control>("bnCurr").Enabled);
+                Click(f.P, "bnImport_Click");
+                AppCfg.Cfg.singleImgPath = "none";
+                Grid("none/9-2.bmp"); Grid("none/9-3.bmp");
+                Assert.Equal(new[] { "图片通道序号有误" }, Play(f.P, "bnImport_Click"));
+                Assert.False(f.C<Control>("bnCurr").Enabled);
             }
         }
 
