@@ -23,9 +23,12 @@ namespace Sense.Algorithm.Chip
                 double rows,cols,angle;
                 if (CurrProduct.GetPos(CurPos).MulShapeModel)
                 {
-                    rows = CurrProduct.GetPos(CurPos).MulRegionModelRows[i][tabModels.SelectedIndex];
-                    cols = CurrProduct.GetPos(CurPos).MulRegionModelCols[i][tabModels.SelectedIndex];
-                    angle = CurrProduct.GetPos(CurPos).MulRegionModelAngles[i][tabModels.SelectedIndex];
+                    // A channel with fewer templates than the selected tab is checked with its first
+                    // model's pose, as tabModels_SelectedIndexChanged shows it.
+                    int m = CurrProduct.GetPos(CurPos).MulRegionModelRows[i].Count() > tabModels.SelectedIndex ? tabModels.SelectedIndex : 0;
+                    rows = CurrProduct.GetPos(CurPos).MulRegionModelRows[i][m];
+                    cols = CurrProduct.GetPos(CurPos).MulRegionModelCols[i][m];
+                    angle = CurrProduct.GetPos(CurPos).MulRegionModelAngles[i][m];
                 }
                 else
                 {

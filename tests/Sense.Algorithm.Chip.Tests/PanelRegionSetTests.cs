@@ -323,6 +323,15 @@ namespace Sense.Algorithm.Chip.Tests
                 Assert.Empty(Boxes(DialogResult.OK, () => f.Click("bnCheck_Click")));
                 f.Pos.RegionModelAngles[0] = 0;  // an angle of 0 is a set pose
                 Assert.Empty(Boxes(DialogResult.OK, () => f.Click("bnCheck_Click")));
+                // several templates: with 模板2 selected, channel 2's single template is checked with its pose
+                f.Pos.MulShapeModel = true;
+                f.Pos.MulRegionModelRows = new List<List<double>> { new List<double> { 1, 1 }, new List<double> { 1 } };
+                f.Pos.MulRegionModelCols = f.Pos.MulRegionModelAngles = f.Pos.MulRegionModelRows;
+                var tabs = f.C<UITabControl>("tabModels");
+                tabs.TabPages.Add("模板1");
+                tabs.TabPages.Add("模板2");
+                tabs.SelectedIndex = 1;
+                Assert.Empty(Boxes(DialogResult.OK, () => f.Click("bnCheck_Click")));
                 AppCfg.Cfg.modelProductID = 0;
                 Assert.Single(Boxes(DialogResult.OK, () => f.Click("bnSetModel_Click")));
                 Assert.Equal(1, AppCfg.Cfg.modelProductID);
