@@ -467,7 +467,6 @@ namespace Sense.Algorithm.Chip
                         CreateCmd(ListImg[m], false, index, false);
                         Application.DoEvents();
                     }
-                    if (Cmds.Count > 0) UpdateButtonStates();
                     AppUtil.ShowInfoTip("批量读取照片结束:" + Cmds.Count.ToString());
                 }
             }
@@ -479,6 +478,7 @@ namespace Sense.Algorithm.Chip
             {
                 Cursor = Cursors.Default;
             }
+            UpdateButtonStates();
         }
 
         /// <summary>

@@ -250,6 +250,17 @@ namespace Sense.Algorithm.Chip.Tests
                 Pump(() => cmds.All(c => c.result.ProcDone) && BLL.CWP.CmdResults.Count == 0, 30000);
                 Assert.Equal(new[] { 0, 1, 2 }, cmds.Select(c => c.result.SmallsByRow.Values.SelectMany(x => x.SmallInfos).Count(s => s.IsNG)).OrderBy(n => n));
                 Assert.Equal("W05|1|1", f.Cmds.Keys.Single());
+
+                // a walked folder whose images CreateCmd refuses, silently or with a box, leaves 当前 off
+                foreach (string bad in new[] { "bad/W06/a-1-2-3.bmp", "bad/W07/photo.bmp" })
+                {
+                    Assert.True(f.C<Control>("bnCurr").Enabled);
+                    f.Cmds.Clear();
+                    Grid(bad);
+                    List<string> boxes = Boxes(DialogResult.OK, () => { Call(f.P, "ProcFolderRecursion", Path.GetFullPath(Path.GetDirectoryName(bad))); Pump(() => !f.C<Control>("bnCurr").Enabled); });
+                    Assert.Equal(bad.EndsWith("photo.bmp") ? 1 : 0, boxes.Count);
+                    f.Load(more);
+                }
             }
         }
 
